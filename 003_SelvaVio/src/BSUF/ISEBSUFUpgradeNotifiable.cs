@@ -1,0 +1,16 @@
+using System;
+
+namespace SelvaVio.BSUF
+{
+    public interface ISEBSUFUpgradeNotifiable
+    {
+        void NotifyStart();
+        void NotifyUpdateState(string text, object[] paramsForMessage, int progress, bool useDictionary);
+        void NotifyFinished(bool byUser, Exception e);
+        void NotifyUpgradeDoneNeedToRefreshVersion();
+
+        void NotifyStartDataCopy();
+        void NotifyUpdateDataCopyState(string text, object[] paramsForMessage, int progress, bool useDictionary);
+        void NotifyEndDataCopy(Exception e);
+    }
+}

@@ -1,0 +1,9 @@
+namespace SelvaVio.CommissioningTest.CommTestData
+{
+    public enum CommissionTestResultType
+    {
+        PASS = 0,
+        TESTING,
+        ERROR
+    }
+}

@@ -1,0 +1,68 @@
+namespace SelvaVio.Devices
+{
+    public enum PORTIA_BUTTONS_ALL
+    {
+        None = -1,
+
+        LCD_DISPLAY_FIRST = 0,
+        LCD_DISPLAY_ANY           = LCD_DISPLAY_FIRST,            //0
+        LCD_DISPLAY_SHORT         = (int)PORTIA_BUTTONS_DURATION.LCD_DISPLAY_SHORT,    //1
+        LCD_DISPLAY_MED           = (int)PORTIA_BUTTONS_DURATION.LCD_DISPLAY_MED,      //2
+        LCD_DISPLAY_LONG          = (int)PORTIA_BUTTONS_DURATION.LCD_DISPLAY_LONG, //3
+        LCD_DISPLAY_LONG_NOT_RELEASED = (int)PORTIA_BUTTONS_DURATION.LCD_DISPLAY_LONG_NOT_RELEASED,//4
+        LCD_DISPLAY_LAST = LCD_DISPLAY_LONG_NOT_RELEASED,
+
+        ENTER_FIRST = 5,
+        ENTER_ANY                 = ENTER_FIRST,             //5
+        ENTER_SHORT               = (int)PORTIA_BUTTONS_TYPE.ENTER + (int)PORTIA_BUTTONS_DURATION.LCD_DISPLAY_SHORT,   //6
+        ENTER_MED                 = (int)PORTIA_BUTTONS_TYPE.ENTER + (int)PORTIA_BUTTONS_DURATION.LCD_DISPLAY_MED,     //7
+        ENTER_LONG                = (int)PORTIA_BUTTONS_TYPE.ENTER + (int)PORTIA_BUTTONS_DURATION.LCD_DISPLAY_LONG,    //8
+        ENTER_LONG_NOT_RELEASED   = (int)PORTIA_BUTTONS_TYPE.ENTER + (int)PORTIA_BUTTONS_DURATION.LCD_DISPLAY_LONG_NOT_RELEASED,//9
+        ENTER_LAST = ENTER_LONG_NOT_RELEASED,
+
+        DOWN_FIRST = 10,
+        DOWN_ANY                  = DOWN_FIRST, //10
+        DOWN_SHORT                = (int)PORTIA_BUTTONS_TYPE.DOWN + (int)PORTIA_BUTTONS_DURATION.LCD_DISPLAY_SHORT,     //11
+        DOWN_MED                  = (int)PORTIA_BUTTONS_TYPE.DOWN + (int)PORTIA_BUTTONS_DURATION.LCD_DISPLAY_MED,       //12
+        DOWN_LONG                 = (int)PORTIA_BUTTONS_TYPE.DOWN + (int)PORTIA_BUTTONS_DURATION.LCD_DISPLAY_LONG,      //13
+        DOWN_LONG_NOT_RELEASED    = (int)PORTIA_BUTTONS_TYPE.DOWN + (int)PORTIA_BUTTONS_DURATION.LCD_DISPLAY_LONG_NOT_RELEASED,    //14
+        DOWN_LAST = DOWN_LONG_NOT_RELEASED,
+
+        UP_FIRST = 15,
+        UP_ANY                    = UP_FIRST, //15
+        UP_SHORT                  = (int)PORTIA_BUTTONS_TYPE.UP + (int)PORTIA_BUTTONS_DURATION.LCD_DISPLAY_SHORT,       //16
+        UP_MED                    = (int)PORTIA_BUTTONS_TYPE.UP + (int)PORTIA_BUTTONS_DURATION.LCD_DISPLAY_MED,         //17
+        UP_LONG                   = (int)PORTIA_BUTTONS_TYPE.UP + (int)PORTIA_BUTTONS_DURATION.LCD_DISPLAY_LONG,        //18
+        UP_LONG_NOT_RELEASED      = (int)PORTIA_BUTTONS_TYPE.UP + (int)PORTIA_BUTTONS_DURATION.LCD_DISPLAY_LONG_NOT_RELEASED,      //19
+        UP_LAST = UP_LONG_NOT_RELEASED,
+
+        ESC_FIRST = 20,
+        ESC_ANY                   = ESC_FIRST, //20
+        ESC_SHORT                 = (int)PORTIA_BUTTONS_TYPE.ESC + (int)PORTIA_BUTTONS_DURATION.LCD_DISPLAY_SHORT,      //21
+        ESC_MED                   = (int)PORTIA_BUTTONS_TYPE.ESC + (int)PORTIA_BUTTONS_DURATION.LCD_DISPLAY_MED,        //22
+        ESC_LONG                  = (int)PORTIA_BUTTONS_TYPE.ESC + (int)PORTIA_BUTTONS_DURATION.LCD_DISPLAY_LONG,       //23
+        ESC_LONG_NOT_RELEASED     = (int)PORTIA_BUTTONS_TYPE.ESC + (int)PORTIA_BUTTONS_DURATION.LCD_DISPLAY_LONG_NOT_RELEASED,     //24
+        ESC_LAST = ESC_LONG_NOT_RELEASED,
+
+        COUNT //25
+    };
+
+    public enum PORTIA_BUTTONS_TYPE
+    {
+        None = -1,
+        LCD_DISPLAY = 0,
+        ENTER = 5,
+        DOWN = 10,
+        UP = 15,
+        ESC = 20
+    }
+
+    public enum PORTIA_BUTTONS_DURATION
+    {
+        LCD_DISPLAY_ANY           = 0,  // Notice == LCD_DISPLAY_FIRST, (and enters can be compared as diff%5==0)
+        LCD_DISPLAY_SHORT         = 1,
+        LCD_DISPLAY_MED           = 2,
+        LCD_DISPLAY_LONG          = 3,
+        LCD_DISPLAY_LONG_NOT_RELEASED = 4
+    }
+}

@@ -1,0 +1,9 @@
+namespace SelvaVio.Exceptions
+{
+    public class SEExceptionBoardReplacementDeviceIsNotMarkedAsReplacable : SEExceptionBoardReplacement
+    {
+        public SEExceptionBoardReplacementDeviceIsNotMarkedAsReplacable()
+        {
+        }
+    }
+}

@@ -1,0 +1,31 @@
+using BellaZa.Common;
+
+using SelvaVio.Devices;
+
+
+namespace SelvaVio.Exceptions
+{
+    public class SEExceptionCommandNotSupportedException : SEExceptionCommand
+    {
+        public DeviceType DeviceType
+        {
+            get { return _deviceType; }
+            set { _deviceType = value; }
+        }
+
+        public SWVersion RequiredVersion
+        {
+            get { return _version; }
+            set { _version = value; }
+        }
+        
+        private DeviceType _deviceType = DeviceType.COUNT;
+        private SWVersion _version;
+
+        public SEExceptionCommandNotSupportedException(SWVersion reqVersion, DeviceType deviceType)
+        {
+            _deviceType = deviceType;
+            _version = reqVersion;
+        }
+    }
+}

@@ -1,0 +1,6 @@
+namespace SelvaVio.Exceptions
+{
+    using BellaZa.Exceptions;
+
+    public class SEExceptionSUFDataCouldNotBeLoadedException : BellaZa.Exceptions.SEException { }
+}

@@ -1,0 +1,9 @@
+using BellaZa.Exceptions;
+
+namespace SelvaVio.Exceptions
+{
+    public class SEExceptionUpgradeBsufIdentifierNoMatch : SEException
+    {
+        public SEExceptionUpgradeBsufIdentifierNoMatch() : base() { }
+    }
+}

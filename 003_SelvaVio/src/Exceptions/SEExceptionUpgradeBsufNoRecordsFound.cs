@@ -1,0 +1,12 @@
+using BellaZa.Exceptions;
+
+namespace SelvaVio.Exceptions
+{
+    public class SEExceptionUpgradeBsufNoRecordsFound : SEException
+    {
+        public SEExceptionUpgradeBsufNoRecordsFound()
+        {
+            
+        }
+    }
+}

@@ -1,0 +1,6 @@
+namespace SelvaVio.Exceptions {
+    public class SEExceptionUpgradeBsufRecordIsNull : BellaZa.Exceptions.SEException {
+        public SEExceptionUpgradeBsufRecordIsNull() {
+        }
+    }
+}

@@ -1,0 +1,12 @@
+using BellaZa.Exceptions;
+
+namespace SelvaVio.Exceptions
+{
+    public class SEExceptionUpgradeDSPBoardIsNull : SEException
+    {
+        public SEExceptionUpgradeDSPBoardIsNull()
+        {
+            
+        }
+    }
+}

@@ -1,0 +1,15 @@
+using SelvaVio.Records.Status;
+using SelvaVio.Records.Parameter;
+using SelvaVio.Records.Funcs;
+using SelvaVio.DataLogger;
+
+namespace SelvaVio.Records.PLC
+{
+    public class SEPLCTelemetryGeneral
+    {
+        public SETelemetryHeader Header = new SETelemetryHeader();
+        public byte[] Data;
+
+        public SEPLCTelemetryGeneral() { }
+    }
+}

@@ -1,0 +1,8 @@
+namespace SelvaVio.Records.Status
+{
+    public class SETelemetryAccumulatedStatus
+    {
+        public uint Seconds;
+        public float AccWattHour;
+    }
+}

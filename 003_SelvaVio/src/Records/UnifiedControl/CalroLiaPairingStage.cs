@@ -1,0 +1,14 @@
+namespace SelvaVio.Records.UnifiedControl
+{
+	public enum CalroLiaPairingStage
+	{
+		 NOT_IN_PAIRING_MODE	=0
+		,WAIT_VIN_DECREASE		
+		,CURRENT_MODEM_PAIRING	
+		,CURRENT_MODEM_PAIRING_END	
+		,OPT_DETECTION			
+		,STR_DETECTION			
+		,PAIRING_ENDED
+		,COUNT
+	}
+}

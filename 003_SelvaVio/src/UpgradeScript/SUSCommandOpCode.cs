@@ -1,0 +1,17 @@
+namespace SelvaVio.UpgradeScript
+{
+	public enum SUSCommandOpCode
+	{
+		NONE = -1
+		,SUS_CMD_RESET
+		,SUS_CMD_STOP
+		,SUS_CMD_SAVE
+		,SUS_CMD_SAVE_FOR_RESTORE
+		,SUS_CMD_RESTORE_FROM_SAVE
+		,SUS_CMD_SET_COUNTRY
+		,SUS_CMD_SET_PARAMS
+		,SUS_CMD_UPGRADE
+		,SUS_CMD_DELAY
+		,COUNT
+	}
+}

@@ -1,0 +1,25 @@
+namespace GalroMex.AT.ConnectOne
+{
+    public enum StatusReport 
+    {
+	    PART_NUMBER = 0,
+	    FIRMWARE_VERSION_AND_DATE = 1,
+	    CONNECTION_STATUS = 2,
+	    BOOT_BLOCK_REVISION_AND_DATE = 3,
+	    iCHIP_SOCKET_STATUS = 4,
+	    UNIQUE_SERIAL_NUMBER = 5,
+	    ARP_TABLE = 6,
+	    SOCKET_BUFFER_UTILIZATION_BITMAP = 7,
+	    CURRENT_TIME_OF_DAY = 8,
+	    WIRELESS_AND_LAN_CONNECTION = 10,
+	    AVAILABLE_ACCESS_POINT_LIST = 11,
+	    DHCP_SERVER_TABLE_OF_MAC_AND_IP = 14,
+
+        ADC_PIN_STATUS_RESPORT = 19,                        // ignored option
+
+        //  OPTIONS - LIST OF ACCESS POINTS AND AD HOC NETWORKS
+        //  VALUE '2' MAKES CONSTANT 'PLACEHOLDER'
+        //  SINCE IT'S RESERVED FOR FUTURE USE
+        LIST_OF_APs_AND_AD_HOC_NETWORKS     = 20
+    };
+}

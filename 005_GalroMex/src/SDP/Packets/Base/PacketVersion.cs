@@ -1,0 +1,8 @@
+namespace GalroMex.SDP.Packets.Base
+{
+    public enum PacketVersion
+    {
+        A,
+        B
+    }
+}

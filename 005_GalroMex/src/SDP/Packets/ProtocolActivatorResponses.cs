@@ -1,0 +1,7 @@
+namespace GalroMex.SDP.Packets {
+    public enum ProtocolActivatorResponses {
+        // none at the moment
+
+        COUNT
+    }
+}

@@ -1,0 +1,7 @@
+namespace GalroMex.SDP.Packets {
+    public enum ProtocolConfigToolCommands {
+        // none
+
+        COUNT
+    }
+}

@@ -1,0 +1,10 @@
+using BellaZa.Exceptions;
+
+namespace GalroMex.SDP {
+    public class SEExceptionConnectionLostException : SEException
+    {
+        public SEExceptionConnectionLostException() {
+        }
+
+    }
+}

@@ -1,0 +1,9 @@
+namespace SEStorage
+{
+    internal class DBExcelRow
+    {
+        public DBExcelRow()
+        {
+        }
+    }
+}

@@ -1,0 +1,14 @@
+using System.Runtime.InteropServices;
+
+namespace BellaZa.Events
+{
+  [ComVisible(true)]
+  public delegate void SEEventHandler(object sender, SEEventArgs e);
+
+  [ComVisible(true)]
+  public delegate void SENotifyEventHandler(string caption, MessageType type, params SENotifyEventArgs[] e);
+
+  public delegate void SEIndexerChangingEventHandler(object sender, SEIndexerChangingEventArgs e);
+  
+  public delegate void SEIndexerChangedEventHandler(object sender, SEIndexerChangedEventArgs e);
+}

@@ -1,0 +1,13 @@
+namespace BellaZa.Events
+{
+  public interface ISENotifyIndexerChanging
+  {
+    event SEIndexerChangingEventHandler SEIndexerChanging;
+  }
+
+  public interface ISENotifyIndexerChanged
+  {
+    event SEIndexerChangedEventHandler SEIndexerChanged;
+  }
+
+}

@@ -1,0 +1,4 @@
+namespace AdvStream
+{
+  public delegate void DataInEventHandler(object Sender, DataInEventArgs e);
+}

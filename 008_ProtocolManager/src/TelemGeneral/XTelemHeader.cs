@@ -1,0 +1,11 @@
+using System;
+
+namespace TelemGeneral
+{
+    public class XTelemHeader
+    {
+        public ETelemCodes Code;
+        public UInt16 DataSize;
+        public UInt32 Id;
+    }
+}

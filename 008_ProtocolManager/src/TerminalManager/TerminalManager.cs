@@ -1,0 +1,6 @@
+namespace TerminalManager
+{
+
+    public delegate void TerminalUpdateEventHandler(System.Object Sender, TerminalUpdateEventArgs e);
+
+}

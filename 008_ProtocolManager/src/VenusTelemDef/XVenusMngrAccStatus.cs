@@ -1,0 +1,9 @@
+namespace VenusTelemDef
+{
+    public class XVenusMngrAccStatus
+    {
+        public uint Seconds;
+        public float AccWattHour;
+        public XVenusMngrAccStatus() { }
+    }
+}
