@@ -81,7 +81,7 @@ namespace ObneVia.Connections
         /// Each argument must be non-null, because GetType is called on it. A null array leaves
         /// ParameterTypes null as well.
         /// </summary>
-        public ConnectionParams(string name, bool isConcideredRemote, Type connectionType, object[] parameters)
+        public ConnectionParams(string name, bool isConcideredRemote, Type connectionType, params object[] parameters)
         {
             _connectionName = name;
             _connectionType = connectionType;

@@ -7,8 +7,4 @@ namespace BellaZa.Events
 
   [ComVisible(true)]
   public delegate void SENotifyEventHandler(string caption, MessageType type, params SENotifyEventArgs[] e);
-
-  public delegate void SEIndexerChangingEventHandler(object sender, SEIndexerChangingEventArgs e);
-  
-  public delegate void SEIndexerChangedEventHandler(object sender, SEIndexerChangedEventArgs e);
 }

@@ -6,6 +6,8 @@ using System.IO;
 
 namespace BellaZa.Graphic
 {
+	using Debug = System.Diagnostics.Debug;
+
 	/// <summary>
 	/// All the common definitions used across the application
 	/// </summary>

@@ -115,7 +115,7 @@ namespace BellaZa.Graphic
             EqualForCompareOwner newOwner = new EqualForCompareOwner(owner, "Point3D");
 
             if (object.ReferenceEquals(point, null))
-                throw new SEEqualityFailedException(newOwner.GetOwnerChain(), (object)false, (object)true);
+                throw new SEEqualityFailedException(newOwner.GetOwnerChain(), false, true);
 
             if (object.ReferenceEquals(this, point))
                 return;
@@ -146,7 +146,7 @@ namespace BellaZa.Graphic
                 return;
 
             if ((object)c1 == null)
-                throw new SEEqualityFailedException(new EqualForCompareOwner(owner, "Point3D").GetOwnerChain(), (object)(c1 == null), (object)(c2 == null));
+                throw new SEEqualityFailedException(new EqualForCompareOwner(owner, "Point3D").GetOwnerChain(), (c1 == null), (c2 == null));
 
             c1.EqualsForCompare(owner, c2);
         }

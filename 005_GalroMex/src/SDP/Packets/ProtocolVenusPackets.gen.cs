@@ -9,7 +9,6 @@ using System.Linq;
 
 using BellaZa;
 using GalroMex.SDP.Packets.Base;
-using GalroMex.HW.Type;
 
 #endregion
 
