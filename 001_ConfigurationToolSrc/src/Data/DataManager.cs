@@ -1141,7 +1141,7 @@ namespace ConfigurationTool.Src.Data
             {
                 // For a port replicator connection, the third entry of the Parameters array holds
                 // the port ID. Any other connection type, or a failed cast, leaves portID null.
-                if (commMan.ConnectionParams.ConnectionType.GetType().Equals(typeof(PortReplicatorConnection)))
+                if (commMan.ConnectionParams.ConnectionType.Equals(typeof(PortReplicatorConnection)))
                 {
                     object portIDRaw = ((object[])commMan.ConnectionParams.Parameters)[2];
                     portID = (uint)portIDRaw;

@@ -11,7 +11,6 @@ using ConfigurationTool.Src.Data;
 using System.Collections.Generic;
 using System.Linq;
 using System.Xml.Serialization;
-using SEStorage.DataAccess;
 using System.IO;
 using System.Reflection;
 using System.ComponentModel;

@@ -4,8 +4,6 @@
  * type to report.
  */
 using ConfigurationTool.Src.Model.Devices.Base;
-using ConfigurationTool.Src.Helpers;
-using ConfigurationTool.Src.Model.General;
 
 namespace ConfigurationTool.Src.Model.Data
 {

@@ -13,7 +13,6 @@ using SelvaVio.Devices;
 using ConfigurationTool.Src.Model.Devices;
 using ConfigurationTool.Src.Model.Devices.Base;
 using BellaZa.Common;
-using ConfigurationTool.Src.Model.Devices.Device_Types;
 
 
 namespace ConfigurationTool.Src.Model.Data

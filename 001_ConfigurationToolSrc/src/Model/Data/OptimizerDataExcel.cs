@@ -6,7 +6,6 @@
  * numbered row per telemetry entry.
  */
 using ConfigurationTool.Src.Data;
-using ConfigurationTool.Src.Helpers;
 using GalroMex;
 using SEStorage;
 using System;

@@ -2,7 +2,6 @@
  * Holds a product's language index as device data; it only stores the value that callers set and
  * read.
  */
-using SelvaVio.Communication;
 using SelvaVio.Devices;
 
 using ConfigurationTool.Src.Data;

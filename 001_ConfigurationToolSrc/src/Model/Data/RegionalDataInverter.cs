@@ -2,7 +2,6 @@
  * Holds an inverter's country index and its short name. The inverter's DataUpdate_Regional fills
  * the short name from the index.
  */
-using SelvaVio.Communication;
 using SelvaVio.Devices;
 
 using ConfigurationTool.Src.Data;

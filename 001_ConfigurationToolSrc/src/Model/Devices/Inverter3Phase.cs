@@ -5,16 +5,12 @@
  * This keeps a record from an earlier session from showing. Regional data reads the country index
  * from the Jupiter before the base regional update runs.
  */
-using ConfigurationTool.Src.Data.Constants;
-using ConfigurationTool.Src.Data.DataUtilities;
 using ConfigurationTool.Src.Model.Devices.Base;
-using ConfigurationTool.Src.Ui.Screens.TreeScreenData.Inverter.Base.StatusParams;
 using SelvaVio.Devices;
 using SelvaVio.Exceptions;
 using SelvaVio.Records.Parameter;
 using SelvaVio.Records.Status;
 using BellaZa.Common;
-using BellaZa.Logging;
 
 namespace ConfigurationTool.Src.Model.Devices
 {

@@ -8,7 +8,6 @@ using ConfigurationTool.Src.Model.Devices.Base;
 using SelvaVio.Devices;
 using SelvaVio.Exceptions;
 using BellaZa.Common;
-using BellaZa.Logging;
 
 namespace ConfigurationTool.Src.Model.Devices
 {

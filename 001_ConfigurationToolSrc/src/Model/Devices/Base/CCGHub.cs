@@ -2,14 +2,7 @@
  * Models a hub product that is always built in POLESTAR_MODE.ACTIVE and never permits board
  * replacement.
  */
-using ConfigurationTool.Src.Logic.Infra.Commands;
-using ConfigurationTool.Src.Logic.Infra.Commands.CommonCommands;
-using ConfigurationTool.Src.Logic.Infra.Commands.Events;
 using SelvaVio.Devices;
-using GalroMex.GalroMex.Commands;
-using GalroMex.GalroMex.Commands.Events;
-using BellaZa.AsyncUtils;
-using SelvaVio.FirmwareUpgrade.FirmwareCommands;
 
 namespace ConfigurationTool.Src.Model.Devices.Base
 {

@@ -17,8 +17,6 @@ using SelvaVio.Records.Parameter;
 
 using BellaZa.Common;
 
-using SEStorage.Storage;
-using SEStorage.Storage.RecordsManager;
 
 using ConfigurationTool.Src.Data.Versions;
 using ConfigurationTool.Src.Model.Data;

@@ -12,7 +12,6 @@ using SelvaVio.Data;
 using SelvaVio.Devices;
 using SelvaVio.Records.Extra;
 using SelvaVio.Records.Parameter;
-using SelvaVio.Records.Scan;
 using SelvaVio.Records.Status;
 using SelvaVio.Records.Telemetry;
 using GalroMex.PLC;
@@ -275,7 +274,7 @@ namespace ConfigurationTool.Src.Model.Devices.Base {
 
                 SelvaVio.Records.Telemetry.RecordType type = parsedTelemetry.Type;
                 switch (type) {
-                    case SelvaVio.Records.Telemetry.RecordType.Panel:
+                    case SelvaVio.Records.Telemetry.RecordType.PANEL:
                         isHandled = HandleTelemetryFromPanel((SETelemetryPanel)parsedTelemetry);
                         break;
                 }

@@ -18,20 +18,12 @@ using SelvaVio.Data;
 using SelvaVio.Exceptions;
 using SelvaVio.Records.Parameter;
 using SelvaVio.Records.UnifiedControl;
-using SelvaVio.Records.UnifiedControl.Request.ResetChannels;
-using SelvaVio.Records.UnifiedControl.Request.DeviceControl.ListDevice;
-using SelvaVio.Records.UnifiedControl.Request.ZigbeeMonitor;
-using SelvaVio.Records.UnifiedControl.Response.ZigbeeMonitor;
-using SelvaVio.Records.UnifiedControl.Request.DeviceControl.Status;
-using SelvaVio.Records.UnifiedControl.Request.Generic;
 using GalroMex.SDP;
 using GalroMex.SDP.Packets.Base;
 using SESecurity;
 using SEStorage.Base;
 using BellaZa.Common;
 using SelvaVio.Devices;
-using SelvaVio.Records.Parameter.Private.Response;
-using SelvaVio.Records.UnifiedControl.Response.ResetChannels;
 
 namespace ConfigurationTool.Src.Model.Devices.Base
 {
