@@ -9,6 +9,7 @@ using System.Windows.Forms;
 using System.Diagnostics.CodeAnalysis;
 using ConfigurationTool.Src.Data;
 using ConfigurationTool.Src.Ui.Screens;
+using ConfigurationTool.Src.Ui.Reports;
 
 namespace ConfigurationTool.Src.Engine
 {
@@ -30,6 +31,8 @@ namespace ConfigurationTool.Src.Engine
             {
                 _dm = DataManager.Instance;
                 _dm.LoadData();
+                // The PDF package reads no system fonts by itself; the reports' fonts come from here.
+                PdfSharp.Fonts.GlobalFontSettings.FontResolver = new ReportFontResolver();
                 // These settings must be applied before the first window is created.
                 Application.EnableVisualStyles();
                 Application.SetCompatibleTextRenderingDefault(false);

@@ -16,12 +16,10 @@ namespace ConfigurationTool.Src.Ui.Components
     using System.Windows.Forms;
 
     using ConfigurationTool.Src.Model.Devices.Base;
-    using ConfigurationTool.Src.Util;
     using SelvaVio;
     using SelvaVio.CommissioningTest.CommTestData;
     using SelvaVio.Data;
     using SelvaVio.Devices;
-    using SelvaVio.Security;
     using BellaZa.Common;
 
     public partial class CommissioningTestParamsTable : SEUserControl, ISEParamUpdateNotifiable

@@ -8,12 +8,7 @@
  * control exposes. The device must be assigned through ControlingBoardDevice before the buttons
  * are used; most actions check for null and report it in a message box.
  */
-using ConfigurationTool.Src.Helpers.Log;
-using ConfigurationTool.Src.Helpers.Parsers;
-using ConfigurationTool.Src.Helpers.Utils;
-using ConfigurationTool.Src.Model.Common;
 using ConfigurationTool.Src.Model.Devices.Base;
-using ConfigurationTool.Src.Ui.Data_Sources;
 using BellaZa.Common;
 using System;
 using System.Collections.Generic;
@@ -450,7 +445,7 @@ namespace ConfigurationTool.Src.Ui.Components
                         sendParam.ValueFloat = float.Parse(paramSetValue);
                         break;
 
-                    case SelvaVio.Records.Parameter.ParamType.INT32:
+                    case SelvaVio.Records.Parameter.ParamType.INT:
                         // Text outside the Int32 range or not a whole number throws, and the catch
                         // below shows the format message.
                         sendParam.ValueInt32 = int.Parse(paramSetValue);

@@ -14,8 +14,6 @@ using System.Windows.Forms;
 
 using BellaZa.Common;
 using SelvaVio.Devices;
-using ConfigurationTool.Src.Ui.Messages;
-using ConfigurationTool.Src.Utils;
 using ConfigurationTool.Src.Model.Devices.Base;
 
 

@@ -14,9 +14,7 @@ using System.Drawing;
 using System.Linq;
 using System.Windows.Forms;
 using ConfigurationTool.Properties;
-using ConfigurationTool.Src.Helpers;
 using ConfigurationTool.Src.Data;
-using ConfigurationTool.Src.Ui.Base;
 using ConfigurationTool.Src.Model.Devices.Base;
 using SelvaVio.Data;
 using SelvaVio.Devices;
@@ -224,7 +222,7 @@ namespace ConfigurationTool.Src.Ui.Components
 
             // The stored raw value is turned into the same display text the cell was filled with,
             // using the parameter's A, B and Rate.
-            result.ValueStored = ParamData.ConvertValue(paramData.Value, paramData.Type, paramData.Info.A, paramData.Info.B, paramData.Info.Rate);
+            result.ValueStored = ParamData.ConvertValue(paramData.Value, (ParamData.ParamType)paramData.Type, paramData.Info.A, paramData.Info.B, paramData.Info.Rate);
 
             Object revertedValue = "";
 
@@ -232,7 +230,7 @@ namespace ConfigurationTool.Src.Ui.Components
             // fails to parse in the type branch below and flags the row.
             try
             {
-                revertedValue = ParamData.RevertValue(paramValueAsString, paramData.Type, paramData.Info.A, paramData.Info.B, paramData.Info.Rate);
+                revertedValue = ParamData.RevertValue(paramValueAsString, (ParamData.ParamType)paramData.Type, paramData.Info.A, paramData.Info.B, paramData.Info.Rate);
             }
             catch (Exception ex)
             {
@@ -241,7 +239,7 @@ namespace ConfigurationTool.Src.Ui.Components
             // Emptiness is taken from the text as typed, before it is replaced with a zero below.
             result.IsEmpty = String.IsNullOrEmpty(paramValueAsString);
 
-            switch (paramData.Type)
+            switch ((ParamData.ParamType)paramData.Type)
             {
                 case ParamData.ParamType.I16:
                 {
@@ -252,8 +250,8 @@ namespace ConfigurationTool.Src.Ui.Components
                     result.Max = paramData.Info.Max;
                     // The limits go through the same conversion as the value, so the comparison is
                     // made in display units.
-                    result.Min = ParamData.ConvertValue(result.Min, paramData.Type, paramData.Info.A, paramData.Info.B, paramData.Info.Rate);
-                    result.Max = ParamData.ConvertValue(result.Max, paramData.Type, paramData.Info.A, paramData.Info.B, paramData.Info.Rate);
+                    result.Min = ParamData.ConvertValue(result.Min, (ParamData.ParamType)paramData.Type, paramData.Info.A, paramData.Info.B, paramData.Info.Rate);
+                    result.Max = ParamData.ConvertValue(result.Max, (ParamData.ParamType)paramData.Type, paramData.Info.A, paramData.Info.B, paramData.Info.Rate);
 
                     // Any parse failure in this block marks the row as both out of range and
                     // changed.
@@ -286,8 +284,8 @@ namespace ConfigurationTool.Src.Ui.Components
                     paramValueAsString = String.IsNullOrEmpty(paramValueAsString) ? "0.0" : paramValueAsString;
                     result.Min = paramData.Info.Min;
                     result.Max = paramData.Info.Max;
-                    result.Min = ParamData.ConvertValue(result.Min, paramData.Type, paramData.Info.A, paramData.Info.B, paramData.Info.Rate);
-                    result.Max = ParamData.ConvertValue(result.Max, paramData.Type, paramData.Info.A, paramData.Info.B, paramData.Info.Rate);
+                    result.Min = ParamData.ConvertValue(result.Min, (ParamData.ParamType)paramData.Type, paramData.Info.A, paramData.Info.B, paramData.Info.Rate);
+                    result.Max = ParamData.ConvertValue(result.Max, (ParamData.ParamType)paramData.Type, paramData.Info.A, paramData.Info.B, paramData.Info.Rate);
 
                     try
                     {
@@ -316,8 +314,8 @@ namespace ConfigurationTool.Src.Ui.Components
                     paramValueAsString = String.IsNullOrEmpty(paramValueAsString) ? "0" : paramValueAsString;
                     result.Min = paramData.Info.Min;
                     result.Max = paramData.Info.Max;
-                    result.Min = ParamData.ConvertValue(result.Min, paramData.Type, paramData.Info.A, paramData.Info.B, paramData.Info.Rate);
-                    result.Max = ParamData.ConvertValue(result.Max, paramData.Type, paramData.Info.A, paramData.Info.B, paramData.Info.Rate);
+                    result.Min = ParamData.ConvertValue(result.Min, (ParamData.ParamType)paramData.Type, paramData.Info.A, paramData.Info.B, paramData.Info.Rate);
+                    result.Max = ParamData.ConvertValue(result.Max, (ParamData.ParamType)paramData.Type, paramData.Info.A, paramData.Info.B, paramData.Info.Rate);
 
                     try
                     {
@@ -378,7 +376,7 @@ namespace ConfigurationTool.Src.Ui.Components
             // UpdateParamDataTexts can translate it again later.
             String originalName = paramData.Info.NameKey;
             String name = this.Dictionary[originalName];
-            String value = ParamData.ConvertValue(paramData.Value, paramData.Type, paramData.Info.A, paramData.Info.B, paramData.Info.Rate);
+            String value = ParamData.ConvertValue(paramData.Value, (ParamData.ParamType)paramData.Type, paramData.Info.A, paramData.Info.B, paramData.Info.Rate);
             String units = paramData.Info.Units;
             String unitsText = this.Dictionary[units];
             String notes = paramData.Info.NotesKey;
@@ -582,7 +580,7 @@ namespace ConfigurationTool.Src.Ui.Components
                     ushort paramIndex = ushort.Parse(row.Cells[(int)GridParamTableColumns.Index].Value.ToString());
                     string paramValue = cell.Value.ToString();
                     ParamData paramData = dsp.GetGridParameter(paramIndex);
-                    string paramDataValue = ParamData.ConvertValue(paramData.Value, paramData.Type, paramData.Info.A, paramData.Info.B, paramData.Info.Rate);
+                    string paramDataValue = ParamData.ConvertValue(paramData.Value, (ParamData.ParamType)paramData.Type, paramData.Info.A, paramData.Info.B, paramData.Info.Rate);
 
                     // The comparison is on text, not on number, so any textual difference counts
                     // as a change.
@@ -594,7 +592,7 @@ namespace ConfigurationTool.Src.Ui.Components
                         // untouched until SetGridParameter.
                         ParamData paramDataToUpdate = new ParamData(paramData);
 
-                        paramDataToUpdate.Value = ParamData.RevertValue(paramValue, paramData.Type, paramData.Info.A, paramData.Info.B, paramData.Info.Rate);
+                        paramDataToUpdate.Value = ParamData.RevertValue(paramValue, (ParamData.ParamType)paramData.Type, paramData.Info.A, paramData.Info.B, paramData.Info.Rate);
 
                         result.Add(paramDataToUpdate);
 

@@ -9,7 +9,6 @@
  */
 using ConfigurationTool.Properties;
 using ConfigurationTool.Src.Data;
-using ConfigurationTool.Src.Log;
 using ConfigurationTool.Src.Model.Devices.Base;
 using ConfigurationTool.Src.Ui.DesignItems;
 using SelvaVio.Devices;
@@ -716,7 +715,7 @@ namespace ConfigurationTool.Src.Ui.Components
 
             // A press counts as long only when the duration bar reports done at release. Otherwise
             // it is short.
-            PORTIA_BUTTONS_DURATION duration = (isLong == true) ? PORTIA_BUTTONS_DURATION.PORTIA_BUTTON_DURATION_LONG : PORTIA_BUTTONS_DURATION.PORTIA_BUTTON_DURATION_SHORT;
+            PORTIA_BUTTONS_DURATION duration = (isLong == true) ? PORTIA_BUTTONS_DURATION.LCD_DISPLAY_LONG : PORTIA_BUTTONS_DURATION.LCD_DISPLAY_SHORT;
 
             switch (button)
             {
@@ -751,7 +750,7 @@ namespace ConfigurationTool.Src.Ui.Components
             {
                 // Sends the LCD button with the chosen duration. HandleUp, HandleDown, HandleEnter
                 // and HandleEsc differ only in the button type they send.
-                product.CommBoard.Command_Portia_Press_Button(PORTIA_BUTTONS_TYPE.PORTIA_BUTTON_TYPE_LCD, duration);
+                product.CommBoard.Command_Portia_Press_Button(PORTIA_BUTTONS_TYPE.LCD_DISPLAY, duration);
             }
             catch (Exception)
             {
@@ -762,7 +761,7 @@ namespace ConfigurationTool.Src.Ui.Components
         {
             try
             {
-                product.CommBoard.Command_Portia_Press_Button(PORTIA_BUTTONS_TYPE.PORTIA_BUTTON_TYPE_UP, duration);
+                product.CommBoard.Command_Portia_Press_Button(PORTIA_BUTTONS_TYPE.UP, duration);
             }
             catch (Exception)
             {
@@ -773,7 +772,7 @@ namespace ConfigurationTool.Src.Ui.Components
         {
             try
             {
-                product.CommBoard.Command_Portia_Press_Button(PORTIA_BUTTONS_TYPE.PORTIA_BUTTON_TYPE_DOWN, duration);
+                product.CommBoard.Command_Portia_Press_Button(PORTIA_BUTTONS_TYPE.DOWN, duration);
             }
             catch (Exception)
             {
@@ -784,7 +783,7 @@ namespace ConfigurationTool.Src.Ui.Components
         {
             try
             {
-                product.CommBoard.Command_Portia_Press_Button(PORTIA_BUTTONS_TYPE.PORTIA_BUTTON_TYPE_ENTER, duration);
+                product.CommBoard.Command_Portia_Press_Button(PORTIA_BUTTONS_TYPE.ENTER, duration);
             }
             catch (Exception)
             {
@@ -795,7 +794,7 @@ namespace ConfigurationTool.Src.Ui.Components
         {
             try
             {
-                product.CommBoard.Command_Portia_Press_Button(PORTIA_BUTTONS_TYPE.PORTIA_BUTTON_TYPE_ESC, duration);
+                product.CommBoard.Command_Portia_Press_Button(PORTIA_BUTTONS_TYPE.ESC, duration);
             }
             catch (Exception)
             {

@@ -3,7 +3,6 @@
  * between them, so callers must set each flag themselves.
  */
 using System.Windows.Forms;
-using ConfigurationTool_MESA;
 
 
 namespace ConfigurationTool.Src.Ui.Components

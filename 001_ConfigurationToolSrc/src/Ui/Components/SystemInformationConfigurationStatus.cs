@@ -6,11 +6,8 @@
  * stays hidden until a later UpdateUI finds an Inverter. The private seuc_ handlers re-raise
  * progress and acknowledgement notifications to whoever subscribed to this control's events.
  */
-using ConfigurationTool.Language;
 using ConfigurationTool.Properties;
-using ConfigurationTool.Src.Model.CustomerModels;
 using ConfigurationTool.Src.Model.Devices.Base;
-using ConfigurationTool.Src.Ui.UiModel;
 using BellaZa.Common;
 using BellaZa.Debug;
 using System;

@@ -10,13 +10,8 @@
 using System;
 using System.Collections.Generic;
 using System.Windows.Forms;
-using ConfigurationTool.Src.BLL.Systems;
-using ConfigurationTool.Src.Helper;
 using ConfigurationTool.Src.Model.Devices.Base;
-using ConfigurationTool.Src.Model.Events.EventClasses;
-using ConfigurationTool.Src.StorageData;
 using SelvaVio.Devices;
-using SEStorage.Data.Identifier;
 using BellaZa.Common;
 
 namespace ConfigurationTool.Src.Ui.Components

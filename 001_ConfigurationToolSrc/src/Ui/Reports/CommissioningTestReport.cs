@@ -84,24 +84,9 @@ namespace ConfigurationTool.Src.Ui.Reports
                 }
 
                 //create the hierarchy of 0-size folders up to reports folder
-                string[] reportsPath = path.Split ( new string[] { "\\" }, StringSplitOptions.None );
-                // Rebuilds the path from its backslash-separated parts but drops any part
-                // containing ".pdf", which leaves the folder path, so "C:\Reports\Site\test.pdf"
-                // gives "C:\Reports\Site".
-                string foldersUpToReport = "";
-                int len = reportsPath.Length;
-                for ( int i = 0; i < len; ++i )
-                {
-                     string str = reportsPath[i];
-                     if ( !str.Contains(".pdf") )
-                     {
-                         if ( !String.IsNullOrEmpty ( foldersUpToReport ) )
-                        {
-                             foldersUpToReport += "\\";
-                        }
-                        foldersUpToReport += str;
-                     }
-                }
+                // The folder is the path without its file name, so "/home/user/Reports/test.pdf"
+                // gives "/home/user/Reports" on any system.
+                string foldersUpToReport = Path.GetDirectoryName ( path );
 
                 if ( !Directory.Exists ( foldersUpToReport ) )
                 {
@@ -192,14 +177,17 @@ namespace ConfigurationTool.Src.Ui.Reports
                 String str = addresses[i];
 
                 gfx.DrawString ( str, font,
-                new XSolidBrush ( XColor.FromKnownColor ( KnownColor.Black ) ),
+                new XSolidBrush ( XColor.FromKnownColor ( XKnownColor.Black ) ),
                 firstPoint, xStringFormat );
 
             }
             #endregion ADDRESS
 
             #region LOGO
-            XImage xLogo = XImage.FromGdiPlusImage ( SE_LOGO_IMAGE );
+            // The package reads images from BMP or JPEG data, so the logo is handed over as BMP.
+            MemoryStream logoStream = new MemoryStream ();
+            SE_LOGO_IMAGE.Save ( logoStream, System.Drawing.Imaging.ImageFormat.Bmp );
+            XImage xLogo = XImage.FromStream ( logoStream );
             double logoNewWidth = xLogo.Size.Width * LOGO_RESIZE;
             double logoNewHeight = xLogo.Size.Height * LOGO_RESIZE;
             // Places the scaled logo with its right edge PADDING_PAGE from the page's right edge
@@ -209,7 +197,7 @@ namespace ConfigurationTool.Src.Ui.Reports
             #endregion LOGO
 
             #region SEPERATOR
-            XPen seperatorPen = new XPen ( XColor.FromKnownColor ( KnownColor.Black ), SEPERATOR_THICKNESS );
+            XPen seperatorPen = new XPen ( XColor.FromKnownColor ( XKnownColor.Black ), SEPERATOR_THICKNESS );
             // The rule goes 30 points below the larger of the last address line and the logo
             // height; with the address lines ending at 80, the rule is at 110 unless the scaled
             // logo is taller than 80.
@@ -235,7 +223,7 @@ namespace ConfigurationTool.Src.Ui.Reports
             xStringFormat.LineAlignment = XLineAlignment.Near;
             XRect xRect = new XRect ( 0, startingHeight + PADDING_OBJECT, pageWidth, FONT_SIZE_TITLE );
             gfx.DrawString ( _dm.Dictionary["PDFTitle"], font,
-                new XSolidBrush ( XColor.FromKnownColor ( KnownColor.Black ) ),
+                new XSolidBrush ( XColor.FromKnownColor ( XKnownColor.Black ) ),
                 xRect, xStringFormat );
             startingHeight = startingHeight + FONT_SIZE_TITLE + 30;
             #endregion TITLE
@@ -254,7 +242,7 @@ namespace ConfigurationTool.Src.Ui.Reports
             xStringFormat.LineAlignment = XLineAlignment.Near;
             XRect xRect = new XRect ( PADDING_PAGE, startingHeight + PADDING_OBJECT, pageWidth, FONT_SIZE_TEXT );
             gfx.DrawString ( String.Format ( _dm.Dictionary["PDFInverterSN"], inverterSerial ), font,
-                new XSolidBrush ( XColor.FromKnownColor ( KnownColor.Black ) ),
+                new XSolidBrush ( XColor.FromKnownColor ( XKnownColor.Black ) ),
                 xRect, xStringFormat );
             startingHeight = startingHeight + FONT_SIZE_TITLE + 30;
             #endregion INVERTER_SN
@@ -278,7 +266,7 @@ namespace ConfigurationTool.Src.Ui.Reports
                 String.Format ( datePerformedFormattedString, datePerformed.Day, datePerformed.Month, datePerformed.Year, datePerformed.Hour, datePerformed.Minute, datePerformed.Second );
 
             gfx.DrawString ( stringToWrite, font,
-                new XSolidBrush ( XColor.FromKnownColor ( KnownColor.Black ) ),
+                new XSolidBrush ( XColor.FromKnownColor ( XKnownColor.Black ) ),
                 xRect, xStringFormat );
             startingHeight = startingHeight + FONT_SIZE_TITLE + 30;
             #endregion DATE_PERFORMED
@@ -321,7 +309,7 @@ namespace ConfigurationTool.Src.Ui.Reports
             String stringToWrite = String.Format ( _dm.Dictionary["PDFParam"], _dm.Dictionary[result.TargetParameterDisplayed.ToString ()] );
 
             gfx.DrawString ( stringToWrite, font,
-                new XSolidBrush ( XColor.FromKnownColor ( KnownColor.Black ) ),
+                new XSolidBrush ( XColor.FromKnownColor ( XKnownColor.Black ) ),
                 xRect, xStringFormat );
             startingHeight = startingHeight + FONT_SIZE_TEXT * 2;
             #endregion
@@ -341,7 +329,7 @@ namespace ConfigurationTool.Src.Ui.Reports
             String stringToWrite = String.Format ( _dm.Dictionary["PDFParamValue"], result.ParamValue, result.Units );
 
             gfx.DrawString ( stringToWrite, font,
-                new XSolidBrush ( XColor.FromKnownColor ( KnownColor.Black ) ),
+                new XSolidBrush ( XColor.FromKnownColor ( XKnownColor.Black ) ),
                 xRect, xStringFormat );
             startingHeight = startingHeight + FONT_SIZE_TEXT * 2;
             #endregion
@@ -363,7 +351,7 @@ namespace ConfigurationTool.Src.Ui.Reports
                 result.ValueTripped + " " + result.Units, _dm.Dictionary[result.Result.ToString ()] );
 
             gfx.DrawString ( stringToWrite, font,
-                new XSolidBrush ( XColor.FromKnownColor ( KnownColor.Black ) ),
+                new XSolidBrush ( XColor.FromKnownColor ( XKnownColor.Black ) ),
                 xRect, xStringFormat );
             startingHeight = startingHeight + FONT_SIZE_TEXT * 2;
             #endregion
@@ -383,7 +371,7 @@ namespace ConfigurationTool.Src.Ui.Reports
             String stringToWrite = String.Format ( _dm.Dictionary["PDFTripTime"], result.TripTime );
 
             gfx.DrawString ( stringToWrite, font,
-                new XSolidBrush ( XColor.FromKnownColor ( KnownColor.Black ) ),
+                new XSolidBrush ( XColor.FromKnownColor ( XKnownColor.Black ) ),
                 xRect, xStringFormat );
             // The triple step leaves a blank gap before the next result's header.
             startingHeight = startingHeight + FONT_SIZE_TEXT * 3;

@@ -10,10 +10,6 @@ using System;
 using System.Drawing;
 using System.Windows.Forms;
 using ConfigurationTool.Src.Data;
-using ConfigurationTool.Src.Ui.Menus;
-using DorneRelon.Ethernet;
-using DorneRelon.Ethernet.MDNS;
-using DorneRelon.Connection;
 
 namespace ConfigurationTool.Src.Ui.Screens
 {

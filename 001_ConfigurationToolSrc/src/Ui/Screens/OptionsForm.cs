@@ -11,9 +11,6 @@
 
 using ConfigurationTool.Src.Data;
 using ConfigurationTool.Src.Model.Devices.Base;
-using ConfigurationTool.Src.Types;
-using ConfigurationTool.Src.Types.Logger;
-using ConfigurationTool.Src.Ui.Controllers;
 using SESecurity;
 using SEStorage;
 using System;

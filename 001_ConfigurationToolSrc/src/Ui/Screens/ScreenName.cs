@@ -21,5 +21,11 @@ namespace ConfigurationTool.Src.Ui.Screens
         /// arrays indexed by screen.
         /// </summary>
         COUNT,
+
+        /// <summary>
+        /// The device list and title bar of the main window, not a tab; it comes after COUNT so it
+        /// sizes no array.
+        /// </summary>
+        SE_RIBBON_BAR,
     }
 }

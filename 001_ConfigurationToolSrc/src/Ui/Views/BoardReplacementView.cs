@@ -16,19 +16,14 @@ using System.Threading;
 using System.Windows.Forms;
 using ConfigurationTool.Properties;
 using ConfigurationTool.Src.Data;
-using ConfigurationTool.Src.Model.CommManager.Base;
 using ConfigurationTool.Src.Model.Devices.Base;
-using ConfigurationTool.Src.Model.Files;
-using ConfigurationTool.Src.Persist.Profile;
 using ConfigurationTool.Src.Ui.Components;
 using ConfigurationTool.Src.Ui.DesignItems;
-using ConfigurationTool.Src.Ui.MainForm;
 using SelvaVio;
 using SelvaVio.BoardReplacement.Base;
 using SelvaVio.Devices;
 using SelvaVio.Exceptions;
 using SelvaVio.Records.Extra;
-using SelvaVio.Records.Param;
 using BellaZa.Common;
 
 namespace ConfigurationTool.Src.Ui.Views
@@ -329,9 +324,9 @@ namespace ConfigurationTool.Src.Ui.Views
                         // comparison result is ignored.
                         if ((commBoardMinimumSWVersionForSave != null) && !isCommBoardGoodByVersion)
                         {
-                            int major = (commBoardMinimumSWVersionForSave != null) ? commBoardMinimumSWVersionForSave.Major : 0;
-                            int minor = (commBoardMinimumSWVersionForSave != null) ? commBoardMinimumSWVersionForSave.Minor : 0;
-                            int build = (commBoardMinimumSWVersionForSave != null) ? commBoardMinimumSWVersionForSave.Build : 0;
+                            int major = (commBoardMinimumSWVersionForSave != null) ? (int)commBoardMinimumSWVersionForSave.Major : 0;
+                            int minor = (commBoardMinimumSWVersionForSave != null) ? (int)commBoardMinimumSWVersionForSave.Minor : 0;
+                            int build = (commBoardMinimumSWVersionForSave != null) ? (int)commBoardMinimumSWVersionForSave.Build : 0;
                             header = this.Dictionary["brdProgressMessageErrorSaveTooLowForCommBoardHeader"];
                             message = string.Format(this.Dictionary["brdProgressMessageErrorSaveTooLowForCommBoardMessageByCommBoard"], major, minor, build);
                             icon = MessageBoxIcon.Error;
@@ -340,9 +335,9 @@ namespace ConfigurationTool.Src.Ui.Views
                         }
                         if ((dspBoardMinimumSWVersionForSave != null) && !isDspBoardGoodByVersion)
                         {
-                            int major = (dspBoardMinimumSWVersionForSave != null) ? dspBoardMinimumSWVersionForSave.Major : 0;
-                            int minor = (dspBoardMinimumSWVersionForSave != null) ? dspBoardMinimumSWVersionForSave.Minor : 0;
-                            int build = (dspBoardMinimumSWVersionForSave != null) ? dspBoardMinimumSWVersionForSave.Build : 0;
+                            int major = (dspBoardMinimumSWVersionForSave != null) ? (int)dspBoardMinimumSWVersionForSave.Major : 0;
+                            int minor = (dspBoardMinimumSWVersionForSave != null) ? (int)dspBoardMinimumSWVersionForSave.Minor : 0;
+                            int build = (dspBoardMinimumSWVersionForSave != null) ? (int)dspBoardMinimumSWVersionForSave.Build : 0;
                             // The header stays the comm-board one because the comm board is the
                             // board being replaced; the message key names the DSP as the board
                             // whose firmware is too low.
@@ -360,9 +355,9 @@ namespace ConfigurationTool.Src.Ui.Views
                         bool isDspBoardGoodByVersion = currenDspBoardSWVersion >= dspBoardMinimumSWVersionForSave;
                         if ((dspBoardMinimumSWVersionForSave != null) && !isDspBoardGoodByVersion)
                         {
-                            int major = (dspBoardMinimumSWVersionForSave != null) ? dspBoardMinimumSWVersionForSave.Major : 0;
-                            int minor = (dspBoardMinimumSWVersionForSave != null) ? dspBoardMinimumSWVersionForSave.Minor : 0;
-                            int build = (dspBoardMinimumSWVersionForSave != null) ? dspBoardMinimumSWVersionForSave.Build : 0;
+                            int major = (dspBoardMinimumSWVersionForSave != null) ? (int)dspBoardMinimumSWVersionForSave.Major : 0;
+                            int minor = (dspBoardMinimumSWVersionForSave != null) ? (int)dspBoardMinimumSWVersionForSave.Minor : 0;
+                            int build = (dspBoardMinimumSWVersionForSave != null) ? (int)dspBoardMinimumSWVersionForSave.Build : 0;
                             header = this.Dictionary["brdProgressMessageErrorSaveTooLowForDspHeader"];
                             message = string.Format(this.Dictionary["brdProgressMessageErrorSaveTooLowForDspMessageByDspBoard"], major, minor, build);
                             icon = MessageBoxIcon.Error;
@@ -390,9 +385,9 @@ namespace ConfigurationTool.Src.Ui.Views
                         bool isDspBoardGoodByVersion = currenDspBoardSWVersion >= dspBoardMinimumSWVersionForLoad;
                         if ((commBoardMinimumSWVersionForLoad != null) && !isCommBoardGoodByVersion)
                         {
-                            int major = (commBoardMinimumSWVersionForLoad != null) ? commBoardMinimumSWVersionForLoad.Major : 0;
-                            int minor = (commBoardMinimumSWVersionForLoad != null) ? commBoardMinimumSWVersionForLoad.Minor : 0;
-                            int build = (commBoardMinimumSWVersionForLoad != null) ? commBoardMinimumSWVersionForLoad.Build : 0;
+                            int major = (commBoardMinimumSWVersionForLoad != null) ? (int)commBoardMinimumSWVersionForLoad.Major : 0;
+                            int minor = (commBoardMinimumSWVersionForLoad != null) ? (int)commBoardMinimumSWVersionForLoad.Minor : 0;
+                            int build = (commBoardMinimumSWVersionForLoad != null) ? (int)commBoardMinimumSWVersionForLoad.Build : 0;
                             header = this.Dictionary["brdProgressMessageErrorLoadTooLowForCommBoardHeader"];
                             message = string.Format(this.Dictionary["brdProgressMessageErrorLoadTooLowForCommBoardMessageByCommBoard"], major, minor, build);
                             icon = MessageBoxIcon.Error;
@@ -401,9 +396,9 @@ namespace ConfigurationTool.Src.Ui.Views
                         }
                         if ((dspBoardMinimumSWVersionForLoad != null) && !isDspBoardGoodByVersion)
                         {
-                            int major = (dspBoardMinimumSWVersionForLoad != null) ? dspBoardMinimumSWVersionForLoad.Major : 0;
-                            int minor = (dspBoardMinimumSWVersionForLoad != null) ? dspBoardMinimumSWVersionForLoad.Minor : 0;
-                            int build = (dspBoardMinimumSWVersionForLoad != null) ? dspBoardMinimumSWVersionForLoad.Build : 0;
+                            int major = (dspBoardMinimumSWVersionForLoad != null) ? (int)dspBoardMinimumSWVersionForLoad.Major : 0;
+                            int minor = (dspBoardMinimumSWVersionForLoad != null) ? (int)dspBoardMinimumSWVersionForLoad.Minor : 0;
+                            int build = (dspBoardMinimumSWVersionForLoad != null) ? (int)dspBoardMinimumSWVersionForLoad.Build : 0;
                             // As in the save branch, the header names the comm board being
                             // replaced while the message blames the DSP version.
                             header = this.Dictionary["brdProgressMessageErrorLoadTooLowForCommBoardHeader"];
@@ -420,9 +415,9 @@ namespace ConfigurationTool.Src.Ui.Views
                         bool isDspBoardGoodByVersion = currenDspBoardSWVersion >= dspBoardMinimumSWVersionForLoad;
                         if ((dspBoardMinimumSWVersionForLoad != null) && !isDspBoardGoodByVersion)
                         {
-                            int major = (dspBoardMinimumSWVersionForLoad != null) ? dspBoardMinimumSWVersionForLoad.Major : 0;
-                            int minor = (dspBoardMinimumSWVersionForLoad != null) ? dspBoardMinimumSWVersionForLoad.Minor : 0;
-                            int build = (dspBoardMinimumSWVersionForLoad != null) ? dspBoardMinimumSWVersionForLoad.Build : 0;
+                            int major = (dspBoardMinimumSWVersionForLoad != null) ? (int)dspBoardMinimumSWVersionForLoad.Major : 0;
+                            int minor = (dspBoardMinimumSWVersionForLoad != null) ? (int)dspBoardMinimumSWVersionForLoad.Minor : 0;
+                            int build = (dspBoardMinimumSWVersionForLoad != null) ? (int)dspBoardMinimumSWVersionForLoad.Build : 0;
                             header = this.Dictionary["brdProgressMessageErrorLoadTooLowForDspHeader"];
                             message = string.Format(this.Dictionary["brdProgressMessageErrorLoadTooLowForDspMessageByDspBoard"], major, minor, build);
                             icon = MessageBoxIcon.Error;

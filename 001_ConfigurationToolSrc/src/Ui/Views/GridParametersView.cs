@@ -15,7 +15,6 @@ using System.Windows.Forms;
 using ConfigurationTool.Properties;
 using ConfigurationTool.Src.Model.Devices.Base;
 using ConfigurationTool.Src.Ui.Components;
-using ConfigurationTool.Src.Utils;
 using SelvaVio;
 using SelvaVio.Data;
 using SelvaVio.Devices;
