@@ -188,8 +188,10 @@ namespace ConfigurationTool.Src.Ui.Reports
             MemoryStream logoStream = new MemoryStream ();
             SE_LOGO_IMAGE.Save ( logoStream, System.Drawing.Imaging.ImageFormat.Bmp );
             XImage xLogo = XImage.FromStream ( logoStream );
-            double logoNewWidth = xLogo.Size.Width * LOGO_RESIZE;
-            double logoNewHeight = xLogo.Size.Height * LOGO_RESIZE;
+            // The package reads no resolution from such data (its Size is infinite), so the
+            // logo's pixels count as points.
+            double logoNewWidth = xLogo.PixelWidth * LOGO_RESIZE;
+            double logoNewHeight = xLogo.PixelHeight * LOGO_RESIZE;
             // Places the scaled logo with its right edge PADDING_PAGE from the page's right edge
             // and its top at PADDING_PAGE.
             gfx.DrawImage ( xLogo, new XRect ( pageWidth - PADDING_PAGE - logoNewWidth, PADDING_PAGE, logoNewWidth, logoNewHeight ), new XRect ( 0, 0, logoNewWidth, logoNewHeight ), XGraphicsUnit.Point );
