@@ -138,6 +138,10 @@ namespace JupiterGeneral
             INVPWR_ERROR_INIT_RESERVED_4 = 97,
             INVPWR_INITIALIZATION_LAST_ERROR = 97,
 
+            // the whole power stage block, whose faults either processor may report
+            INVPWR_FAULT_POST_START_UP_OV_ERROR = INVPWR_OPERATION_A_FIRST_ERROR,
+            INVPWR_FAULT_SOFTWARE_INCOMPATIBILITY = INVPWR_INITIALIZATION_LAST_ERROR,
+
             SYS_EVENTS_AND_ERRORS_NUMBER = 98
         };
 

@@ -1,5 +1,6 @@
 using System;
 using GenFuncs;
+using GalroMex.Utils;
 
 namespace PlcTelem
 {

@@ -1,6 +1,7 @@
 using System;
 using System.IO;
 using GenFuncs;
+using GalroMex.Utils;
 
 namespace ProtocolManager
 {

@@ -64,7 +64,7 @@ namespace ProtocolManager
             // Calc Crc
             for (int i = 1; i < m_PlcMemStream.Position; i++)
             {
-                _crc16 = GenFuncs.Crc16.CalcByte(_crc16, m_PlcData[i]);
+                _crc16 = GalroMex.Utils.Crc16.CalcByte(_crc16, m_PlcData[i]);
             }
             return (_crc16);
         }
@@ -76,6 +76,22 @@ namespace ProtocolManager
                 m_PlcData[i] = Data[i];
             }
 
+        }
+
+        /// <summary>
+        /// The PLC commands the protocol calls send, under their PlcCodes values.
+        /// </summary>
+        public enum PlcOpCodes : byte
+        {
+            RESET = (byte)PlcCodes.PLC_CMD_RESET,
+            READ = (byte)PlcCodes.PLC_CMD_GET_PARAM,
+            FORCE_TELEM = (byte)PlcCodes.PLC_CMD_FORCE_TELEM,
+            START_IV_TRACE = (byte)PlcCodes.PLC_CMD_IVTRACE_START,
+            PAIRING_START = (byte)PlcCodes.PLC_CMD_PAIRING_START,
+            PAIRING_DATA = (byte)PlcCodes.PLC_CMD_PAIRING_DATA,
+            STEREO_PARAM_NAME = (byte)PlcCodes.PLC_CMD_GET_PARAM_NAME,
+            READ_VOLATILE = (byte)PlcCodes.PLC_CMD_GET_VOLATILE,
+            BBB_MODE = (byte)PlcCodes.PLC_CMD_BBB_MODE,
         }
     }
 }

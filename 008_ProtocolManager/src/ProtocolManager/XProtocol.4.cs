@@ -669,7 +669,7 @@ namespace ProtocolManager
                 if (Packet != null)
                 {
                     //packet from the inverter??
-                    if (Packet.m_Dst == CONFTOOL_ADDR && Packet.m_Code == (UInt16)XPacket.ResponseOpCodes.PANEL)
+                    if (Packet.m_Dst == CONFTOOL_ADDR && Packet.m_Code == (UInt16)ResponseOpCodes.PANEL)
                     {
                         Records.XTelem Telem;
                         Telem = Records.RecordParser.ParsePanelTelem(Packet.m_Data, Packet.m_Len, Id);
@@ -680,6 +680,54 @@ namespace ProtocolManager
                 Timer = (int)(BaseTime + Time - GenFuncs.Gen.TickCount);
             }
             return null;
+        }
+
+        /// <summary>
+        /// Step 1 of pairing: the inverter's current modem starts and waits for the pairing
+        /// message.
+        /// </summary>
+        public void CurrentModemStart()
+        {
+            m_Cmd.Reset();
+            m_Cmd.m_Code = (UInt16)ProtCodes.PROT_CMD_INVERTER_CURRENT_MODEM_START;
+            m_Engine.ExecuteCmd(m_Cmd, m_Response, (UInt16)ResponseOpCodes.DEFAULT_SIZE);
+        }
+
+        /// <summary>
+        /// Step 2 of pairing: the inverter sends the pairing message to its optimizers.
+        /// </summary>
+        public void CurrentModemSendPairing()
+        {
+            m_Cmd.Reset();
+            m_Cmd.m_Code = (UInt16)ProtCodes.PROT_CMD_INVERTER_CURRENT_MODEM_SEND_PAIRING;
+            m_Engine.ExecuteCmd(m_Cmd, m_Response, (UInt16)ResponseOpCodes.DEFAULT_SIZE);
+        }
+
+        /// <summary>
+        /// Last step of pairing: the inverter's current modem stops.
+        /// </summary>
+        public void CurrentModemEndPairing()
+        {
+            m_Cmd.Reset();
+            m_Cmd.m_Code = (UInt16)ProtCodes.PROT_CMD_INVERTER_CURRENT_MODEM_END_PAIRING;
+            m_Engine.ExecuteCmd(m_Cmd, m_Response, (UInt16)ResponseOpCodes.DEFAULT_SIZE);
+        }
+
+        /// <summary>
+        /// Progress, time left and state (InverterPairingStates) of the inverter's pairing.
+        /// </summary>
+        public InverterPairingStatus InverterGetPairingStatusAdvanced()
+        {
+            InverterPairingStatus Status = new InverterPairingStatus();
+
+            m_Cmd.Reset();
+            m_Cmd.m_Code = (UInt16)ProtCodes.PROT_CMD_INVERTER_CURRENT_MODEM_GET_STATUS;
+            m_Engine.ExecuteCmd(m_Cmd, m_Response, (UInt16)ProtCodes.PROT_RESP_INVERTER_CURRENT_MODEM_GET_STATUS);
+
+            Status.Progress = m_Response.Reader.ReadSingle();
+            Status.RemainTime = m_Response.Reader.ReadUInt32();
+            Status.State = m_Response.Reader.ReadUInt16();
+            return Status;
         }
 
         public void InverterPairing()
@@ -989,6 +1037,28 @@ namespace ProtocolManager
         public string PlcGetParam(UInt16 ParamIndex)
         {
             return PlcGetParam(ParamIndex, false);
+        }
+
+        /// <summary>
+        /// A parameter of the PLC destination as text, by its type; null for a type the PLC
+        /// answer cannot carry.
+        /// </summary>
+        public string PlcGetParam(UInt16 ParamIndex, bool Volatile)
+        {
+            UInt32 ParamVal = 0;
+            UInt16 ParamType = 0;
+            PlcGetParam(ParamIndex, ref ParamVal, ref ParamType, Volatile);
+            switch (ParamType)
+            {
+                case (int)XParamTypes.INT:
+                    return ParamVal.ToString();
+                case (int)XParamTypes.FLOAT:
+                    return GenFuncs.Gen.UInt32AsFloat(ParamVal).ToString();
+                case (int)XParamTypes.SIGNED_INT:
+                    return ((Int32)ParamVal).ToString();
+                default:
+                    return null;
+            }
         }
 
     }//class

@@ -66,7 +66,7 @@ namespace ProtocolManager
             m_Cmd.Reset();
             m_Cmd.m_Code = (ushort)EPortiaOpCodes.PORTIA_UART_ISE_BRIDGE_START_CODE;
             m_Cmd.Flush();
-            m_Engine.ExecuteCmdNoResp(m_Cmd, (uint)3);
+            m_Engine.ExecuteCmdNoResp(m_Cmd, 3);
         }
 
         void PortiaLcdTest_Cmd(bool Start)

@@ -377,6 +377,39 @@ namespace ProtocolManager
             ParamType = ParamTypeArr[0];
             StrVal =  StrValArr[0];
         }
+        /// <summary>
+        /// Reads the parameters at Index in one request: the device answers each with its value,
+        /// its type and, for a string, the text up to a terminating 0.
+        /// </summary>
+        private void GetParamDirect(int[] Index, out uint[] Val, out int[] ParamType, out string[] StrVal, bool Volatile)
+        {
+            m_Cmd.Reset();
+            m_Cmd.m_Code = (UInt16)(Volatile ? ProtCodes.PROT_CMD_PARAMS_GET_VOLATILE : ProtCodes.PROT_CMD_PARAMS_GET_SINGLE);
+            for (int i = 0; i < Index.Length; i++)
+            {
+                m_Cmd.Writer.Write((UInt16)Index[i]);
+            }
+            m_Cmd.Flush();
+            m_Engine.ExecuteCmd(m_Cmd, m_Response, (ushort)ProtCodes.PROT_RESP_PARAMS_SINGLE);
+
+            Val = new uint[Index.Length];
+            ParamType = new int[Index.Length];
+            StrVal = new string[Index.Length];
+            for (int i = 0; i < Index.Length; i++)
+            {
+                Val[i] = m_Response.Reader.ReadUInt32();
+                ParamType[i] = m_Response.Reader.ReadInt16();
+                if (ParamType[i] == (int)XParamTypes.STRING)
+                {
+                    string Str = "";
+                    for (byte c = m_Response.Reader.ReadByte(); c != 0; c = m_Response.Reader.ReadByte())
+                    {
+                        Str += (char)c;
+                    }
+                    StrVal[i] = Str;
+                }
+            }
+        }
         public string GetParamStr(int Index,out int ParamType)
         {
             int[] IndexArr=new int[1];

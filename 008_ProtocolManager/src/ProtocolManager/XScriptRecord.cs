@@ -2,6 +2,7 @@ using System;
 using System.IO;
 using System.Text;
 using GenFuncs;
+using GalroMex.Utils;
 
 
 namespace ProtocolManager

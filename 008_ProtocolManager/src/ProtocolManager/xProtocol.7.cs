@@ -212,6 +212,11 @@ namespace ProtocolManager
             public float Progress;
             public UInt32 RemainTime;
             public UInt16 State;
+
+            /// <summary>The modem waits for the next pairing step.</summary>
+            public const UInt16 CURRWAIT = (UInt16)InverterPairingStates.CRNTMDM_WAIT_ON;
+            /// <summary>The pairing failed.</summary>
+            public const UInt16 CURPLAIN = (UInt16)InverterPairingStates.CRNTMDM_ERROR;
         }
         public enum InverterPairingStates
         {
@@ -231,18 +236,6 @@ namespace ProtocolManager
             CRNTMDM_SENDING,
             CRNTMDM_ERROR,
             CRNTMDM_NOT_IN_PAIRING_STATE
-        };
-
-        public enum ZigbeeBaudrate
-        {
-            ZB_BAURDATE_1200,
-            ZB_BAURDATE_4800,
-            ZB_BAURDATE_9600,
-            ZB_BAURDATE_19200,
-            ZB_BAURDATE_38400,
-            ZB_BAURDATE_57600,
-            ZB_BAURDATE_115200,
-            ZB_BAURDATE_230400,
         };
 
         /* Sets the pannel button state as a result of button press. */
@@ -312,101 +305,6 @@ namespace ProtocolManager
             BUTTONS_STATE__ESC__LAST = BUTTONS_STATE__ESC_LONG_NOT_RELEASED,
 
             BUTTONS_STATE__NUM = 25
-
-        };
-
-        public enum EPortiaOperationMode
-        {
-            PORTIA_OPERATION_MODE_UNKNOWN = -1,
-            PORTIA_OPERATION_MODE_POWER_PRODUCTION = 0,
-            PORTIA_OPERATION_MODE_ROTARY_OFF,
-            PORTIA_OPERATION_MODE_NIGHT,
-            PORTIA_OPERATION_MODE_WAKEUP,
-            PORTIA_OPERATION_MODE_PRE_PRODUCTION,
-            PORTIA_OPERATION_MODE_ERROR,
-            PORTIA_OPERATION_MODE_WARNING,
-            PORTIA_OPERATION_MODE_SETUP,
-            PORTIA_OPERATION_MODE_SHUTDOWN,
-            PORTIA_OPERATION_MODE_PAIRING,
-
-            PORTIA_OPERATION_MODE_SETUP_LCD_BUTTON,
-            PORTIA_OPERATION_MODE_LOCKED,
-            PORTIA_OPERATION_MODE_ACTIVATION,
-            PORTIA_OPERATION_MODE_REMOTE_SHUTDOWN,
-            PORTIA_OPERATION_MODE_NUM,
-        };
-
-        public enum PortiaLed
-        {
-            Power = 0,
-            Comm,
-            Fault,
-            RSSI_L,
-            RSSI_M,
-            RSSI_H,
-
-            Assoc = Comm,
-            Server = Fault,
-        };
-
-        public enum PortiaLedMode
-        {
-            Cont = 0,
-            Flik,
-            Flik_Cont,
-            Blink,
-            FastBlink,
-            Off,
-        }
-
-        public enum EPortiaButtonType
-        {
-            BUTTONS_NONE = -1,
-            BUTTON_LCD_DISPLAY,
-            BUTTON_ENTER,
-            BUTTON_DOWN,
-            BUTTON_UP,
-            BUTTON_ESC,
-            BUTTON_NUM,
-        };
-
-        /* Set in which interval is the button pressed */
-        public enum EPortiaButtonInterval
-        {
-            BUTTON_INTERVAL_NONE = -1,
-            BUTTON_INTERVAL_SHORT,
-            BUTTON_INTERVAL_MED,
-            BUTTON_INTERVAL_LONG,
-            BUTTON_INTERVAL_NOT_RELEASED,
-        };
-
-        /* Screens */
-        public enum EPortiaScreens
-        {
-            PORTIA_SCREEN_NONE = -1,
-            PORTIA_SCREEN_MAIN1,
-            PORTIA_SCREEN_MAIN2,
-            PORTIA_SCREEN_HISTORY,
-            PORTIA_SCREEN_TELEM,
-            PORTIA_SCREEN_INFO,
-            PORTIA_SCREEN_PORT_CONF,  /* Port configuration */
-            PORTIA_SCREEN_COMM, 
-            PORTIA_SCREEN_LAN,
-            PORTIA_SCREEN_ZIGBEE,
-            PORTIA_SCREEN_FANS,
-            PORTIA_SCREEN_ERROR,
-            PORTIA_SCREEN_WAKEUP,
-            PORTIA_SCREEN_SHUTDOWN,
-            PORTIA_SCREEN_SETUP,
-            PORTIA_SCREEN_NIGHT,
-            PORTIA_SCREEN_WARNING,
-            PORTIA_SCREEN_SETUP_LCD_BUTTON,
-            PORTIA_SCREEN_POWER_CONTROL,
-            PORTIA_SCREEN_SENSORS,
-            PORTIA_SCREEN_LOCKED,
-            PORTIA_SCREEN_REMOTE_SHUTDOWN,
-            PORTIA_SCREEN_SAFETY_GATEWAY,
-            PORTIA_SCREEN_NUM,
 
         };
 
