@@ -42,7 +42,8 @@ namespace AdvStream
         }
 
         /// <summary>
-        /// Reads at least one byte, or throws TimeoutException once FinishTime has passed.
+        /// Reads at least one byte (none when none is asked for), or throws TimeoutException once
+        /// FinishTime has passed.
         /// </summary>
         public override int Read(byte[] buffer, int offset, int count)
         {
@@ -60,7 +61,7 @@ namespace AdvStream
                 try
                 {
                     int _read = base.Read(buffer, offset, count);
-                    if (_read > 0)
+                    if (_read > 0 || count == 0)
                     {
                         return _read;
                     }
