@@ -1,8 +1,6 @@
 using System.Security.Cryptography;
 using System.Windows;
-using BellaZa.Upgrade;
 using BellaZa.Exceptions;
-using BellaZa.File;
 using BellaZa.Common;
 using System.Xml.Serialization;
 

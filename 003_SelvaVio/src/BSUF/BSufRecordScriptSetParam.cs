@@ -1,6 +1,5 @@
 using System;
 using System.IO;
-using SelvaVio.BSUF.Exceptions;
 
 namespace SelvaVio.BSUF
 {

@@ -3,7 +3,6 @@ using System.Threading;
 using SelvaVio.Devices;
 using SelvaVio.Exceptions;
 using SelvaVio.Records.Status;
-using SelvaVio.SUSUpgrader;
 using SelvaVio.UpgradeScript;
 using BellaZa.Common;
 using BellaZa.Exceptions;

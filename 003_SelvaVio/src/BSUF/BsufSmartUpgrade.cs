@@ -1,9 +1,6 @@
 using System;
-using SelvaVio.DataLogger;
 using SelvaVio.Devices;
-using SelvaVio.Records.Funcs;
 using System.Xml.Serialization;
-using SelvaVio.Records.Notification;
 using SelvaVio.Records.Status;
 
 namespace SelvaVio.BSUF

@@ -3,7 +3,6 @@ using SelvaVio.Devices;
 using System.Xml.Serialization;
 using GalroMex.SDP;
 using System.Runtime.CompilerServices;
-using BellaZa.Log;
 using BellaZa.Common;
 
 namespace SelvaVio.BSUF

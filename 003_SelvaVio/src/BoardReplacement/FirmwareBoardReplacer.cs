@@ -3,10 +3,8 @@ using System.Collections.Generic;
 using System.Linq;
 using BellaZa.Common;
 using SelvaVio.BoardReplacement.Base;
-using SelvaVio.BoardReplacement.FirmwareTool;
 using SelvaVio.BoardReplacement.BRDData;
 using SelvaVio.Devices;
-using SelvaVio.Records.BoardReplacer;
 
 namespace SelvaVio.BoardReplacement
 {

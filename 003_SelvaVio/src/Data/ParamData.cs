@@ -15,7 +15,13 @@ namespace SelvaVio.Data
             INT,
             STRING,
 
-            COUNT
+            COUNT,
+
+            // The types above under the names the grid parameter table checks them by.
+            U16 = UINT32,
+            I32 = FLOAT,
+            I16 = INT,
+            BF16 = STRING
         };
 
         #region Private Fields

@@ -7,7 +7,6 @@ using SelvaVio.Records.Parameter;
 using SelvaVio.Data;
 
 using SelvaVio.UpgradeScript;
-using SelvaVio.DynamicDSP;
 using SelvaVio.BoardReplacement;
 using SelvaVio.BoardReplacement.Base;
 using SelvaVio.BoardReplacement.BRDData;
@@ -870,7 +869,7 @@ namespace SelvaVio.Devices
             Packet response = null;
 
             // Check if command is a broadcast or expectedResponse is none
-            bool dontWaitForAck = ((command.Destination == DEFAULT_BROADCAST_ADDRESS) || (expectedResponse == (ushort)ProtocolPacket.OpCodes.NONE));
+            bool dontWaitForAck = ((command.Destination == DEFAULT_BROADCAST_ADDRESS) || (expectedResponse == OPCode.NONE));
 
             for (int i = 0; i < retries; i++)
             {
@@ -888,7 +887,7 @@ namespace SelvaVio.Devices
                 throw new TimeoutException("No response was recieved");
             }
 
-            if ((response != null) && (response.OpCode == (ushort)ProtocolPacket.OpCodes.NACK))
+            if ((response != null) && (response.OpCode == OPCode.SERVICE_REGULAR_NACK))
             {
                 throw new SEExceptionCommandNackReceived();
             }
@@ -1366,7 +1365,7 @@ namespace SelvaVio.Devices
             data.Add(minor);
             data.Add(build);
 
-            Packet command = BuildCommand((ushort)ProtocolSmartLoadParamsCommands.CMD_SMARTPARAM_SET, data);
+            Packet command = BuildCommand((ushort)ProtocolParam2Commands.PROT_CMD_PARAMS_SMART_LOAD_PARAMS, data);
             Packet response = Transcieve(command, (ushort)ProtocolParametersCommands.ACK_PARAM,
                 DeviceDefaultTimeout, DeviceDefaultRetries);
 
@@ -1391,11 +1390,11 @@ namespace SelvaVio.Devices
                 data.Add(DeviceResetDelay);
             }
 
-            Packet command = BuildCommand((ushort)ProtocolMiscellaneousCommands.DEVICE_RESET, data);
+            Packet command = BuildCommand((ushort)ProtocolMiscCommands.PROT_CMD_MISC_RESET, data);
             
             if (withDelayForAck)
             {
-                Packet response = Transcieve(command, (ushort)ProtocolMiscellaneousCommands.DEVICE_RESET_ACK,
+                Packet response = Transcieve(command, (ushort)ProtocolGeneralResponses.PROT_RESP_ACK,
                     DeviceDefaultTimeout, DeviceDefaultRetries);
                 if (response == null)
                 {
@@ -1423,11 +1422,11 @@ namespace SelvaVio.Devices
                 data.Add(resetDelay);
             }
 
-            Packet command = BuildCommand((ushort)ProtocolMiscellaneousCommands.DEVICE_RESET, data);
+            Packet command = BuildCommand((ushort)ProtocolMiscCommands.PROT_CMD_MISC_RESET, data);
 
             if (resetDelay > 0)
             {
-                Packet response = Transcieve(command, (ushort)ProtocolMiscellaneousCommands.DEVICE_RESET_ACK,
+                Packet response = Transcieve(command, (ushort)ProtocolGeneralResponses.PROT_RESP_ACK,
                     DeviceDefaultTimeout, DeviceDefaultRetries);
                 if (response == null)
                 {
@@ -1447,8 +1446,8 @@ namespace SelvaVio.Devices
                 throw new SEExceptionCommandNotSupportedException(MINIMUM_SWVERSION_FOR_MISC, DeviceType);
             }
 
-            Packet command = BuildCommand((ushort)ProtocolMiscellaneousCommands.DEVICE_STOP, null);
-            Packet response = Transcieve(command, (ushort)ProtocolMiscellaneousCommands.DEVICE_STOP_ACK,
+            Packet command = BuildCommand((ushort)ProtocolMiscCommands.PROT_CMD_MISC_STOP, null);
+            Packet response = Transcieve(command, (ushort)ProtocolGeneralResponses.PROT_RESP_ACK,
                 DeviceDefaultTimeout, DeviceDefaultRetries);
             if (response == null)
             {
@@ -1568,8 +1567,8 @@ namespace SelvaVio.Devices
                                     // The device stops writing how many params are written in the return if we exceed the space they reserved on stack.
 
 
-            Packet command = BuildCommand((ushort)ProtocolDevicesCommands.CMD_GET_BRD_REPLACEMENT_PARAMS_NOT_TO_SET, data);
-            Packet result = Transcieve(command, (ushort)ProtocolDevicesCommands.RSP_GET_BRD_REPLACEMENT_PARAMS_NOT_TO_SET,
+            Packet command = BuildCommand((ushort)ProtocolParam2Commands.PROT_CMD_PARAMS_IGNORE_PARAMS_LIST, data);
+            Packet result = Transcieve(command, (ushort)ProtocolParam2Responses.PROT_RESP_PARAMS_IGNORE_PARAMS_LIST,
                 DeviceDefaultTimeout, DeviceDefaultRetries);
 
             if (result != null)
@@ -1720,11 +1719,11 @@ namespace SelvaVio.Devices
 
             List<object> data = new List<object>();
             data.Add(bank);
-            Packet command = BuildCommand((ushort)ProtocolUpgrade.UPGRADE_START, data);
+            Packet command = BuildCommand((ushort)ProtocolUpgradeCommands.PROT_CMD_UPGRADE_START, data);
 
             // Timeout is long here for 384k. otherwise this ack frame is dropped. the timeout period is quite though
             // for a reason - when erasing the space in flash the cpu is doing too much - forget of anything else - quite sad.
-            Transcieve(command, (ushort)ProtocolUpgrade.UPGRADE_START_ACK, 25000, 3);
+            Transcieve(command, (ushort)ProtocolGeneralResponses.PROT_RESP_ACK, 25000, 3);
         }
 
         public void Command_Upgrade_Write(byte[] data, int dataOffset, uint offset, int size)
@@ -1741,8 +1740,8 @@ namespace SelvaVio.Devices
             Array.Copy(data, dataOffset, dataSize, 0, size);
             args.Add(dataSize);
 
-            Packet command = BuildCommand((ushort)ProtocolUpgrade.UPGRADE_WRITE, args);
-            Transcieve(command, (ushort)ProtocolUpgrade.UPGRADE_WRITE_ACK, DeviceDefaultTimeout, DeviceDefaultRetries);
+            Packet command = BuildCommand((ushort)ProtocolUpgradeCommands.PROT_CMD_UPGRADE_WRITE, args);
+            Transcieve(command, (ushort)ProtocolGeneralResponses.PROT_RESP_ACK, DeviceDefaultTimeout, DeviceDefaultRetries);
         }
 
         public byte[] Command_Upgrade_Read_Data(int offset, int size)
@@ -1757,8 +1756,8 @@ namespace SelvaVio.Devices
             args.Add(offset);
             args.Add(size);
 
-            Packet command = BuildCommand((ushort)ProtocolUpgrade.UPGRADE_READ, args);
-            Packet response = Transcieve(command, (ushort)ProtocolUpgrade.UPGRADE_READ_ACK, DeviceDefaultTimeout, DeviceDefaultRetries);
+            Packet command = BuildCommand((ushort)ProtocolUpgradeCommands.PROT_CMD_UPGRADE_READ_DATA, args);
+            Packet response = Transcieve(command, (ushort)ProtocolUpgradeResponses.PROT_RESP_UPGRADE_DATA, DeviceDefaultTimeout, DeviceDefaultRetries);
             if (response != null)
             {
                 retData = new byte[size];
@@ -1777,8 +1776,8 @@ namespace SelvaVio.Devices
 
             uint retVal = 0;
 
-            Packet command = BuildCommand((ushort)ProtocolUpgrade.GET_IMAGE_SIZE, null);
-            Packet response = Transcieve(command, (ushort)ProtocolUpgrade.GET_IMAGE_SIZE_ACK, DeviceDefaultTimeout, DeviceDefaultRetries);
+            Packet command = BuildCommand((ushort)ProtocolUpgradeCommands.PROT_CMD_UPGRADE_READ_SIZE, null);
+            Packet response = Transcieve(command, (ushort)ProtocolUpgradeResponses.PROT_RESP_UPGRADE_SIZE, DeviceDefaultTimeout, DeviceDefaultRetries);
             if (response != null)
             {
                 retVal = response.RetrieveUInt32();
@@ -1797,7 +1796,7 @@ namespace SelvaVio.Devices
             List<object> args = new List<object>();
             args.Add(checksum);
 
-            Packet command = BuildCommand((ushort)ProtocolUpgrade.UPGRADE_FINISH, args);
+            Packet command = BuildCommand((ushort)ProtocolUpgradeCommands.PROT_CMD_UPGRADE_FINISH, args);
             Transmit(command, DeviceDefaultTimeout, DeviceDefaultRetries);
        }
 

@@ -5,7 +5,6 @@ using GalroMex.SDP.Packets.Base;
 using BellaZa.Common;
 using GalroMex.SDP.Packets;
 using SelvaVio.Records.Parameter;
-using SelvaVio.Definition;
 using SelvaVio.Data;
 using SelvaVio.Records.Extra;
 using SelvaVio.CommissioningTest.CommTestData;
@@ -531,7 +530,7 @@ namespace SelvaVio.Devices
                 {
                     // Check if result is SUCCESS, then break
                     if (commissionTestResult != null &&
-                        commissionTestResult.Result == CommissionTestResultType.SUCCESS)
+                        commissionTestResult.Result == CommissionTestResultType.PASS)
                     {
                         // Set the progress bar
                         commTestNotifier.NotifyCommTestPerTestUpdate("85 %", 85);
@@ -865,9 +864,9 @@ namespace SelvaVio.Devices
             }
             else
             {
-                Packet send = BuildCommand((ushort)PacketCommand.CMD_FORCE_GRID_MON, null);
+                Packet send = BuildCommand((ushort)ProtocolVenusCommands.PROT_CMD_VENUSMNGR_FORCE_GRID_MON, null);
 
-                Packet recv = this.Transcieve(send, (ushort)Flags.FLAG_RESPONSE, this.DeviceDefaultTimeout, this.DeviceDefaultRetries);
+                Packet recv = this.Transcieve(send, (ushort)ProtocolGeneralResponses.PROT_RESP_ACK, this.DeviceDefaultTimeout, this.DeviceDefaultRetries);
 
                 if (recv == null)
                 {
@@ -884,9 +883,9 @@ namespace SelvaVio.Devices
             }
             else
             {
-                Packet send = BuildCommand((ushort)PacketCommand.CMD_SKIP_GRID_MON, null);
+                Packet send = BuildCommand((ushort)ProtocolVenusCommands.PROT_CMD_VENUSMNGR_FORCE_SKIP_GRID_MON, null);
 
-                Packet recv = this.Transcieve(send, (ushort)Flags.FLAG_RESPONSE, this.DeviceDefaultTimeout, this.DeviceDefaultRetries);
+                Packet recv = this.Transcieve(send, (ushort)ProtocolGeneralResponses.PROT_RESP_ACK, this.DeviceDefaultTimeout, this.DeviceDefaultRetries);
 
                 if (recv == null)
                 {

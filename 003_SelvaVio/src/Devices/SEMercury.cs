@@ -6,13 +6,10 @@ using System.IO;
 using BellaZa.Common;
 using GalroMex.PLC;
 using GalroMex;
-using BellaZa.Log;
-using GalroMex.SDP.Records;
 using GalroMex.PLC.Packets.Base;
 using GalroMex.SDP.Packets.Base;
 using GalroMex.SDP.Packets;
 using GalroMex.PLC.Packets;
-using GalroMex.PLC.WriterReader;
 using SelvaVio.Records.Parameter;
 
 using ParamType = SelvaVio.Records.Parameter.ParamType;
@@ -220,7 +217,7 @@ namespace SelvaVio.Devices
 				return packet;
 			}
 
-			uint dataLength = response.Length;
+			uint dataLength = (uint)response.Length;
 
 			// get response details
 			byte tries = response.RetrieveBytes(1)[0];
@@ -231,27 +228,11 @@ namespace SelvaVio.Devices
 			ProtocolPLCResponses responseType = (ProtocolPLCResponses)type;
 			switch (responseType)
 			{
-				case ProtocolPLCResponses.ACK:
+				case ProtocolPLCResponses.PLC_RESP_ACK:
 					{
 						break;
 					}
-				case ProtocolPLCResponses.NACK:
-					{
-						break;
-					}
-				case ProtocolPLCResponses.TYPE1:
-					{
-						break;
-					}
-				case ProtocolPLCResponses.TYPE2:
-					{
-						break;
-					}
-				case ProtocolPLCResponses.TYPE3:
-					{
-						break;
-					}
-				case ProtocolPLCResponses.TYPE4:
+				case ProtocolPLCResponses.PLC_RESP_NACK:
 					{
 						break;
 					}

@@ -6,12 +6,11 @@ using SelvaVio.Exceptions;
 using SelvaVio.Records.Parameter;
 using SelvaVio.Records.UnifiedControl;
 using GalroMex.SDP;
-using GalroMex.SDP.Manager;
 using GalroMex.SDP.Packets;
 using GalroMex.SDP.Packets.Base;
 using BellaZa.Common;
-using BellaZa.Logging;
 using SelvaVio.BoardReplacement;
+using BRDData = SelvaVio.BoardReplacement.BRDData;
 
 namespace SelvaVio.Devices
 {

@@ -1,13 +1,9 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using SelvaVio.DataConnectorNS;
 using SelvaVio.Records.Status;
 using SelvaVio.Exceptions;
-using GalroMex.Firmware;
-using GalroMex.LW;
 using GalroMex.SDP;
-using GalroMex.SDP.Commands;
 using GalroMex.SDP.Packets;
 using GalroMex.SDP.Packets.Base;
 using BellaZa.Common;
@@ -499,7 +495,7 @@ namespace SelvaVio.Devices
                 res = new CommissionTestResult();
                 res.ValueTripped = value;
                 res.TripTime = tepornse.RetrieveUInt32();
-                res.Result = res.TripTime != COMMISSIONING_TEST_TIMEOUT_VALUE ? CommissionTestResultType.PASSED : CommissionTestResultType.FAILED;
+                res.Result = res.TripTime != COMMISSIONING_TEST_TIMEOUT_VALUE ? CommissionTestResultType.PASS : CommissionTestResultType.FAIL;
             }
             else
             {

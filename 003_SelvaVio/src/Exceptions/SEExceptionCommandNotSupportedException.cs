@@ -22,6 +22,13 @@ namespace SelvaVio.Exceptions
         private DeviceType _deviceType = DeviceType.COUNT;
         private SWVersion _version;
 
+        /// <summary>
+        /// A command no board of the product supports, with no version that would.
+        /// </summary>
+        public SEExceptionCommandNotSupportedException()
+        {
+        }
+
         public SEExceptionCommandNotSupportedException(SWVersion reqVersion, DeviceType deviceType)
         {
             _deviceType = deviceType;

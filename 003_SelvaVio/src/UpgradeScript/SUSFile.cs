@@ -7,7 +7,6 @@ namespace SelvaVio.UpgradeScript
     using System.Linq;
     using System.Xml.Serialization;
     using BellaZa.Common;
-    using SelvaVio.Common;
     using SelvaVio.Devices;
     using SelvaVio.Exceptions;
 

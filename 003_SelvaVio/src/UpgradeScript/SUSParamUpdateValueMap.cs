@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using SelvaVio.Commands.Miscellaneous;
 
 namespace SelvaVio.UpgradeScript {
     public class SUSParamUpdateValueMap {

@@ -4,6 +4,7 @@ namespace SelvaVio.CommissioningTest.CommTestData
     {
         PASS = 0,
         TESTING,
-        ERROR
+        ERROR,
+        FAIL
     }
 }

@@ -1,7 +1,5 @@
 using System;
 using System.Linq;
-using SelvaVio.Records.Logs;
-using SelvaVio.Records.BoardReplacer;
 using BellaZa.Common;
 
 namespace SelvaVio.Records.Extra

@@ -1,7 +1,5 @@
 using SelvaVio.Records.Status;
 using SelvaVio.Records.Parameter;
-using SelvaVio.Records.Funcs;
-using SelvaVio.DataLogger;
 
 namespace SelvaVio.Records.PLC
 {

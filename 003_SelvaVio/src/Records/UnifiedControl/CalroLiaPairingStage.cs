@@ -10,5 +10,13 @@ namespace SelvaVio.Records.UnifiedControl
 		,STR_DETECTION			
 		,PAIRING_ENDED
 		,COUNT
+
+		// The stages of a remote pairing as the unified access view shows them, counted from 0.
+		,idle = 0
+		,encryption
+		,validation
+		,keyExchange
+		,testing
+		,committing
 	}
 }

@@ -299,6 +299,11 @@ namespace GalroMex.SDP.Packets {
 
 		COUNT
 	};
+	public enum ProtocolParam2Responses : int {
+		PROT_RESP_PARAMS_IGNORE_PARAMS_LIST = (int)ProtocolOffsets.PROT_PARAMS2_OFFSET + 0x80,
+
+		COUNT
+	};
 	public enum ProtocolParametersCommands : int {
 		PROT_CMD_PARAMS_RESET = (int)ProtocolOffsets.PROT_PARAMS_OFFSET + 0x00,
 		PROT_CMD_PARAMS_SET_SINGLE,
@@ -317,7 +322,22 @@ namespace GalroMex.SDP.Packets {
 		PROT_CMD_PARAMS_GET_VOLATILE,
 		PROT_CMD_PARAMS_SET_VOLATILE,
 
-		COUNT
+		COUNT,
+
+		// The names SelvaVio's devices use for the same commands and their replies.
+		REQ_PARAM = PROT_CMD_PARAMS_GET_SINGLE,
+		RSP_PARAM_GET = ProtocolParametersResponses.PROT_RESP_PARAMS_SINGLE,
+		REQ_PARAM_INFO = PROT_CMD_PARAMS_GET_INFO,
+		RSP_PARAM_INFO = ProtocolParametersResponses.PROT_RESP_PARAMS_INFO,
+		REQ_PARAM_NAME = PROT_CMD_PARAMS_GET_NAME,
+		RSP_PARAM_NAME = ProtocolParametersResponses.PROT_RESP_PARAMS_NAME,
+		REQ_PARAM_COUNT = PROT_CMD_PARAMS_GET_NUM,
+		RSP_PARAM_COUNT = ProtocolParametersResponses.PROT_RESP_PARAMS_NUM,
+		SET_PARAM_SAVE = PROT_CMD_PARAMS_SET_SINGLE,
+		SET_PARAM_NOSAVE = PROT_CMD_PARAMS_SET_SINGLE_NOSAVE,
+		PARAM_RESET = PROT_CMD_PARAMS_RESET,
+		SAVE_PARAM = PROT_CMD_PARAMS_SAVE,
+		ACK_PARAM = ProtocolGeneralResponses.PROT_RESP_ACK
 	};
 	public enum ProtocolParametersResponses : int {
 		PROT_RESP_PARAMS_SINGLE = (int)ProtocolOffsets.PROT_PARAMS_OFFSET + 0x80,
