@@ -69,8 +69,9 @@ namespace ConfigurationTool.Src.Ui.DesignItems
             // text is updated.
             pbr.SendToBack();
             lblPbr.BringToFront();
+            // Setting a changed text repaints the label. Invalidating it on every paint as well
+            // kept the control repainting without end under Mono.
             lblPbr.Text = BarText;
-            lblPbr.Invalidate();
         }
 
         protected override void Dispose(bool disposing)
