@@ -142,7 +142,7 @@ namespace DeviceStandIn
                     _image.Write(request.RetrieveBytes((int)size), 0, (int)size);
                     return Ack();
                 case (ushort)ProtocolUpgradeCommands.PROT_CMD_UPGRADE_FINISH:
-                    // Sent without waiting for a reply; the new image is running after the next reset.
+                    // Sent without waiting for a reply; from now on the board reports the raised version.
                     if (_image.Length > 0)
                     {
                         UpgradeFinished(_bank);
