@@ -239,8 +239,8 @@ namespace GalroMex.SDP {
             if (!isTransmitOnly) {
                 try {
                     //
-                    // reset and block current thread on ManualResetEvent
-                    commWakeEvent.Reset();
+                    // block current thread on ManualResetEvent; the event starts unsignalled
+                    // and a reply that came while the command was sent has already set it
                     commWakeEvent.WaitOne((int) receiveTimeOut);
 
                     //
