@@ -421,8 +421,9 @@ namespace ConfigurationTool.Src.Ui.Components
             }
             else
             {
-                // Argument order follows GridParamTableColumns.
-                this.dgvDeviceDataGridParamsDeviceBoardParameters.Rows.Add(index, originalName, name, value, unitsText, notesText);
+                // Argument order follows GridParamTableColumns. The new value cell is locked by the
+                // user's level at once, as entering it with the pointer does again later.
+                UpdateParamCellAccess(this.dgvDeviceDataGridParamsDeviceBoardParameters.Rows.Add(index, originalName, name, value, unitsText, notesText), (int)GridParamTableColumns.Value);
             }
 
             this.dgvDeviceDataGridParamsDeviceBoardParameters.PerformLayout();
@@ -885,7 +886,6 @@ namespace ConfigurationTool.Src.Ui.Components
             this.colDevParamValue.DefaultCellStyle = dataGridViewCellStyle5;
             this.colDevParamValue.HeaderText = "Value";
             this.colDevParamValue.Name = "colDevParamValue";
-            this.colDevParamValue.ReadOnly = true;
             this.colDevParamValue.Resizable = System.Windows.Forms.DataGridViewTriState.False;
             this.colDevParamValue.SortMode = System.Windows.Forms.DataGridViewColumnSortMode.NotSortable;
             // 
