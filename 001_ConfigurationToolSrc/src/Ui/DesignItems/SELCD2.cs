@@ -77,12 +77,12 @@ namespace ConfigurationTool.Src.Ui.DesignItems
 
         /// <summary>
         /// Setting the array replaces all text on the screen, and each element becomes one display
-        /// line.
+        /// line. Null blanks the screen (Mono's text box refuses null lines).
         /// </summary>
         public string[] Lines
         {
             get { return txtScreen.Lines; }
-            set { txtScreen.Lines = value; }
+            set { txtScreen.Lines = value ?? new string[0]; }
         }
 
         public System.Drawing.Font TextFont
