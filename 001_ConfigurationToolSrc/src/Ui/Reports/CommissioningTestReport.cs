@@ -118,7 +118,14 @@ namespace ConfigurationTool.Src.Ui.Reports
             // existing path that contains ".pdf".
             if ( File.Exists ( fileFullPath ) && fileFullPath.Contains ( ".pdf" ) )
             {
-                Process.Start ( fileFullPath );
+                // Where no program opens PDF files the start fails; the report stays written.
+                try
+                {
+                    Process.Start ( fileFullPath );
+                }
+                catch ( System.ComponentModel.Win32Exception )
+                {
+                }
             }
         }
 
