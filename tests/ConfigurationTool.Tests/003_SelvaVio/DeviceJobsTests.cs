@@ -44,7 +44,7 @@ namespace ConfigurationTool.Tests.SelvaVioTests
 
         public void Dispose()
         {
-            _commManager.CloseConnection();
+            // The CommManager is not closed (see ScriptedWire.Dispose).
             _server.Dispose();
             Directory.Delete(_dir, true);
         }

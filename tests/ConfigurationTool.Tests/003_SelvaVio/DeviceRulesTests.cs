@@ -1,5 +1,7 @@
 using System;
+using System.IO;
 using System.Linq;
+using System.Threading;
 using BellaZa.Common;
 using GalroMex.SDP.Packets;
 using GalroMex.SDP.Packets.Base;
@@ -7,6 +9,7 @@ using SelvaVio.Devices;
 using SelvaVio.Exceptions;
 using SelvaVio.Records.Status;
 using SelvaVio.Records.UnifiedControl;
+using SelvaVio.UpgradeScript;
 using Xunit;
 
 namespace ConfigurationTool.Tests.SelvaVioTests
@@ -117,6 +120,72 @@ namespace ConfigurationTool.Tests.SelvaVioTests
                 Assert.Equal((short)1, sys.RelayStat);
                 Assert.True(venus.GetDspOperatingData().Producing);
             }
+        }
+    
+
+        /// <summary>
+        /// Answers a comm board: parameter reads with 1, the count with 700, the upgrade finish with
+        /// nothing and everything else with ACK.
+        /// </summary>
+        private static Packet CommBoardReply(Packet request)
+        {
+            switch (request.OpCode)
+            {
+                case 0x12: return ScriptedWire.Reply(request, PARAM_REPLY, (uint)1, (short)0);
+                case 0x15: return ScriptedWire.Reply(request, 0x93, (ushort)700);
+                case 0x22: return null;
+                default: return ScriptedWire.Reply(request, 0x80);
+            }
+        }
+
+        [Fact]
+        public void UpgradeImageIsWrittenInChunksAtRisingOffsets()
+        {
+            using (ScriptedWire wire = new ScriptedWire(CommBoardReply))
+            {
+                SEPortia portia = new SEPortia(wire.CommManager, 0x10, null, new SWVersion(3, 0, 0), POLESTAR_MODE.UNKNOWN, false, false);
+
+                portia.DoUpgrade(0, new byte[1000], 1000, 0, 1540, portia.Bank, null);
+
+                Packet[] requests = wire.RequestsUntil(0x22);
+                Packet[] writes = requests.Where(r => r.OpCode == 0x21).ToArray();
+                Assert.Equal(new uint[] { 0, 392, 784 }, writes.Select(w => BitConverter.ToUInt32(w.Data, 0)));
+                Assert.Equal(new uint[] { 392, 392, 216 }, writes.Select(w => BitConverter.ToUInt32(w.Data, 4)));
+                Assert.Equal(0x22, requests.Last().OpCode);
+                Assert.Equal(0u, BitConverter.ToUInt32(requests.Last().Data, 0));
+            }
+        }
+
+        [Fact]
+        public void ScriptResumesAtTheCommandItsUsusFileLastKept()
+        {
+            string dir = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString());
+            Directory.CreateDirectory(dir);
+            DeviceSoftwareUpgradeScript script = new DeviceSoftwareUpgradeScript(DeviceType.PORTIA, null, "", Guid.NewGuid().ToString());
+            foreach (SUSCommandOpCode opCode in new[] { SUSCommandOpCode.SUS_CMD_STOP, SUSCommandOpCode.SUS_CMD_SAVE, SUSCommandOpCode.SUS_CMD_STOP })
+            {
+                script.GenericCommands.Add(new SUSGenericCommand { OpCode = opCode, SaveState = true });
+            }
+            SUSFile sus = new SUSFile();
+            sus.SoftwareUpgradeScripts.Add(script);
+            USUSDataHandler.SaveUSUSData(Path.Combine(dir, script.Guid + "_16.usus"), new USUSFile { DeviceID = 16, Guid = script.Guid, LastState = 1 });
+
+            using (ScriptedWire wire = new ScriptedWire(CommBoardReply))
+            {
+                SEPortia portia = new SEPortia(wire.CommManager, 0x10, null, new SWVersion(3, 0, 0), POLESTAR_MODE.UNKNOWN, false, false);
+                ScriptUpgrader upgrader = new ScriptUpgrader();
+                upgrader.Action_StartUpgrade(portia, null, sus, dir, null);
+                while (upgrader.IsUpgradeRunning())
+                {
+                    Thread.Sleep(50);
+                }
+
+                // Command 0 (stop) is skipped: the save of command 1 comes first, one stop follows.
+                Assert.Equal(0x19, wire.Requests[0].OpCode);
+                Assert.Single(wire.Requests, r => r.OpCode == 0x31);
+                Assert.Equal(2, USUSDataHandler.LoadUSUSData(Path.Combine(dir, script.Guid + "_16.usus")).LastState);
+            }
+            Directory.Delete(dir, true);
         }
     }
 }

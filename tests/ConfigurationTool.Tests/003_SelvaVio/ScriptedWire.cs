@@ -5,6 +5,7 @@
  */
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using System.Net;
 using System.Net.Sockets;
 using System.Threading;
@@ -84,9 +85,27 @@ namespace ConfigurationTool.Tests.SelvaVioTests
             }
         }
 
+        /// <summary>
+        /// The requests received, once one with the given opcode is among them (or after 5 s).
+        /// </summary>
+        public Packet[] RequestsUntil(ushort opCode)
+        {
+            for (int i = 0; i < 100 && !Snapshot().Any(r => r.OpCode == opCode); i++)
+            {
+                Thread.Sleep(50);
+            }
+            return Snapshot();
+        }
+
+        private Packet[] Snapshot()
+        {
+            lock (Requests) { return Requests.ToArray(); }
+        }
+
         public void Dispose()
         {
-            CommManager.CloseConnection();
+            // The CommManager is not closed: CloseConnection aborts its receive thread, which now and
+            // then crashes Mono's test host. Its threads are background threads.
             _listener.Stop();
         }
     }
