@@ -18,7 +18,7 @@ namespace ConfigurationTool.Tests.UiTests
         {
             using (ConnectionForm form = new ConnectionForm(new AccessLevelData(level, "", ""), new ConnectionData()))
             {
-                form.Show();
+                UiDeviceFixture.AnsweringDialogs(form.Show);
                 string[] offered = UiDeviceFixture.Find<ComboBox>(form, "cmbConnectionFormConnectionType").Items.Cast<string>().ToArray();
                 form.Close();
                 return offered;

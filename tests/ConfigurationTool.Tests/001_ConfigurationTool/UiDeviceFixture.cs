@@ -70,15 +70,18 @@ namespace ConfigurationTool.Tests.UiTests
             form.Size = new System.Drawing.Size(800, 450);
             view.Dock = DockStyle.Fill;
             form.Controls.Add(view);
-            form.Show();
-            // The main window's refresh reads the product's spec before it switches screen.
-            product.DataUpdate_Spec(true);
-            view.SetupDataConnections();
-            view.FinalizeControl(product);
-            view.UpdateByVersion(product.CommBoard.DeviceSWVersion);
-            view.UpdateScreenTexts();
-            view.UpdateUI(product);
-            Application.DoEvents();
+            AnsweringDialogs(() =>
+            {
+                form.Show();
+                // The main window's refresh reads the product's spec before it switches screen.
+                product.DataUpdate_Spec(true);
+                view.SetupDataConnections();
+                view.FinalizeControl(product);
+                view.UpdateByVersion(product.CommBoard.DeviceSWVersion);
+                view.UpdateScreenTexts();
+                view.UpdateUI(product);
+                Application.DoEvents();
+            });
             return form;
         }
 
