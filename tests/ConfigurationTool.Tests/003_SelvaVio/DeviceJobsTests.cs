@@ -135,5 +135,27 @@ namespace ConfigurationTool.Tests.SelvaVioTests
             Assert.Equal(CommissionTestResultType.FAIL, tester.LastResultData.Results[CommissionTestTarget.OVP_276].Result);
             Assert.Equal(CommissionTestResultType.PASS, tester.LastResultData.Results[CommissionTestTarget.UVP_184].Result);
         }
+    
+
+        [Fact]
+        public void ParametersKeptForRestoreAreWrittenBackAfterTheScriptChangesThem()
+        {
+            uint original = _server.Master.Dsp.Param(SEVenus.VENUS_PARAM_INV_GRID_VOUT_MAX).Value;
+            DeviceSoftwareUpgradeScript script = new DeviceSoftwareUpgradeScript(DeviceType.VENUS, null, "", Guid.NewGuid().ToString());
+            script.GenericCommands.Add(new SUSGenericCommand { OpCode = SUSCommandOpCode.SUS_CMD_SAVE_FOR_RESTORE, CommandParams = { "29" } });
+            script.GenericCommands.Add(new SUSGenericCommand { OpCode = SUSCommandOpCode.SUS_CMD_SET_PARAMS, CommandParams = { "29|" + (original + 1) } });
+            script.GenericCommands.Add(new SUSGenericCommand { OpCode = SUSCommandOpCode.SUS_CMD_RESTORE_FROM_SAVE, CommandParams = { "29", "29" } });
+            SUSFile sus = new SUSFile();
+            sus.SoftwareUpgradeScripts.Add(script);
+            ScriptUpgrader upgrader = new ScriptUpgrader();
+
+            upgrader.Action_StartUpgrade(_portia, _venus, sus, _dir, _notifier);
+            WaitWhile(upgrader.IsUpgradeRunning);
+
+            Assert.Null(_notifier.Error);
+            Assert.Equal(original, _server.Master.Dsp.Param(SEVenus.VENUS_PARAM_INV_GRID_VOUT_MAX).Value);
+            USUSFile usus = USUSDataHandler.LoadUSUSData(Path.Combine(_dir, script.Guid + "_" + _venus.Address + ".usus"));
+            Assert.Equal(original.ToString(), usus.ParameterDataToRestore.Single(p => p.Index == 29).Value);
+        }
     }
 }
