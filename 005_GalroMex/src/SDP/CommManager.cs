@@ -168,13 +168,10 @@ namespace GalroMex.SDP {
                 _commNotifyGeneralListener.Release();
 
             //
-            // Attempt to kill the comm notify thread
-            try {
-                _thCommNotify.Abort();
-            } catch (ThreadAbortException) {
-                // purposely absorbing thread abort exception
-                // anytime a thread is forced to abort, it will throw an exception
-            }
+            // Let the comm notify thread end: the released semaphore wakes it and it sees its
+            // flag down. It is not aborted, since aborting a thread can bring Mono down.
+            if (_thCommNotify.IsAlive)
+                _thCommNotify.Join(1000);
 
             _thCommNotify = null;
 
@@ -189,14 +186,10 @@ namespace GalroMex.SDP {
             }
 
             //
-            // Attempt to kill the comm receive listener
+            // Let the comm receive listener end: its read fails on the closed connection and it
+            // sees its flag down.
             if ((_thCommRecieveListener != null) && (_thCommRecieveListener.IsAlive)) {
-                try {
-                    _thCommRecieveListener.Abort();
-                } catch (ThreadAbortException) {
-                    // purposely absorbing thread abort exception
-					// anytime a thread is forced to abort, it will throw an exception
-                }
+                _thCommRecieveListener.Join(1000);
             }
             _thCommRecieveListener = null;
 
