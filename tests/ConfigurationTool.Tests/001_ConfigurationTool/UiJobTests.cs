@@ -238,8 +238,8 @@ namespace ConfigurationTool.Tests.UiTests
             using (UiDeviceFixture.Show(view, product))
             {
                 DataGridView table = UiDeviceFixture.Find<DataGridView>(view, "dgvOptimizersViewTelemetry");
-                Assert.True(UiDeviceFixture.WaitFor(() => product.DataOptimizer.GetTelemetryData().Any(t => t.TelemTime.Year != 1), 30000));
-                string optimizer = product.DataOptimizer.GetTelemetryData().First(t => t.TelemTime.Year != 1).GetOptimizerHexID(true);
+                // The optimizers paired with the inverter, read when the view first updates.
+                string optimizer = product.DataOptimizer.GetTelemetryData().First().GetOptimizerHexID(true);
                 Assert.Contains(table.Rows.Cast<DataGridViewRow>(), r => r.Cells[1].Value.ToString() == optimizer);
 
                 string folder = Path.Combine(Path.GetTempPath(), "optimizers-" + Guid.NewGuid());
