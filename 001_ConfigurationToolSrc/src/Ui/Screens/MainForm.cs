@@ -990,6 +990,12 @@ namespace ConfigurationTool.Src.Ui.Screens
             {
                 foreach (ScreenName screenName in screenNames)
                 {
+                    // The ribbon bar has no view; its refresh rewrites the device list rows.
+                    if (screenName == ScreenName.SE_RIBBON_BAR)
+                    {
+                        UpdateDevicesInList();
+                        continue;
+                    }
                     SEUserControl uc = GetUserControl(screenName);
                     uc.RefreshUI(selectedProduct);
                 }
