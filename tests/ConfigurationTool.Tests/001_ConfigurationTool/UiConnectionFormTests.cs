@@ -16,6 +16,8 @@ namespace ConfigurationTool.Tests.UiTests
     {
         private static string[] OfferedConnections(AccessLevels level)
         {
+            // Manual serial: the dialog then probes no ports in the background.
+            DataManager.Instance.UserSettings.IsSerialConnectionManualByDefault = true;
             using (ConnectionForm form = new ConnectionForm(new AccessLevelData(level, "", ""), new ConnectionData()))
             {
                 UiDeviceFixture.AnsweringDialogs(form.Show);
