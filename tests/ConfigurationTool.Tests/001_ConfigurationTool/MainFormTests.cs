@@ -26,19 +26,15 @@ namespace ConfigurationTool.Tests.MainFormTests
 
     /// <summary>
     /// One main window for all the tests, as the program has: every window made subscribes to the
-    /// DataManager for good. Loaded and shown as Program starts it, with the stand-in beside it.
+    /// DataManager for good. Loaded and shown as Program starts it.
     /// </summary>
     public class MainFormFixture : IDisposable
     {
-        public StandInServer Server { get; private set; }
-
         public MainForm Form { get; private set; }
 
         public MainFormFixture()
         {
             DataManager.Instance.LoadData();
-            Server = DeviceStandIn.Program.CreateServer(DeviceType.VENUS);
-            Server.Start(0);
             Form = new MainForm();
             Form.Show();
             Application.DoEvents();
@@ -47,21 +43,20 @@ namespace ConfigurationTool.Tests.MainFormTests
         public void Dispose()
         {
             Form.Close();
-            Server.Dispose();
         }
     }
 
     [Collection("MainForm")]
     public class MainFormTests : IClassFixture<MainFormFixture>, IDisposable
     {
-        private readonly MainFormFixture _fixture;
+        private readonly StandInServer _server = DeviceStandIn.Program.CreateServer(DeviceType.VENUS);
         private readonly MainForm _form;
         private readonly DataManager _dm = DataManager.Instance;
 
         public MainFormTests(MainFormFixture fixture)
         {
-            _fixture = fixture;
             _form = fixture.Form;
+            _server.Start(0);
         }
 
         /// <summary>
@@ -74,6 +69,7 @@ namespace ConfigurationTool.Tests.MainFormTests
                 Click("pbTopBarMiddleMainConnect");
             }
             _dm.AccessLevelData = new AccessLevelData();
+            _server.Dispose();
         }
 
         private void Click(string pictureBoxName)
@@ -105,7 +101,7 @@ namespace ConfigurationTool.Tests.MainFormTests
             ConnectionData last = new ConnectionData();
             last.SelectedConnectionType = ConnectionData.ConnectionType.TCP;
             last.SelectedTCPConnectionData.TcpIP = "127.0.0.1";
-            last.SelectedTCPConnectionData.TcpPort = _fixture.Server.Port.ToString();
+            last.SelectedTCPConnectionData.TcpPort = _server.Port.ToString();
             _dm.UserSettings.LastConnectionData = last;
             using (Timer timer = new Timer())
             {
@@ -141,7 +137,8 @@ namespace ConfigurationTool.Tests.MainFormTests
             DataGridView list = Find<DataGridView>("dgvDeviceList");
             Assert.Equal(2, list.Rows.Count);
             Assert.StartsWith(string.Format("{0:X8}-", DeviceStandIn.Program.MASTER_ID), (string)list.Rows[0].Cells[2].Value);
-            Assert.EndsWith("(" + _dm.Dictionary["deviceListMasterTag"] + ")", (string)list.Rows[0].Cells[2].Value);
+            Assert.Equal(new[] { "Single phase inverter", "(" + _dm.Dictionary["deviceListMasterTag"] + ")" },
+                         ((string)list.Rows[0].Cells[2].Value).Split('\n').Skip(1));
             Assert.StartsWith(string.Format("{0:X8}-", DeviceStandIn.Program.SLAVE_ID), (string)list.Rows[1].Cells[2].Value);
             Assert.Equal(_dm.Dictionary["connectionStatusOnline"], Find<Label>("lblTopBarMiddleMainStatusValue").Text);
             Assert.True(Find<TabControl>("tbcMain").Visible);
