@@ -40,9 +40,22 @@ namespace ConfigurationTool.Tests.MainFormTests
             Application.DoEvents();
         }
 
+        /// <summary>
+        /// Closes the window and takes its handlers off the DataManager's events, so a closed
+        /// window does not answer the connections of the tests that run after these.
+        /// </summary>
         public void Dispose()
         {
             Form.Close();
+            foreach (FieldInfo field in typeof(DataManager).GetFields(BindingFlags.NonPublic | BindingFlags.Instance).Where(f => typeof(Delegate).IsAssignableFrom(f.FieldType)))
+            {
+                Delegate handlers = (Delegate)field.GetValue(DataManager.Instance);
+                foreach (Delegate handler in handlers == null ? new Delegate[0] : handlers.GetInvocationList().Where(h => h.Target == Form))
+                {
+                    handlers = Delegate.Remove(handlers, handler);
+                }
+                field.SetValue(DataManager.Instance, handlers);
+            }
         }
     }
 
