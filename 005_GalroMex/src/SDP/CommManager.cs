@@ -168,10 +168,13 @@ namespace GalroMex.SDP {
                 _commNotifyGeneralListener.Release();
 
             //
-            // Let the comm notify thread end: the released semaphore wakes it and it sees its
-            // flag down. It is not aborted, since aborting a thread can bring Mono down.
-            if (_thCommNotify.IsAlive)
-                _thCommNotify.Join(1000);
+            // Attempt to kill the comm notify thread
+            try {
+                _thCommNotify.Abort();
+            } catch (ThreadAbortException) {
+                // purposely absorbing thread abort exception
+                // anytime a thread is forced to abort, it will throw an exception
+            }
 
             _thCommNotify = null;
 
@@ -186,10 +189,14 @@ namespace GalroMex.SDP {
             }
 
             //
-            // Let the comm receive listener end: its read fails on the closed connection and it
-            // sees its flag down.
+            // Attempt to kill the comm receive listener
             if ((_thCommRecieveListener != null) && (_thCommRecieveListener.IsAlive)) {
-                _thCommRecieveListener.Join(1000);
+                try {
+                    _thCommRecieveListener.Abort();
+                } catch (ThreadAbortException) {
+                    // purposely absorbing thread abort exception
+					// anytime a thread is forced to abort, it will throw an exception
+                }
             }
             _thCommRecieveListener = null;
 
