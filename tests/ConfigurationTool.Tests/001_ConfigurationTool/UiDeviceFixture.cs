@@ -32,6 +32,8 @@ namespace ConfigurationTool.Tests.UiTests
 
         public UiDeviceFixture()
         {
+            // A connection another test class left open is closed first.
+            DataManager.Instance.Disconnect();
             DataManager.Instance.LoadData();
             if (PdfSharp.Fonts.GlobalFontSettings.FontResolver == null)
             {
