@@ -140,16 +140,8 @@ namespace ConfigurationTool.Tests.UiTests
             using (UiDeviceFixture.Show(panel, _device.Product))
             {
                 SELCD2 lcd = UiDeviceFixture.Find<SELCD2>(panel, "lcdItem");
-                CheckBox enable = UiDeviceFixture.Find<CheckBox>(panel, "chkViewStatusLCDEnable");
-                // A backlight command left unanswered unchecks the box again; the user then
-                // checks it once more, and so does the test.
-                for (int tries = 0; tries < 3 && !lcd.Lines.Any(line => line.Trim().Length > 0); tries++)
-                {
-                    enable.Checked = false;
-                    enable.Checked = true;
-                    UiDeviceFixture.WaitFor(() => lcd.Lines.Any(line => line.Trim().Length > 0), 10000);
-                }
-                Assert.True(lcd.Lines.Any(line => line.Trim().Length > 0));
+                UiDeviceFixture.Find<CheckBox>(panel, "chkViewStatusLCDEnable").Checked = true;
+                Assert.True(UiDeviceFixture.WaitFor(() => lcd.Lines.Any(line => line.Trim().Length > 0), 10000));
                 string before = string.Join("\n", lcd.Lines);
 
                 UiDeviceFixture.Click(UiDeviceFixture.Find<PictureBox>(panel, "pbLCDButtonSecDown"));
