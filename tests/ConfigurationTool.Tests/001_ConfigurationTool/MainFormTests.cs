@@ -41,21 +41,22 @@ namespace ConfigurationTool.Tests.MainFormTests
         }
 
         /// <summary>
-        /// Closes the window and takes its handlers off the DataManager's events, so a closed
-        /// window does not answer the connections of the tests that run after these.
+        /// Takes the handlers of the window and of the views in it off the DataManager's events,
+        /// then closes it, so a closed window neither answers nor, by throwing, cuts off the
+        /// events of the tests that run after these.
         /// </summary>
         public void Dispose()
         {
-            Form.Close();
             foreach (FieldInfo field in typeof(DataManager).GetFields(BindingFlags.NonPublic | BindingFlags.Instance).Where(f => typeof(Delegate).IsAssignableFrom(f.FieldType)))
             {
                 Delegate handlers = (Delegate)field.GetValue(DataManager.Instance);
-                foreach (Delegate handler in handlers == null ? new Delegate[0] : handlers.GetInvocationList().Where(h => h.Target == Form))
+                foreach (Delegate handler in handlers == null ? new Delegate[0] : handlers.GetInvocationList().Where(h => h.Target is Control && ((Control)h.Target).FindForm() == Form))
                 {
                     handlers = Delegate.Remove(handlers, handler);
                 }
                 field.SetValue(DataManager.Instance, handlers);
             }
+            Form.Close();
         }
     }
 
