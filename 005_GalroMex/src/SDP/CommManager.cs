@@ -179,9 +179,11 @@ namespace GalroMex.SDP {
             _thCommNotify = null;
 
             //
-            // close connection
+            // close connection; a read budget ends the receive listener's endless read once the
+            // link is closed under it
             if ( _connection != null ) {
                 try {
+                    _connection.ReadTimeout = 1;
                     _connection.CloseConnection();
                 } catch (Exception) {
                 }
@@ -189,14 +191,10 @@ namespace GalroMex.SDP {
             }
 
             //
-            // Attempt to kill the comm receive listener
+            // Let the comm receive listener end: its read fails on the closed connection and it
+            // sees its flag down. It is not aborted, since aborting it can bring Mono down.
             if ((_thCommRecieveListener != null) && (_thCommRecieveListener.IsAlive)) {
-                try {
-                    _thCommRecieveListener.Abort();
-                } catch (ThreadAbortException) {
-                    // purposely absorbing thread abort exception
-					// anytime a thread is forced to abort, it will throw an exception
-                }
+                _thCommRecieveListener.Join(1000);
             }
             _thCommRecieveListener = null;
 
