@@ -184,6 +184,9 @@ namespace GalroMex.SDP {
             if ( _connection != null ) {
                 try {
                     _connection.ReadTimeout = 1;
+                } catch (Exception) {
+                }
+                try {
                     _connection.CloseConnection();
                 } catch (Exception) {
                 }
