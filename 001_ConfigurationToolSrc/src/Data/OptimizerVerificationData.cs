@@ -142,11 +142,20 @@ namespace ConfigurationTool.Src.Data
                         String otherIDString = otherParts.Length == 2 ? otherParts[0] : otherParts[1];
                         String otherChecksumString = otherParts.Length == 2 ? otherParts[1] : otherParts[2];
 
-                        uint myID = Convert.ToUInt32( myIDString, 16 );
-                        uint myChecksum = Convert.ToUInt32( myChecksumString, 16 );
+                        uint myID, myChecksum, otherId, otherChecksum;
+                        try
+                        {
+                            myID = Convert.ToUInt32( myIDString, 16 );
+                            myChecksum = Convert.ToUInt32( myChecksumString, 16 );
 
-                        uint otherId = Convert.ToUInt32( otherIDString, 16 );
-                        uint otherChecksum = Convert.ToUInt32( otherChecksumString, 16 );
+                            otherId = Convert.ToUInt32( otherIDString, 16 );
+                            otherChecksum = Convert.ToUInt32( otherChecksumString, 16 );
+                        }
+                        catch ( Exception )
+                        {
+                            // A field that is not hex matches nothing; the hex check below reports it.
+                            continue;
+                        }
 
                         if ( myID == otherId && myChecksum == otherChecksum )
                         {

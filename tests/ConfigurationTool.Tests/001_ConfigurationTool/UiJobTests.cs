@@ -134,6 +134,23 @@ namespace ConfigurationTool.Tests.UiTests
         }
 
         [Fact]
+        public void BoardParametersOfTheDspTabAreReadFromTheDsp()
+        {
+            BoardParametersView view = new BoardParametersView();
+            using (UiDeviceFixture.Show(view, _device.Product))
+            {
+                TabControl tabs = UiDeviceFixture.Find<TabControl>(view, "tbcBoardParams");
+                tabs.SelectedIndex = 1;
+                TabPage dsp = tabs.TabPages[1];
+                UiDeviceFixture.Find<NumericUpDown>(dsp, "nudDeviceDataBoardParamsRangeMin").Value = SEVenus.VENUS_PARAM_ID;
+                UiDeviceFixture.Find<NumericUpDown>(dsp, "nudDeviceDataBoardParamsRangeMax").Value = SEVenus.VENUS_PARAM_ID;
+                UiDeviceFixture.Find<CheckBox>(dsp, "chkDeviceDataBoardParamsGetName").Checked = true;
+                UiDeviceFixture.AnsweringDialogs(() => UiDeviceFixture.Find<Button>(dsp, "btnDeviceDataBoardParamsGetParams").PerformClick());
+                Assert.Equal("VENUS_PARAM_ID", UiDeviceFixture.Find<DataGridView>(dsp, "dgvDeviceDataBoardParams").Rows[0].Cells[1].Value);
+            }
+        }
+
+        [Fact]
         public void LcdPanelShowsTheDeviceTextAndAButtonPressChangesIt()
         {
             LCDPanel panel = new LCDPanel();

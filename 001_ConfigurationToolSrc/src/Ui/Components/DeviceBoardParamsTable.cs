@@ -335,6 +335,10 @@ namespace ConfigurationTool.Src.Ui.Components
             // product's comm board.
             switch (this._controlingBoardDevice.DeviceType)
             {
+                case SelvaVio.Devices.DeviceType.VENUS:
+                case SelvaVio.Devices.DeviceType.JUPITER:
+                case SelvaVio.Devices.DeviceType.VEGA:
+                case SelvaVio.Devices.DeviceType.VOYAGER:
                 case SelvaVio.Devices.DeviceType.P:
                 case SelvaVio.Devices.DeviceType.O:
                 case SelvaVio.Devices.DeviceType.I:

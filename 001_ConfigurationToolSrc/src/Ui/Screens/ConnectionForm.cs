@@ -512,7 +512,10 @@ namespace ConfigurationTool.Src.Ui.Screens
                 {
                     txtConnectionFormPortReplicatorReplicatorAddress.Text = _selectedConnectionData.SelectedPRConnectionData.ReplicatorAddress;
                     txtConnectionFormPortReplicatorReplicatorPort.Text = _selectedConnectionData.SelectedPRConnectionData.ReplicatorPort;
-                    txtConnectionFormPortReplicatorPortiaID.Text = _selectedConnectionData.SelectedPRConnectionData.ReplicatorCommBoardID;
+                    // The ID is kept in decimal; the field shows it in hex, as it is typed.
+                    UInt32 replicatorCommBoardID;
+                    txtConnectionFormPortReplicatorPortiaID.Text = UInt32.TryParse(_selectedConnectionData.SelectedPRConnectionData.ReplicatorCommBoardID, out replicatorCommBoardID)
+                        ? replicatorCommBoardID.ToString("X8") : "";
                 }
                 else
                 {

@@ -636,8 +636,8 @@ namespace ConfigurationTool.Src.Ui.Screens
 
             if (System.IO.Directory.Exists(Link))
             {
-                // Starting a directory path opens it in the shell's file browser.
-                Process.Start(Link);
+                // Opens the folder in the shell's file browser, where the shell can.
+                _dm.ShowLink(Link);
             }
         }
 
