@@ -556,12 +556,11 @@ namespace ConfigurationTool.Src.Data
             Directory.CreateDirectory(Paths.DATA_SOURCH_PATH_LANGUAGES);
 
             Stream dictionaryFile = null;
-            // Opening for read and write fails when the file is missing or held by another
-            // process. Any such error leaves the stream null, and the embedded workbook is used
-            // instead.
+            // Opening for read fails when the file is missing or held by another process. Any
+            // such error leaves the stream null, and the embedded workbook is used instead.
             try
             {
-                dictionaryFile = new FileStream(Paths.DATA_SOURCH_PATH_LANGUAGES + Path.DirectorySeparatorChar + "TranslationFile.xlsm", FileMode.Open, FileAccess.ReadWrite);
+                dictionaryFile = new FileStream(Paths.DATA_SOURCH_PATH_LANGUAGES + Path.DirectorySeparatorChar + "TranslationFile.xlsm", FileMode.Open, FileAccess.Read);
             }
             catch (Exception) { }
             if (dictionaryFile == null)
@@ -882,6 +881,8 @@ namespace ConfigurationTool.Src.Data
 
                 if (NotifyConnectFailed != null)
                     NotifyConnectFailed(failMsg);
+
+                return false;
             }
 
             return true;
@@ -1201,23 +1202,31 @@ namespace ConfigurationTool.Src.Data
                 NotifyConnectMessage("msgConnectDeviceUpdatingDataForFirstTimeSpec", 40);
             // The four reads run in a fixed order, with progress 40 to 70 reported before each
             // one. An exception from any of them ends detection before the master is added to
-            // Products.
-            mainProduct.DataUpdate_Spec(SHOULD_VALIDATE_OFFLINE);
+            // Products, so the master is shut down here first.
+            try
+            {
+                mainProduct.DataUpdate_Spec(SHOULD_VALIDATE_OFFLINE);
 
-            /* Notify - progress */
-            if (NotifyConnectMessage != null)
-                NotifyConnectMessage("msgConnectDeviceUpdatingDataForFirstTimeRegional", 50);
-            mainProduct.DataUpdate_Regional();
+                /* Notify - progress */
+                if (NotifyConnectMessage != null)
+                    NotifyConnectMessage("msgConnectDeviceUpdatingDataForFirstTimeRegional", 50);
+                mainProduct.DataUpdate_Regional();
 
-            /* Notify - progress */
-            if (NotifyConnectMessage != null)
-                NotifyConnectMessage("msgConnectDeviceUpdatingDataForFirstTimeCommRS485", 60);
-            mainProduct.DataUpdate_Comm_RS485();
+                /* Notify - progress */
+                if (NotifyConnectMessage != null)
+                    NotifyConnectMessage("msgConnectDeviceUpdatingDataForFirstTimeCommRS485", 60);
+                mainProduct.DataUpdate_Comm_RS485();
 
-            /* Notify - progress */
-            if (NotifyConnectMessage != null)
-                NotifyConnectMessage("msgConnectDeviceUpdatingDataForFirstTimeCommZigBee", 70);
-            mainProduct.DataUpdate_Comm_ZigBee();
+                /* Notify - progress */
+                if (NotifyConnectMessage != null)
+                    NotifyConnectMessage("msgConnectDeviceUpdatingDataForFirstTimeCommZigBee", 70);
+                mainProduct.DataUpdate_Comm_ZigBee();
+            }
+            catch (Exception)
+            {
+                try { mainProduct.ShutdownDevice(); } catch (Exception) { }
+                throw;
+            }
 
             // Adding it here, before UpdateSlaves, keeps the master at index 0, ahead of every
             // slave that tempProduct_OnSlaveProductAdded appends.
