@@ -119,7 +119,7 @@ namespace ConfigurationTool.Src.Data.FieldMapData
 
         /// <summary>
         /// Kept as a string exactly as written to or read from the file; nothing here parses it as
-        /// a date, and neither the copy constructor nor PopulateFieldMap copies it.
+        /// a date, and the copy constructor does not copy it.
         /// </summary>
         [XmlElement("mapSaveDate")]
         public string MapSaveDate
@@ -324,7 +324,7 @@ namespace ConfigurationTool.Src.Data.FieldMapData
                     return;
                 }
 
-                fs = File.Open(path, FileMode.Open, FileAccess.ReadWrite);
+                fs = File.Open(path, FileMode.Open, FileAccess.Read);
                 // Any exception from the stream overload, such as malformed XML, is caught below;
                 // since PopulateFieldMap runs only after a successful Deserialize, a failed load
                 // changes nothing.
@@ -367,6 +367,7 @@ namespace ConfigurationTool.Src.Data.FieldMapData
             if (fieldMap != null)
             {
                 _fileName = fieldMap.FileName;
+                _mapSaveDate = fieldMap.MapSaveDate;
                 _latitude = fieldMap.Latitude;
                 _longitude = fieldMap.Longitude;
                 _version = fieldMap.Version;
