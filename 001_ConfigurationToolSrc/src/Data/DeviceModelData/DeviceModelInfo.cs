@@ -92,10 +92,12 @@ namespace ConfigurationTool.Src.Data.DeviceModelData
         /// </summary>
         public static DeviceModelInfo LoadEmbeddedInfo(string filePath)
         {
-            Stream stream = Assembly.GetExecutingAssembly().GetManifestResourceStream(EMBEDDED_RESOURCE_NAME);
-            DeviceModelInfo deviceModelInfo = new DeviceModelInfo(filePath);
-            deviceModelInfo.LoadDeviceModelInfo(stream);
-            return deviceModelInfo;
+            using (Stream stream = Assembly.GetExecutingAssembly().GetManifestResourceStream(EMBEDDED_RESOURCE_NAME))
+            {
+                DeviceModelInfo deviceModelInfo = new DeviceModelInfo(filePath);
+                deviceModelInfo.LoadDeviceModelInfo(stream);
+                return deviceModelInfo;
+            }
         }
 
         /// <summary>

@@ -180,7 +180,7 @@ namespace ConfigurationTool.Src.Data.Versions
                 }
                 // After this call the stream overload deserializes the data, and the finally block
                 // closes the stream whether that succeeded or not.
-                aFileStream = File.Open(path, FileMode.Open, FileAccess.ReadWrite);
+                aFileStream = File.Open(path, FileMode.Open, FileAccess.Read, FileShare.Read);
                 LoadMinimumDeviceVersions(aFileStream);
             }
             catch (Exception ex)
@@ -246,12 +246,14 @@ namespace ConfigurationTool.Src.Data.Versions
         public static MinimumDeviceVersions LoadEmbeddedInfo(string filePath)
         {
             string embeddedResourceName = "ConfigurationTool.Resources.Versions.minimumDeviceVersions.mdv";
-            System.IO.Stream stream = System.Reflection.Assembly.GetExecutingAssembly().GetManifestResourceStream(embeddedResourceName);
-            // The instance is created with filePath first, so a later SaveMinimumDeviceVersions
-            // writes these built-in defaults to that file.
-            MinimumDeviceVersions minDeviceVersions = new MinimumDeviceVersions(filePath);
-            minDeviceVersions.LoadMinimumDeviceVersions(stream);
-            return minDeviceVersions;
+            using (System.IO.Stream stream = System.Reflection.Assembly.GetExecutingAssembly().GetManifestResourceStream(embeddedResourceName))
+            {
+                // The instance is created with filePath first, so a later SaveMinimumDeviceVersions
+                // writes these built-in defaults to that file.
+                MinimumDeviceVersions minDeviceVersions = new MinimumDeviceVersions(filePath);
+                minDeviceVersions.LoadMinimumDeviceVersions(stream);
+                return minDeviceVersions;
+            }
         }
         #endregion //Private methods
 
