@@ -145,11 +145,11 @@ namespace ConfigurationTool.Src.Model.Data
             // empty string is returned.
             int num = Math.Min(latestErrors.Count, numOfLatestErrorsToRetrieve);
 
-            // Walks the first num codes backwards, so the last of them is printed first; for
-            // example, codes 11, 12, 13 with a request of 2 give "12, 11".
+            // Walks the last num codes backwards, so the last of them is printed first; for
+            // example, codes 11, 12, 13 with a request of 2 give "13, 12".
             for (int i = num - 1; i >= 0; i--)
             {
-                ushort errCode = latestErrors[i];
+                ushort errCode = latestErrors[latestErrors.Count - num + i];
 
                 // Only the first code printed, at i = num - 1, has no separator in front of it.
                 if (i < num - 1)
