@@ -202,8 +202,12 @@ namespace ConfigurationTool.Src.Model.Data
         {
             // An unknown ID does nothing; the command goes through that optimizer's own SEMercury
             // object.
-            SEMercury mercury = ((_optimizerData != null) && (_optimizerData.ContainsKey(optimizerId)))
-                ? _optimizerData[optimizerId] : null;
+            SEMercury mercury = null;
+            lock (_optimizerTelemDataListSyncObj)
+            {
+                mercury = ((_optimizerData != null) && (_optimizerData.ContainsKey(optimizerId)))
+                    ? _optimizerData[optimizerId] : null;
+            }
             if (mercury == null)
             {
                 return;
