@@ -3,8 +3,8 @@
  * from files. LoadOptimizerData and SaveOptimizerData round-trip the whole object through
  * XmlSerializer, so only its public read-write properties reach the file. SaveOptimizerDataAsText
  * writes a one-way readable report whose field labels come from the DataManager dictionary. Every
- * file method swallows its errors, so callers learn of failure only through a null result or a
- * missing or partial file.
+ * file method swallows its errors, so callers learn of failure only through a null result, an
+ * unchanged data file, or a missing or partial text file.
  */
 using System;
 using System.Collections.Generic;
@@ -123,9 +123,8 @@ namespace ConfigurationTool.Src.Model.Data
         }
 
         /// <summary>
-        /// Does nothing for null data or an empty path. FileMode.Create replaces an existing file,
-        /// so if serialization fails midway the old contents are already lost and a partial file
-        /// may remain.
+        /// Does nothing for null data or an empty path. The data is written to a temporary file
+        /// first and only then replaces the existing file, so a failed save keeps the old contents.
         /// </summary>
         public static void SaveOptimizerData(string path, OptimizerDataXml data)
         {
@@ -143,9 +142,19 @@ namespace ConfigurationTool.Src.Model.Data
             FileStream fs = null;
             try
             {
+                string tmpPath = path + ".tmp";
                 xs = new XmlSerializer(typeof(OptimizerDataXml));
-                fs = File.Open(path, FileMode.Create, FileAccess.ReadWrite);
+                fs = File.Open(tmpPath, FileMode.Create, FileAccess.ReadWrite);
                 xs.Serialize(fs, data);
+                fs.Close();
+                if (File.Exists(path))
+                {
+                    File.Replace(tmpPath, path, null);
+                }
+                else
+                {
+                    File.Move(tmpPath, path);
+                }
             }
             catch (Exception) { /* Discard exception */ }
             finally
