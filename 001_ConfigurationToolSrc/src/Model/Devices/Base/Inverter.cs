@@ -86,7 +86,7 @@ namespace ConfigurationTool.Src.Model.Devices.Base
         /// <summary>
         /// Passes only if the base device passes and, when a minimum exists for the DSP's power
         /// device type, the power version is at least that minimum. A device type with no entry in
-        /// minDeviceVersionsInfo is not checked.
+        /// minDeviceVersionsInfo is not checked. With no DSP only the base is checked.
         /// </summary>
         public override bool IsOkByVersions(MinimumDeviceVersions minDeviceVersionsInfo)
         {
@@ -94,7 +94,7 @@ namespace ConfigurationTool.Src.Model.Devices.Base
             MinimumDeviceVersion minVersion;
 
             // Inverter DSP
-            minVersion = minDeviceVersionsInfo.GetMinimumDeviceVersion(dsp.DeviceTypePower);
+            minVersion = dsp != null ? minDeviceVersionsInfo.GetMinimumDeviceVersion(dsp.DeviceTypePower) : null;
 
             // Check the base device (the communication board)
             if (!base.IsOkByVersions(minDeviceVersionsInfo))
@@ -132,7 +132,7 @@ namespace ConfigurationTool.Src.Model.Devices.Base
         /// <summary>
         /// The power version is read from the device only when none is cached or overrideSettings
         /// is true; otherwise the cached value is published to the status data. If the command is
-        /// unsupported, the status keeps its previous PowerBoardVersion.
+        /// unsupported, the status keeps its previous PowerBoardVersion. With no DSP nothing is read.
         /// </summary>
         public override void DataUpdate_Spec(bool overrideSettings)
         {
@@ -145,6 +145,11 @@ namespace ConfigurationTool.Src.Model.Devices.Base
 
 
             SEInverterDSP dsp = GetInverterDSP();
+
+            if (dsp == null)
+            {
+                return;
+            }
 
             try
             {

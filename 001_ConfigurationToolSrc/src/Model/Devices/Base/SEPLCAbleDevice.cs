@@ -122,12 +122,12 @@ namespace ConfigurationTool.Src.Model.Devices.Base {
 
         /// <summary>
         /// Passes only if the base check passes and the power board meets its minimum; a power
-        /// board type with no minimum entry counts as passing. GetDSPWithPower must return a board
-        /// here.
+        /// board type with no minimum entry counts as passing. With no power board only the base
+        /// check applies.
         /// </summary>
         public override bool IsOkByVersions(ConfigurationTool.Src.Data.Versions.MinimumDeviceVersions minDeviceVersionsInfo) {
             SEDSPWithPower dspP = GetDSPWithPower();
-            ConfigurationTool.Src.Data.Versions.MinimumDeviceVersion dspMinDevice = minDeviceVersionsInfo.GetMinimumDeviceVersion(dspP.DeviceType);
+            ConfigurationTool.Src.Data.Versions.MinimumDeviceVersion dspMinDevice = (dspP != null) ? minDeviceVersionsInfo.GetMinimumDeviceVersion(dspP.DeviceType) : null;
             return base.IsOkByVersions(minDeviceVersionsInfo) && (dspMinDevice == null || dspP.DeviceSWVersion >= dspMinDevice.MinVersion);
         }
 
