@@ -114,10 +114,10 @@ namespace ConfigurationTool.Src.Model.Devices.Base
         /// <summary>
         /// Compared against Environment.TickCount differences, so both are milliseconds;
         /// EXCLUSIVE_LOCK_TIMEOUT is also sent to the board as the lock duration, which is why the
-        /// lock is renewed at that same interval.
+        /// lock is renewed at half that interval.
         /// </summary>
         protected const uint IS_ALIVE_PERIOD        = 60000;            // time is in milliseconds - once every 60 seconds if no messages sent - we send keep alive message
-        protected const uint EXCLUSIVE_LOCK_TIMEOUT = 60000;            // time is in milliseconds - once every 60 seconds if no messages sent - we lock the device at SW first control level
+        protected const uint EXCLUSIVE_LOCK_TIMEOUT = 60000;            // time is in milliseconds - duration of the lock of the device at SW first control level
 
         /// <summary>
         /// Readable names for the first argument of Command_Portia_Lock.
@@ -179,10 +179,10 @@ namespace ConfigurationTool.Src.Model.Devices.Base
         private Thread                  _thLCDUpdate                   = null;                  // thread for LCD update actions
         private Thread                  _thDeviceLock                  = null;                  // thread for exclusive device lock actions
         /// <summary>
-        /// TickCount of the last keep-alive or re-lock command; shared by DataUpdate_KeepAlive and
-        /// DataUpdate_DeviceLock, so a send by either one delays the other for IS_ALIVE_PERIOD.
+        /// TickCount of the last keep-alive command, set by DataUpdate_KeepAlive.
         /// </summary>
         private int                     _lastTimeKeepAliveSent         = 0;                     // the last time keep alive message has been sent to the device
+        private int                     _lastTimeDeviceLockSent        = 0;                     // the last time the device was re-locked
         /// <summary>
         /// TickCount at the last ResetLCDTime; starts at 0, so unless a reset ran first, the
         /// backlight command goes out on the first LCD poll once the machine has been up for more
@@ -849,18 +849,18 @@ namespace ConfigurationTool.Src.Model.Devices.Base
             }
 
             int currentTime = Environment.TickCount;
-            // Uses the same timestamp as DataUpdate_KeepAlive, so the re-lock is due only when
-            // neither has sent in the last 60 s.
-            if ((currentTime - _lastTimeKeepAliveSent) > IS_ALIVE_PERIOD)
+            // Uses its own timestamp, so the re-lock is due once half the lock duration has
+            // passed since the last re-lock.
+            if ((currentTime - _lastTimeDeviceLockSent) >= EXCLUSIVE_LOCK_TIMEOUT / 2)
             {
                 // re-lock the device periodicaly
                 try
                 {
-                    // Requests the lock for EXCLUSIVE_LOCK_TIMEOUT ms, matching the renewal
+                    // Requests the lock for EXCLUSIVE_LOCK_TIMEOUT ms, twice the renewal
                     // interval; on failure the timestamp keeps its old value, so the next call
                     // retries.
                     _commBoard.Command_Portia_Lock(LOCK_DEVICE, EXCLUSIVE_LOCK_TIMEOUT);
-                    _lastTimeKeepAliveSent = currentTime;
+                    _lastTimeDeviceLockSent = currentTime;
                 }
                 catch (Exception)
                 {
@@ -1060,13 +1060,13 @@ namespace ConfigurationTool.Src.Model.Devices.Base
             try
             {
                 // Wanted and not yet held sends a lock. Wanted and held sends a renewal once
-                // EXCLUSIVE_LOCK_TIMEOUT ms have passed since the last one. Not wanted but held
+                // half of EXCLUSIVE_LOCK_TIMEOUT has passed since the last one. Not wanted but held
                 // sends an unlock. Neither case sends nothing.
                 bool controlExclusivelyWanted = _accessController.ControlExclusively;
                 bool alreadyExclusivelyControling = _accessController.IsExclusivelyControling;
 
                 int currentTime = Environment.TickCount;
-                bool timeToSendKeepAliveMsg = (currentTime - _accessController.LastExclusiveControlKeepAliveSent >= EXCLUSIVE_LOCK_TIMEOUT);
+                bool timeToSendKeepAliveMsg = (currentTime - _accessController.LastExclusiveControlKeepAliveSent >= EXCLUSIVE_LOCK_TIMEOUT / 2);
 
                 bool sendExclusiveControlMsgNow =
                     (controlExclusivelyWanted && (timeToSendKeepAliveMsg || !alreadyExclusivelyControling)) ||
@@ -1076,7 +1076,7 @@ namespace ConfigurationTool.Src.Model.Devices.Base
                 {
                     // True locks and false unlocks; only locking stamps the time, so an unlock
                     // never delays the next lock. For example, after a lock at tick 100000, a call
-                    // at 130000 sends nothing and a call at 160000 renews.
+                    // at 120000 sends nothing and a call at 130000 renews.
                     _commBoard.Command_Portia_Lock(controlExclusivelyWanted, EXCLUSIVE_LOCK_TIMEOUT);
                     if (controlExclusivelyWanted)
                     {
@@ -1305,6 +1305,10 @@ namespace ConfigurationTool.Src.Model.Devices.Base
                 }
                 catch (Exception)
                 {
+                    if (portiaBoard != null)
+                    {
+                        portiaBoard.Dispose();
+                    }
                     devicesNotReached.Add(deviceAddress);
                     deviceTypesNotReached.Add(DeviceType.UNKNOWN);
                     continue;
@@ -1323,6 +1327,15 @@ namespace ConfigurationTool.Src.Model.Devices.Base
                     // GetDigitalBoardDeviceType gives for its mode.
                     DeviceType slaveType = GetDigitalBoardDeviceType(portiaMode);
                     deviceTypesNotReached.Add(slaveType);
+                    portiaBoard.Dispose();
+                    continue;
+                }
+
+                if (product == null)
+                {
+                    devicesNotReached.Add(deviceAddress);
+                    deviceTypesNotReached.Add(GetDigitalBoardDeviceType(portiaMode));
+                    portiaBoard.Dispose();
                     continue;
                 }
 
@@ -1373,6 +1386,10 @@ namespace ConfigurationTool.Src.Model.Devices.Base
                 }
                 catch (Exception)
                 {
+                    if (portiaBoard != null)
+                    {
+                        portiaBoard.Dispose();
+                    }
                     devicesNotReached.Add(deviceAddress);
                     deviceTypesNotReached.Add(DeviceType.UNKNOWN);
                     continue;
@@ -1389,6 +1406,15 @@ namespace ConfigurationTool.Src.Model.Devices.Base
                     devicesNotReached.Add(deviceAddress);
                     DeviceType slaveType = GetDigitalBoardDeviceType(portiaMode);
                     deviceTypesNotReached.Add(slaveType);
+                    portiaBoard.Dispose();
+                    continue;
+                }
+
+                if (product == null)
+                {
+                    devicesNotReached.Add(deviceAddress);
+                    deviceTypesNotReached.Add(GetDigitalBoardDeviceType(portiaMode));
+                    portiaBoard.Dispose();
                     continue;
                 }
 
