@@ -203,7 +203,7 @@ namespace ConfigurationTool.Src.Model.Devices
             return combiDspsTable;
         }
         /// <summary>
-        /// Cards are looked up by the keys 0 up to Count minus 1. With withParameterUpdate, a
+        /// Cards are looked up by their keys in ascending order. With withParameterUpdate, a
         /// card's status parameters are refreshed before its grid. Any exception ends the loop
         /// silently, so later cards are not refreshed.
         /// </summary>
@@ -216,10 +216,11 @@ namespace ConfigurationTool.Src.Model.Devices
 
             try
             {
-                int count = _combiCardTable != null ? _combiCardTable.Count : 0;
+                List<int> combiIndexes = _combiCardTable.Keys.OrderBy(k => k).ToList();
+                int count = combiIndexes.Count;
                 for (int i = 0; i < count; i++)
                 {
-                    int combiIndex = i;
+                    int combiIndex = combiIndexes[i];
                     CombiCard combiCard = _combiCardTable[combiIndex];
 
                     if (withParameterUpdate)
