@@ -219,8 +219,9 @@ namespace ConfigurationTool.Src.Model.Devices
                         if (d < (int)dspIndex)
                         {
                             _geminiDSPList.Insert(i, gemini);
+                            break;
                         }
-                        else
+                        else if (i == size - 1)
                         {
                             _geminiDSPList.Add(gemini);
                         }
@@ -450,10 +451,10 @@ namespace ConfigurationTool.Src.Model.Devices
                         try
                         {
                             float val = param.ValueFloat;
-                            // Each value is stored under its position i in the batch result; a
+                            // Each value is stored under the string index it was requested for; a
                             // parameter whose float read throws is left out, and the matching
                             // lookup later finds no threshold.
-                            rcdPerStringList.Add(i, val);
+                            rcdPerStringList.Add(stringIdxList[i], val);
                         }
                         catch (Exception)
                         {
@@ -471,9 +472,9 @@ namespace ConfigurationTool.Src.Model.Devices
             // still fires.
             int stringsLen = (strings != null) ? strings.Length : 0;
             //get combi active strings first
-            int combiActiveStrings = _combiData.CombiTelemetryCard.ActiveStrings;
+            int combiActiveStrings = (_combiData.CombiTelemetryCard != null) ? _combiData.CombiTelemetryCard.ActiveStrings : 0;
             // combiActiveStrings above comes from the card that UpdateCombiStatusTelemCombi
-            // creates, so that method must have succeeded at least once before this runs.
+            // creates; until that method has succeeded once, no string counts as active.
             for (int i = 0; i < stringsLen; i++)
             {
                 SETelemetryStatusCombiString str = strings[i];
@@ -699,12 +700,12 @@ namespace ConfigurationTool.Src.Model.Devices
         public SEGemini.StringIndex GetStringID(int geminiStringID)
         {
             SEGemini.StringIndex stringIndex = (SEGemini.StringIndex)(-1);
-            // Probes keys 0 through Count-1 in order and returns the first card whose processor
+            // Visits every stored card in order and returns the first card whose processor
             // string index matches; the result stays at -1 cast to StringIndex when none matches
             // or there is no data.
             for (int i = 0, length = (CombiData != null) ? _combiData.StringTelemetryCards.Count : 0; i < length; i++)
             {
-                CombiStringDataCard card = _combiData.StringTelemetryCards[(uint)i];
+                CombiStringDataCard card = _combiData.StringTelemetryCards.Values.ElementAt(i);
                 if (card != null)
                 {
                     if (card.GeminiStringIndex == geminiStringID)
