@@ -357,8 +357,7 @@ namespace ConfigurationTool.Src.Ui.Components
         }
         /// <summary>
         /// Sets the status, colour, trip time and result text of the row that belongs to the test
-        /// target. The type starts as FAIL and the text as empty, and both stay that way until a
-        /// result supplies values.
+        /// target. A null result names no target, so no row is changed.
         /// </summary>
         public void UpdateValuesForCommissioningTest(SEInverterDSP invDsp, CommissionTestResult result)
         {
@@ -376,6 +375,10 @@ namespace ConfigurationTool.Src.Ui.Components
                     result.Result == CommissionTestResultType.PASS ? " (" + Dm.Dictionary[CommissionTestResultType.PASS.ToString()] +  ")" : "");
                 resultType = result.Result;
                 tripTime = result.TripTime.ToString();
+            }
+            if (result == null)
+            {
+                return;
             }
             // Get the row to update
             int rowIndex = GetRowCommissioningRowIndex(result.TargetParameterDisplayed);
