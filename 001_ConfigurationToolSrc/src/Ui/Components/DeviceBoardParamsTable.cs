@@ -394,6 +394,11 @@ namespace ConfigurationTool.Src.Ui.Components
         private void HandleClearParams()
         {
             dgvDeviceDataBoardParams.Rows.Clear();
+            if (_controlingBoardDevice == null)
+            {
+                MessageBox.Show("No comm device to control!");
+                return;
+            }
             _controlingBoardDevice.ClearBoardParametersTable();
         }
 
