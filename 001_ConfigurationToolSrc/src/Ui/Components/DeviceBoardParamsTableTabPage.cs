@@ -285,7 +285,7 @@ namespace ConfigurationTool.Src.Ui.Components
             DeviceBoardParamsTable ubpt = new DeviceBoardParamsTable();
 
             // These subscriptions relay each table's progress to this control's events; they are
-            // never removed, even when ClearTabPages drops the tab.
+            // removed when ClearTabPages drops the tab.
             ubpt.OnStartProgressBar += new OnStartProgressBarEventHandler(seuc_OnStartProgressBar);
             ubpt.OnUpdateProgressBar += new OnUpdateProgressBarEventHandler(seuc_OnUpdateProgressBar);
             ubpt.OnEndProgressBar += new OnEndProgressBarEventHandler(seuc_OnEndProgressBar);
@@ -300,8 +300,24 @@ namespace ConfigurationTool.Src.Ui.Components
 
         private void ClearTabPages()
         {
-            // Removes every tab, together with the table it holds, from the tab control.
-            tbcBoardParams.TabPages.Clear();
+            // Removes every tab, together with the table it holds, from the tab control and
+            // releases them.
+            while (tbcBoardParams.TabPages.Count > 0)
+            {
+                TabPage tp = tbcBoardParams.TabPages[0];
+                tbcBoardParams.TabPages.RemoveAt(0);
+                foreach (Control c in tp.Controls)
+                {
+                    DeviceBoardParamsTable ubpt = c as DeviceBoardParamsTable;
+                    if (ubpt != null)
+                    {
+                        ubpt.OnStartProgressBar -= new OnStartProgressBarEventHandler(seuc_OnStartProgressBar);
+                        ubpt.OnUpdateProgressBar -= new OnUpdateProgressBarEventHandler(seuc_OnUpdateProgressBar);
+                        ubpt.OnEndProgressBar -= new OnEndProgressBarEventHandler(seuc_OnEndProgressBar);
+                    }
+                }
+                tp.Dispose();
+            }
         }
         #endregion
 
