@@ -556,7 +556,8 @@ namespace ConfigurationTool.Src.Ui.Components
                 string originalNotes = originalName + "Notes";
 
                 cellName.Value = Dictionary[originalName];
-                cellNotes.Value = Dictionary[originalNotes];
+                string notesText = Dictionary[originalNotes];
+                cellNotes.Value = notesText.Equals(originalNotes) ? "" : notesText;
             }
         }
 
