@@ -130,7 +130,7 @@ namespace ConfigurationTool.Src.Ui.Components
                     valueBoard = dsp != null && versionDSP != null ? dsp.GetSWVersionString(versionDSP) : null;
                     valueBoard = string.IsNullOrEmpty(valueBoard) ? Dictionary["msgUnSupported"] : valueBoard;
                 }
-                catch (Exception) { }
+                catch (Exception) { valueBoard = Dictionary["msgUnSupported"]; }
             }
             // The label is always written after the branch, so its old text is replaced by the
             // formatted version, msgUnSupported or an empty string.
@@ -149,7 +149,7 @@ namespace ConfigurationTool.Src.Ui.Components
                     valuePower = dspPower != null && versionDSPPower != null ? dspPower.GetSWVersionPowerString(versionDSPPower) : null;
                     valuePower = string.IsNullOrEmpty(valuePower) ? Dictionary["msgUnSupported"] : valuePower;
                 }
-                catch (Exception) { }
+                catch (Exception) { valuePower = Dictionary["msgUnSupported"]; }
             }
             lblDeviceDataSystemInfoVersionInfoPowerVersionValue.Text = valuePower;
         }
