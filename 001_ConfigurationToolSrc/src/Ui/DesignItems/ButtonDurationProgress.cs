@@ -34,6 +34,7 @@ namespace ConfigurationTool.Src.Ui.DesignItems
             set
             {
                 _lblText = value;
+                lblLCDDuration.Text = _lblText;
             }
         }
 
