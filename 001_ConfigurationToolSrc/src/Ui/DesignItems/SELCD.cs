@@ -89,6 +89,16 @@ namespace ConfigurationTool.Src.Ui.DesignItems
             {
                 components.Dispose();
             }
+            if (disposing)
+            {
+                ReleaseTextMemory();
+                ReleaseBackMemory();
+                if (_font != null)
+                {
+                    _font.Dispose();
+                    _font = null;
+                }
+            }
             base.Dispose(disposing);
 	    }
 
@@ -281,8 +291,9 @@ namespace ConfigurationTool.Src.Ui.DesignItems
             // Background goes first and text on top.
             if (_textCanvas != null)
             {
-                g.DrawImage(_textCanvas, new Rectangle(0, 0, Width, Height), 0, 0, _backCanvas.Width, _backCanvas.Height, GraphicsUnit.Pixel, attr);
+                g.DrawImage(_textCanvas, new Rectangle(0, 0, Width, Height), 0, 0, _textCanvas.Width, _textCanvas.Height, GraphicsUnit.Pixel, attr);
             }
+            attr.Dispose();
         }
 
         protected override void OnPaint(PaintEventArgs e)
