@@ -199,10 +199,11 @@ namespace ConfigurationTool.Src.Ui.Screens
                 string emptyString = _dm.Dictionary[OptimizerVerificationErrorResult.SN_EMPTY.ToString()];
                 string checksumMismatchString = _dm.Dictionary[OptimizerVerificationErrorResult.ID_CHECKSUM_MISMATCH.ToString()];
                 string duplicateString = _dm.Dictionary[OptimizerVerificationErrorResult.DUPLICATE.ToString()];
+                string notHexString = _dm.Dictionary[OptimizerVerificationErrorResult.NOT_HEX.ToString()];
 
                 // A null result, as in a row added but not yet verified, makes every flag false.
                 bool resultOk = (resultString != null ? resultString.ToUpper().Equals(okString.ToUpper()) : false);
-                bool resultMissing = (resultString != null ? resultString.ToUpper().Equals(missingString.ToUpper()) : false);
+                bool resultMissing = (resultString != null ? (resultString.ToUpper().Equals(missingString.ToUpper()) || resultString.ToUpper().Equals(notHexString.ToUpper())) : false);
                 bool resultEmpty = (resultString != null ? (resultString.ToUpper().Equals(emptyString.ToUpper()) || resultString.ToUpper().Equals(checksumMismatchString.ToUpper())) : false);
                 bool resultDuplicate = (resultString != null ? resultString.ToUpper().Equals(duplicateString.ToUpper()) : false);
 
@@ -211,8 +212,8 @@ namespace ConfigurationTool.Src.Ui.Screens
                     row.Cells[(int)OptimizerViewColumn.Index].Value = i + 1;
                     row.Cells[(int)OptimizerViewColumn.Index].Style.BackColor = Color.White;
                     row.Cells[(int)OptimizerViewColumn.SerialNumber].Style.BackColor = Color.White;
-                    // Duplicate wins over missing, which wins over empty or checksum mismatch;
-                    // those last two share gold.
+                    // Duplicate wins over missing or not-hex, which win over empty or checksum
+                    // mismatch; those last two share gold.
                     row.Cells[(int)OptimizerViewColumn.Result].Style.BackColor = (resultDuplicate ? Color.Orange : (resultMissing ? Color.Salmon : (resultEmpty ? Color.Gold : Color.White)));
                     row.Cells[(int)OptimizerViewColumn.DeleteButton].Style.BackColor = Color.White;
                 }
