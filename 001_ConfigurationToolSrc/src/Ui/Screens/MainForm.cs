@@ -560,8 +560,8 @@ namespace ConfigurationTool.Src.Ui.Screens
                 {
                     AccessLevelData accAttained = frm.AccessLevelDataAttained;
                     // A level valid for all devices goes to DataManager and to every product, each
-                    // receiving its own new AccessLevelData; otherwise only the selected product
-                    // gets it.
+                    // receiving its own new AccessLevelData; otherwise only the selected product,
+                    // if any, gets it.
                     if (LoginItem.IsAccessLevelForAllDevices(accAttained.AccessLevel, accAttained.UserName))
                     {
                         _dm.AccessLevelData = new AccessLevelData(accAttained);
@@ -573,7 +573,7 @@ namespace ConfigurationTool.Src.Ui.Screens
                             }
                         }
                     }
-                    else
+                    else if (selectedProduct != null)
                     {
                         selectedProduct.AccessLevelData = new AccessLevelData(accAttained);
                     }
@@ -820,9 +820,9 @@ namespace ConfigurationTool.Src.Ui.Screens
                     wasProductMaster = _dm.SelectedProductIndex == 0;
                     throw exception;
                 }
-                catch (SEExceptionCommandNackReceived) { MessageBox.Show(_dm.Dictionary["generalMessageOnSwitchScreenErrorMessageNack"], _dm.Dictionary["generalMessageOnSwitchScreenErrorHeader"], MessageBoxButtons.OK, MessageBoxIcon.Error, MessageBoxDefaultButton.Button1); }
-                catch (SEExceptionCommandAckNotReceived) { MessageBox.Show(_dm.Dictionary["generalMessageOnSwitchScreenErrorMessageAckNotReceived"], _dm.Dictionary["generalMessageOnSwitchScreenErrorHeader"], MessageBoxButtons.OK, MessageBoxIcon.Error, MessageBoxDefaultButton.Button1); }
-                catch (SEExceptionCommandNotSupportedException) { MessageBox.Show(_dm.Dictionary["generalMessageOnSwitchScreenErrorMessageCommandNotSupported"], _dm.Dictionary["generalMessageOnSwitchScreenErrorHeader"], MessageBoxButtons.OK, MessageBoxIcon.Error, MessageBoxDefaultButton.Button1); }
+                catch (SEExceptionCommandNackReceived) { MessageBox.Show(_dm.Dictionary["generalMessageOnSwitchScreenErrorMessageNack"], _dm.Dictionary["generalMessageOnSwitchScreenErrorHeader"], MessageBoxButtons.OK, MessageBoxIcon.Error, MessageBoxDefaultButton.Button1); SetUILock(UI_UN_LOCKED); }
+                catch (SEExceptionCommandAckNotReceived) { MessageBox.Show(_dm.Dictionary["generalMessageOnSwitchScreenErrorMessageAckNotReceived"], _dm.Dictionary["generalMessageOnSwitchScreenErrorHeader"], MessageBoxButtons.OK, MessageBoxIcon.Error, MessageBoxDefaultButton.Button1); SetUILock(UI_UN_LOCKED); }
+                catch (SEExceptionCommandNotSupportedException) { MessageBox.Show(_dm.Dictionary["generalMessageOnSwitchScreenErrorMessageCommandNotSupported"], _dm.Dictionary["generalMessageOnSwitchScreenErrorHeader"], MessageBoxButtons.OK, MessageBoxIcon.Error, MessageBoxDefaultButton.Button1); SetUILock(UI_UN_LOCKED); }
                 catch (SEExceptionConnectionLostException)
                 {
                     Disconnect();
@@ -854,7 +854,7 @@ namespace ConfigurationTool.Src.Ui.Screens
                         SwitchDevice(0, false);
                     }
                 }
-                catch (Exception) { MessageBox.Show(_dm.Dictionary["generalMessageOnSwitchScreenErrorMessageGeneralError"], _dm.Dictionary["generalMessageOnSwitchScreenErrorHeader"], MessageBoxButtons.OK, MessageBoxIcon.Error, MessageBoxDefaultButton.Button1); }
+                catch (Exception) { MessageBox.Show(_dm.Dictionary["generalMessageOnSwitchScreenErrorMessageGeneralError"], _dm.Dictionary["generalMessageOnSwitchScreenErrorHeader"], MessageBoxButtons.OK, MessageBoxIcon.Error, MessageBoxDefaultButton.Button1); SetUILock(UI_UN_LOCKED); }
             }
         }
         /// <summary>
@@ -1986,14 +1986,17 @@ namespace ConfigurationTool.Src.Ui.Screens
             if (paramIDMin < 0)
             {
                 MessageBox.Show("'From' must be greater than 0!", "Get Board Params error", MessageBoxButtons.OK, MessageBoxIcon.Error, MessageBoxDefaultButton.Button1);
+                return;
             }
             else if (paramIDMax < 0)
             {
                 MessageBox.Show("'To' must be greater than 0!", "Get Board Params error", MessageBoxButtons.OK, MessageBoxIcon.Error, MessageBoxDefaultButton.Button1);
+                return;
             }
             else if (paramIDMin > paramIDMax)
             {
                 MessageBox.Show("'From' must be less than or equal to 'To'!", "Get Board Params error", MessageBoxButtons.OK, MessageBoxIcon.Error, MessageBoxDefaultButton.Button1);
+                return;
             }
             SEProduct selectedProduct = _dm.GetSelectedProduct();
             SelvaVio.Devices.ObneViaDevice pullingDevice = null;
@@ -2037,7 +2040,8 @@ namespace ConfigurationTool.Src.Ui.Screens
                         dgvParams.Rows.Add(paramIDParsed, paramName, param.GetParamAsString());
                     }
                     double newProgress = ((double)currProgress / (double)maxProgress) * 100.0;
-                    SetProgressValue("Updating board params... " + currProgress + "/" + maxProgress, (int)newProgress);
+                    progressBar.Value = (int)newProgress;
+                    progressBar.BarText = "Updating board params... " + currProgress + "/" + maxProgress;
                     currProgress++;
                 }
                 EndProgressBar();
