@@ -509,14 +509,14 @@ namespace ConfigurationTool.Src.Ui.Screens
         {
             // language
             string curLanguage = _dm.UserSettings.SelectedApplicationLanguageKey;
-            // The combo index is used as a position in the key list, which lines up only when
-            // OnLoad added a combo item for every key.
+            // The combo index is mapped to its key by skipping the keys that OnLoad gave no combo
+            // item.
             int selectedIndex = cmbOptionsFormApplicationOptionsLanguage.SelectedIndex;
 
             List<string> languages = _dm.Dictionary.GetLanguageKeys();
             // No selection (-1) maps to an empty string, which differs from any non-empty stored
             // key and so counts as a change.
-            string selLanguage = selectedIndex > -1 ? languages[selectedIndex] : "";
+            string selLanguage = selectedIndex > -1 ? GetLanguageKeyAtComboIndex(languages, selectedIndex) : "";
 
             // Stored before returning, so the flag is also updated by the edit events that call
             // this method.
@@ -537,6 +537,19 @@ namespace ConfigurationTool.Src.Ui.Screens
             }
 
             return false;
+        }
+
+        private string GetLanguageKeyAtComboIndex(List<string> languages, int comboIndex)
+        {
+            int itemIndex = -1;
+            foreach (string key in languages)
+            {
+                if (!string.IsNullOrEmpty(_dm.Dictionary.GetLangaugeByKey(key)) && ++itemIndex == comboIndex)
+                {
+                    return key;
+                }
+            }
+            return "";
         }
 
         private void HandleMouseDown(int x, int y, int maxY)
@@ -713,7 +726,7 @@ namespace ConfigurationTool.Src.Ui.Screens
                                 // True only when the advanced-technician disclaimer was accepted;
                                 // the check after the switch then stops the loop before higher
                                 // levels.
-                                shouldOverrideTech = wasSuccessful;
+                                shouldOverrideTech = result2 == DialogResult.Yes;
                             }
                             break;
                         case AccessLevels.MasterAccess:
@@ -773,9 +786,12 @@ namespace ConfigurationTool.Src.Ui.Screens
             List<string> languages = _dm.Dictionary.GetLanguageKeys();
             // Sets both the saved key and the dictionary's active language, so lookups made after
             // Accept use the new language.
-            string language = languages[cmbOptionsFormApplicationOptionsLanguage.SelectedIndex];
-            _dm.UserSettings.SelectedApplicationLanguageKey = language;
-            _dm.Dictionary.SelectedLanguage = language;
+            if (cmbOptionsFormApplicationOptionsLanguage.SelectedIndex > -1)
+            {
+                string language = GetLanguageKeyAtComboIndex(languages, cmbOptionsFormApplicationOptionsLanguage.SelectedIndex);
+                _dm.UserSettings.SelectedApplicationLanguageKey = language;
+                _dm.Dictionary.SelectedLanguage = language;
+            }
 
             // Display connection screen on start
             bool displayConnectionOnStart = chkOptionsFormApplicationOptionsDisplayConnectionFormAtStart.Checked;
@@ -808,7 +824,7 @@ namespace ConfigurationTool.Src.Ui.Screens
             int indexOfLanguage = -1;
             int numOfLanguages = languages.Count;
             // Only keys with a non-empty display name get a combo item; indexOfLanguage is the
-            // position in the key list.
+            // position in the combo list.
             for (int i = 0; i < numOfLanguages; i++)
             {
                 string curlanguageKey = languages[i];
@@ -817,7 +833,7 @@ namespace ConfigurationTool.Src.Ui.Screens
                 {
                     if (curlanguageKey.Equals(currentLanguage))
                     {
-                        indexOfLanguage = i;
+                        indexOfLanguage = cmbOptionsFormApplicationOptionsLanguage.Items.Count;
                     }
 
                     cmbOptionsFormApplicationOptionsLanguage.Items.Add(language);
