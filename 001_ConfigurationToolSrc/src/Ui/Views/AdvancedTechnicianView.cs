@@ -35,6 +35,8 @@ namespace ConfigurationTool.Src.Ui.Views
 
         private bool _shouldChkBeActive = true;
 
+        private string _versionWarningKey;
+
         /// <summary>
         /// Only builds the controls; nothing talks to the device until UpdateUI is called.
         /// </summary>
@@ -123,10 +125,15 @@ namespace ConfigurationTool.Src.Ui.Views
             }
             catch (SEExceptionBoardReplacementPortiaIDCouldNotBeChanged)
             {
-                // Only this exception type becomes a message here; an exception of any other type
-                // leaves the method without showing the message box.
+                // This exception type gets its localized text; an exception of any other type
+                // shows its own Message.
                 icon = MessageBoxIcon.Error;
                 title = Dictionary["msgToolsAdvTechSetDeviceIDMessageErrorPortiaIDCouldNotChange"];
+            }
+            catch (Exception ex)
+            {
+                icon = MessageBoxIcon.Error;
+                title = ex.Message;
             }
 
             MessageBox.Show(title, header, MessageBoxButtons.OK, icon, MessageBoxDefaultButton.Button1);
@@ -349,9 +356,13 @@ namespace ConfigurationTool.Src.Ui.Views
             pnlUINoSupport.Visible = !isOkByVersion;
 
             SWVersion minimumVersion = GetMinimumVersionToUse();
-            // The label's current text is used as the dictionary key, and the localized entry is
+            // The label's original text is used as the dictionary key, and the localized entry is
             // formatted with Major, Minor and Build as arguments 0, 1 and 2.
-            lblToolsAdvTechVersionWarning.Text = string.Format(Dm.Dictionary[lblToolsAdvTechVersionWarning.Text], minimumVersion.Major, minimumVersion.Minor, minimumVersion.Build);
+            if (_versionWarningKey == null)
+            {
+                _versionWarningKey = lblToolsAdvTechVersionWarning.Text;
+            }
+            lblToolsAdvTechVersionWarning.Text = string.Format(Dm.Dictionary[_versionWarningKey], minimumVersion.Major, minimumVersion.Minor, minimumVersion.Build);
 
             if (isOkByVersion)
             {
@@ -477,6 +488,11 @@ namespace ConfigurationTool.Src.Ui.Views
                 if (OnEndProgressBar != null)
                 {
                     OnEndProgressBar(false);
+                }
+
+                if (selectedProduct == null)
+                {
+                    return;
                 }
 
                 // Formats the ID as eight uppercase hex digits, for example 255 becomes
