@@ -209,14 +209,16 @@ namespace ConfigurationTool.Src.Ui.Views
                 WasScreenUpdatedOnce = true;
             }
 
-            // selectedProduct is used exactly as passed. A null or non-Inverter product leaves
-            // inverterDsp null, and that null is still assigned to the tester below.
+            // A null selectedProduct falls back to the data manager's selected product. A missing
+            // or non-Inverter product leaves inverterDsp null, and that null is still assigned to
+            // the tester below.
+            SEProduct product = selectedProduct ?? Dm.GetSelectedProduct();
             SEInverterDSP inverterDsp = null;
-            if (selectedProduct != null)
+            if (product != null)
             {
-                if (selectedProduct is Inverter)
+                if (product is Inverter)
                 {
-                    inverterDsp = (selectedProduct as Inverter).GetInverterDSP();
+                    inverterDsp = (product as Inverter).GetInverterDSP();
                 }
             }
 
@@ -247,7 +249,7 @@ namespace ConfigurationTool.Src.Ui.Views
             UpdateCommissioningTestResultUI(Dm.CommissioningTester.LastResultData);
 
             /* Update Commissioning Test Table */
-                commissioningTestParamsTable.UpdateUI(selectedProduct);
+                commissioningTestParamsTable.UpdateUI(product);
         }
 
         /// <summary>
@@ -771,6 +773,10 @@ namespace ConfigurationTool.Src.Ui.Views
                 }
 
                 SEProduct selectedProduct = Dm.GetSelectedProduct();
+                if (selectedProduct == null)
+                {
+                    return;
+                }
                 CommissioningTestResultData resultsData = Dm.CommissioningTester.LastResultData;
                 CommissioningTestReport pdfReport = new CommissioningTestReport();
                 // The report takes the serial number of the currently selected product and the
