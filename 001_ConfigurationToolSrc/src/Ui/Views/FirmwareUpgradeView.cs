@@ -190,9 +190,10 @@ namespace ConfigurationTool.Src.Ui.Views
         /// </summary>
         private const string DICTIONART_KEY_UPDATE_DATA_FROM_PRODUCT = "msgRefreshScreenUpdateFromProduct";
         /// <summary>
-        /// Does nothing beyond the base call when IsOkByVersion is false. Otherwise it fills the
-        /// version labels, zeroes both progress bars and recomputes the loaded-file status, which
-        /// also clears the status line.
+        /// Does nothing beyond the base call when IsOkByVersion is false, and nothing beyond the
+        /// first-call progress bar when no product is given. Otherwise it fills the version labels,
+        /// zeroes both progress bars and recomputes the loaded-file status, which also clears the
+        /// status line.
         /// </summary>
         public override void UpdateUI(SEProduct selectedProduct)
         {
@@ -231,6 +232,10 @@ namespace ConfigurationTool.Src.Ui.Views
                 WasScreenUpdatedOnce = true;
             }
 
+            if (selectedProduct == null)
+            {
+                return;
+            }
             // The comm-board version is always shown. The DSP rows below depend on the product's
             // runtime type.
             lblDeviceDataToolsFirmwareUpgradeUpgradeStatusCommBoardVersionValue.Text = selectedProduct.CommBoard.GetSWVersionString(selectedProduct.DataSystemStatus.CommBoardVersion);
@@ -355,7 +360,17 @@ namespace ConfigurationTool.Src.Ui.Views
                     // setting up the running state.
                     _upgradeFilePathLoaded = fileFOrcedUpgradePath;
                     UpdateUpgradeStatus();
-                    StartUpgrade(true);
+                    try
+                    {
+                        StartUpgrade(true);
+                    }
+                    catch (SEExceptionConnectionLostException)
+                    {
+                        if (OnNotifyConnectionLost != null)
+                        {
+                            OnNotifyConnectionLost();
+                        }
+                    }
                 }
                 else
                 {
@@ -1079,6 +1094,10 @@ namespace ConfigurationTool.Src.Ui.Views
             }
 
             SEProduct currentDevice = Dm.GetSelectedProduct();
+            if (currentDevice == null)
+            {
+                return;
+            }
             currentDevice.DataUpdate_Spec(true);
             lblDeviceDataToolsFirmwareUpgradeUpgradeStatusCommBoardVersionValue.Text = currentDevice.CommBoard.GetSWVersionString(currentDevice.DataSystemStatus.CommBoardVersion);
 
