@@ -299,26 +299,41 @@ namespace ConfigurationTool.Src.Ui.Views
 				}
 				catch (TimeoutException)
 				{
-					// A timeout or a missing ack leaves the method at once, without raising
-					// OnEndProgressBar or refreshing the table's changed state.
+					// A timeout or a missing ack ends the progress bar and is reported, without
+					// refreshing the table's changed state.
+					if (this.OnEndProgressBar != null)
+					{
+						this.OnEndProgressBar(true);
+					}
+					if (this.OnNotifyTimeout != null)
+					{
+						this.OnNotifyTimeout();
+					}
 					return;
 				}
 				catch (SEExceptionCommandAckNotReceived)
 				{
+					if (this.OnEndProgressBar != null)
+					{
+						this.OnEndProgressBar(true);
+					}
+					if (this.OnNotifyAckNotReceived != null)
+					{
+						this.OnNotifyAckNotReceived();
+					}
 					return;
 				}
 				catch (SEExceptionConnectionLostException)
 				{
-					// Only a lost connection is reported from this method. Other failure kinds
-					// return quietly.
+					// A lost connection is reported through its own notice.
 					if (this.OnNotifyConnectionLost != null)
 					{
 						this.OnNotifyConnectionLost();
 					}
 					return;
 				}
-				// The end event, with unlock, is reached only when the whole sequence, including
-				// the reset, completes.
+				// Without a failure, the end event, with unlock, is reached when the whole sequence,
+				// including the reset, completes.
 				if (this.OnEndProgressBar != null)
 				{
 					this.OnEndProgressBar(true);
