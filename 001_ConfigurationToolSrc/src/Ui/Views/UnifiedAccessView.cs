@@ -394,8 +394,8 @@ namespace ConfigurationTool.Src.Ui.Views
 
         /// <summary>
         /// A successful reply fills the session and info labels and empties the overall bar; a
-        /// failure or null reply changes nothing on screen. Later status polls overwrite the
-        /// session label, but the info label is set only here.
+        /// thrown exception shows its message, and a null reply changes nothing on screen. Later
+        /// status polls overwrite the session label, but the info label is set only here.
         /// </summary>
         private void HandlePairingStart()
         {
@@ -406,7 +406,11 @@ namespace ConfigurationTool.Src.Ui.Views
             {
                 response = selectedProduct.CommBoard.Command_Portia_UnifiedAccess_PairingStart();
             }
-            catch (Exception) { }
+            catch (Exception e)
+            {
+                System.Windows.Forms.MessageBox.Show(e.Message);
+                return;
+            }
 
             if (response != null)
             {
@@ -422,7 +426,7 @@ namespace ConfigurationTool.Src.Ui.Views
         }
 
         /// <summary>
-        /// Unlike the other handlers, this one shows the exception message and stops. The success
+        /// Like HandlePairingStart, this one shows the exception message and stops. The success
         /// message only means the command returned without throwing.
         /// </summary>
         private void HandleProductReset()
