@@ -7,7 +7,7 @@ namespace ObneVia
     /// A class that provides access to reading and writing through various methods of the given stream
     /// Similar to the C# StreamReader/StreamWriter/BinaryReader/BinaryWriter combined class
     /// </summary>
-    public class ConnectionAccess
+    public class ConnectionAccess : IDisposable
     {
         private readonly Stream _baseStream;
         private readonly Object _writeLock = new Object();
@@ -33,6 +33,15 @@ namespace ObneVia
         ~ConnectionAccess()
         {
             CloseAccess();
+        }
+
+        /// <summary>
+        /// Closes all readers and writers to the stream
+        /// </summary>
+        public void Dispose()
+        {
+            CloseAccess();
+            GC.SuppressFinalize(this);
         }
 
         #region Checkers

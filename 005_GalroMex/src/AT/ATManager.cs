@@ -59,6 +59,7 @@ namespace GalroMex.AT
             }
             if (_connectionAccess != null)
             {
+                _connectionAccess.Dispose();
                 _connectionAccess = null;
             }
         }

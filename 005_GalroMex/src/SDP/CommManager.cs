@@ -204,6 +204,7 @@ namespace GalroMex.SDP {
             //
             // release all connection access tokens
             if (_connectionAccess != null) {
+                _connectionAccess.Dispose();
                 _connectionAccess = null;
             }
        }
