@@ -45,7 +45,7 @@ namespace ObneVia.Connections
         /// communication object not to reconnect. ShouldReconnectOnError is the member
         /// that identifies whether we should perform a reconnect type operation or not.
         /// </summary>
-        private static bool _shouldReconnectOnError;
+        private bool _shouldReconnectOnError;
 
         /// <summary>
         /// An object represnting the lock that will be used to ensure only one reader
@@ -123,8 +123,7 @@ namespace ObneVia.Connections
 
         public Connection()
         {
-            // _shouldReconnectOnError is static, so constructing any Connection turns reconnection
-            // back on for every existing instance as well.
+            // Reconnection starts enabled for this instance only.
             _shouldReconnectOnError = true;
 
             // The read and write locks are per instance, so a reader and a writer on one
@@ -176,8 +175,7 @@ namespace ObneVia.Connections
         {
             if (isUserInited)
             {
-                // The flag is static, so after one caller-initiated close no Connection reconnects
-                // until another Connection is constructed.
+                // After a caller-initiated close this Connection no longer reconnects.
                 _shouldReconnectOnError = false;
             }
             if (_stream != null)
@@ -383,7 +381,8 @@ namespace ObneVia.Connections
         /// end when the budget is -1. Example: with a 500 ms budget and a reconnect that takes 200
         /// ms, the inner stream gets about 300 ms for its read. If that read times out, the loop
         /// tries again with whatever time remains. Once TickCount passes the deadline, a
-        /// TimeoutException is thrown.
+        /// TimeoutException is thrown. An ArgumentException, or any failure after the caller's
+        /// CloseConnection, goes straight to the caller.
         /// </summary>
         public override int Read(byte[] buffer, int offset, int count)
         {
@@ -393,7 +392,7 @@ namespace ObneVia.Connections
             lock (_readLock)
             {
                 //Manage our read timeout and potentially read forever if needed
-                while (Environment.TickCount < timeout || (_lastReadDuration == -1))
+                while (timeout - Environment.TickCount > 0 || (_lastReadDuration == -1))
                 {
                     // Covers a stream dropped by an earlier close or a failed reconnect, not only
                     // a dead link.
@@ -410,8 +409,8 @@ namespace ObneVia.Connections
                         {
                             //Update the read timeout of our stream based on how much time
                             //has elapsed after the reconnection attempt and time to spare
-                            //bounded by zero or positive in the event of negative.
-                            _stream.ReadTimeout = Math.Max(timeout - Environment.TickCount, 0);
+                            //bounded by one, the least a network stream takes, in the event of negative.
+                            _stream.ReadTimeout = Math.Max(timeout - Environment.TickCount, 1);
                         }
                         // A result of 0 goes straight back to the caller and is not retried.
                         int bytesRead = _stream.Read(buffer, offset, count);
@@ -420,8 +419,13 @@ namespace ObneVia.Connections
                         return bytesRead;
                     }
                     catch (TimeoutException) { }
+                    catch (ArgumentException) { throw; }
                     catch (Exception)
                     {
+                        if (!_shouldReconnectOnError)
+                        {
+                            throw;
+                        }
                         //Reconnect explicitly since we know we are not connected, have
                         //this here for code readability
                         Reconnect();
@@ -445,7 +449,7 @@ namespace ObneVia.Connections
             lock (_readLock)
             {
                 //Manage our read timeout and potentially read forever if needed
-                while (Environment.TickCount < timeout || (_lastReadDuration == -1))
+                while (timeout - Environment.TickCount > 0 || (_lastReadDuration == -1))
                 {
                     if (_stream == null || !IsConnected)
                     {
@@ -458,8 +462,8 @@ namespace ObneVia.Connections
                         {
                             //Update the read timeout of our stream based on how much time
                             //has elapsed after the reconnection attempt and time to spare
-                            //bounded by zero or positive in the event of negative.
-                            _stream.ReadTimeout = Math.Max(timeout - Environment.TickCount, 0);
+                            //bounded by one, the least a network stream takes, in the event of negative.
+                            _stream.ReadTimeout = Math.Max(timeout - Environment.TickCount, 1);
                         }
                         int returnValue = _stream.ReadByte();
 
@@ -467,8 +471,13 @@ namespace ObneVia.Connections
                         return returnValue;
                     }
                     catch (TimeoutException) { }
+                    catch (ArgumentException) { throw; }
                     catch (Exception)
                     {
+                        if (!_shouldReconnectOnError)
+                        {
+                            throw;
+                        }
                         //Reconnect explicitly since we know we are not connected, have
                         //this here for code readability
                         Reconnect();
@@ -517,7 +526,7 @@ namespace ObneVia.Connections
             lock (_writeLock)
             {
                 //Manage our write timeout and potentially write forever if needed
-                while (Environment.TickCount < timeout || (_lastWriteDuration == -1))
+                while (timeout - Environment.TickCount > 0 || (_lastWriteDuration == -1))
                 {
                     // Covers a missing stream as well as a link that IsConnected reports as down.
                     if (_stream == null || !IsConnected)
@@ -531,8 +540,8 @@ namespace ObneVia.Connections
                         {
                             //Update the write timeout of our stream based on how much time
                             //has elapsed after the reconnection attempt and time to spare
-                            //bounded by zero or positive in the event of negative.
-                            _stream.WriteTimeout = Math.Max(timeout - Environment.TickCount, 0);
+                            //bounded by one, the least a network stream takes, in the event of negative.
+                            _stream.WriteTimeout = Math.Max(timeout - Environment.TickCount, 1);
                         }
 
                         // The stream's write timeout was just set to the time remaining, so a slow
@@ -544,8 +553,13 @@ namespace ObneVia.Connections
                         return;
                     }
                     catch (TimeoutException) { }
+                    catch (ArgumentException) { throw; }
                     catch (Exception)
                     {
+                        if (!_shouldReconnectOnError)
+                        {
+                            throw;
+                        }
                         //Reconnect explicitly since we know we are not connected, have
                         //this here for code readability
                         Reconnect();
@@ -568,7 +582,7 @@ namespace ObneVia.Connections
             lock (_writeLock)
             {
                 //Manage our write timeout and potentially write forever if needed
-                while (Environment.TickCount < timeout || (_lastWriteDuration == -1))
+                while (timeout - Environment.TickCount > 0 || (_lastWriteDuration == -1))
                 {
                     if (_stream == null || !IsConnected)
                     {
@@ -581,8 +595,8 @@ namespace ObneVia.Connections
                         {
                             //Update the write timeout of our stream based on how much time
                             //has elapsed after the reconnection attempt and time to spare
-                            //bounded by zero or positive in the event of negative.
-                            _stream.WriteTimeout = Math.Max(timeout - Environment.TickCount, 0);
+                            //bounded by one, the least a network stream takes, in the event of negative.
+                            _stream.WriteTimeout = Math.Max(timeout - Environment.TickCount, 1);
                         }
 
                         _stream.WriteByte(value);
@@ -591,8 +605,13 @@ namespace ObneVia.Connections
                         return;
                     }
                     catch (TimeoutException) { }
+                    catch (ArgumentException) { throw; }
                     catch (Exception)
                     {
+                        if (!_shouldReconnectOnError)
+                        {
+                            throw;
+                        }
                         //Reconnect explicitly since we know we are not connected, have
                         //this here for code readability
                         Reconnect();
