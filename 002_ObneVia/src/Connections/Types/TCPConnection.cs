@@ -67,9 +67,14 @@ namespace ObneVia.Connections.Types
         public override void OpenConnection()
         {
             IPEndPoint newDestination = new IPEndPoint(_param_ip, _param_port);
-            // Refuses a second open while a client exists whose local endpoint differs from the
+            if (_tcpClient != null && !_tcpClient.Connected)
+            {
+                _tcpClient.Close();
+                _tcpClient = null;
+            }
+            // Refuses a second open while a client exists whose remote endpoint differs from the
             // target endpoint.
-            if (_tcpClient != null && !_tcpClient.Client.LocalEndPoint.Equals(newDestination))
+            if (_tcpClient != null && !_tcpClient.Client.RemoteEndPoint.Equals(newDestination))
             {
                 throw new SEExceptionConnectionAlreadyOpen("TCP Connection is already open");
             }
@@ -92,7 +97,10 @@ namespace ObneVia.Connections.Types
         {
             if (_tcpClient != null)
             {
-                _tcpClient.Client.Disconnect(false);
+                if (_tcpClient.Connected)
+                {
+                    _tcpClient.Client.Disconnect(false);
+                }
                 _tcpClient.Close();
             }
             _tcpClient = null;
@@ -106,7 +114,7 @@ namespace ObneVia.Connections.Types
             _tcpClient = new TcpClient();
             _tcpClient.Client.Blocking = true;
             // This socket is used only as the state object of the asynchronous connect, and it is
-            // closed on the timeout path.
+            // closed once the wait ends.
             Socket tcpSktConnection = new Socket(AddressFamily.InterNetwork, SocketType.Stream, ProtocolType.Tcp);
 
             try
@@ -120,7 +128,10 @@ namespace ObneVia.Connections.Types
                 _tcpClient.BeginConnect(_param_ip, _param_port, LogToClientCallback, tcpSktConnection);
 
                 //Wait up to N milliseconds to connect, at which point we close
-                _notifyConnectionTimeout.WaitOne(TCP_CONNECTION_TIMEOUT);
+                if (!_notifyConnectionTimeout.WaitOne(TCP_CONNECTION_TIMEOUT))
+                {
+                    throw new TimeoutException();
+                }
             }
             catch (TimeoutException)
             {
@@ -137,6 +148,10 @@ namespace ObneVia.Connections.Types
             finally
             {
                 //Clean up resources
+                if (tcpSktConnection != null)
+                {
+                    tcpSktConnection.Close();
+                }
                 _notifyConnectionTimeout.Close();
                 // The event is disposed here even if the connect has not finished yet, which is
                 // why the callback checks for null and swallows errors.
@@ -147,6 +162,16 @@ namespace ObneVia.Connections.Types
 
         private void LogToClientCallback(IAsyncResult result)
         {
+            try
+            {
+                TcpClient client = _tcpClient;
+                if (client != null)
+                {
+                    client.EndConnect(result);
+                }
+            }
+            catch (Exception) { }
+
             try
             {
                 //If the initial Set hasn't occured yet, it does now
