@@ -118,6 +118,7 @@ namespace SelvaVio.BSUF
 			}
 			catch( Exception )
 			{
+				data = null;
 			}
 			finally
 			{
