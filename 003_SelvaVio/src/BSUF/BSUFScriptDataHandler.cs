@@ -19,7 +19,7 @@ namespace SelvaVio.BSUF {
                 bsufScript.Parse(reader);
                 bsufScript.DecryptRecordsData(magicNumber);
             } catch (System.Exception) {
-                ;
+                bsufScript = null;
             } finally {
                 try {
                     reader.Close();
