@@ -175,6 +175,7 @@ namespace SelvaVio.BSUF
             {
                 _header.ClearData();
             }
+            _recordsData = null;
             _records = null;
             _crc = 0;
         }
@@ -217,6 +218,7 @@ namespace SelvaVio.BSUF
             catch (Exception)
             {
                 ClearData();
+                throw;
             }
         }
         #endregion
