@@ -1,5 +1,6 @@
 using System;
 using System.IO;
+using System.Linq;
 
 namespace SelvaVio.BSUF
 {
@@ -33,21 +34,15 @@ namespace SelvaVio.BSUF
 
         public void Parse(BinaryReader reader)
         {
-            try
+            int pos = (int)reader.BaseStream.Position;
+            int count = _identifier.Length;
+            reader.Read(_identifier, pos, count);
+            if (!VALID_IDENTIFIER.SequenceEqual(_identifier))
             {
-                int pos = (int)reader.BaseStream.Position;
-                int count = _identifier.Length;
-                reader.Read(_identifier, pos, count);
-                if (VALID_IDENTIFIER.Length != _identifier.Length)
-                {
-                    throw new Exception();
-                }
-                _encryptionType = reader.ReadUInt16();
-                _fileType = reader.ReadUInt16();
+                throw new Exception();
             }
-            catch (Exception)
-            {
-            }
+            _encryptionType = reader.ReadUInt16();
+            _fileType = reader.ReadUInt16();
         }
 
         public void ClearData()
