@@ -192,6 +192,10 @@ namespace SelvaVio.BoardReplacement
             }
             catch (Exception ex)
             {
+                throw ex;
+            }
+            finally
+            {
                 // 6b. Detach listening events
                 commDeviceToReplace.OnBoardReplacementLogReported -=
                     new ObneViaDevice.OnBoardReplacementLogReportedEventHandler(commDeviceToReplace_OnBoardReplacementLogReported);
@@ -213,8 +217,6 @@ namespace SelvaVio.BoardReplacement
 
                 commDeviceToReplace.OnBoardReplacementEnergyDataSavedEnd -=
                     new ObneViaDevice.OnBoardReplacementEnergyDataSavedEndEventHandler(commDeviceToReplace_OnBoardReplacementEnergyDataSavedEnd);
-
-                throw ex;
             }
             Action_ReportLog("*** Finished procedure - Save ***");
         }
@@ -308,7 +310,10 @@ namespace SelvaVio.BoardReplacement
             catch (Exception ex)
             {
                 Console.WriteLine(ex.Message + "\n\n" + ex.StackTrace);
-
+                throw ex;
+            }
+            finally
+            {
                 // 6b. Detach listening events
                 commDeviceToReplace.OnBoardReplacementLogReported -=
                     new ObneViaDevice.OnBoardReplacementLogReportedEventHandler(commDeviceToReplace_OnBoardReplacementLogReported);
@@ -333,10 +338,6 @@ namespace SelvaVio.BoardReplacement
 
                 commDeviceToReplace.OnBoardReplacementEnergyDataLoadedEnd -=
                     new ObneViaDevice.OnBoardReplacementEnergyDataLoadedEndEventHandler(commDeviceToReplace_OnBoardReplacementEnergyDataLoadedEnd);
-
-
-
-                throw ex;
             }
         }
 
