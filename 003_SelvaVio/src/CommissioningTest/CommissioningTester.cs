@@ -53,9 +53,11 @@ namespace SelvaVio.CommissioningTest
 
         private void CommTestThreadFunc()
         {
+            ISECommissioningTestNotifiable threadNotifier = _commissioningTestNotifier;
+
             if (_invDSP == null)
             {
-                Action_ReportEndCommissioningTest();
+                Action_ReportStatusCommissioningTestError(new Exception("msgCommTestErrorNoDSPBoard"));
                 DetachNotifier();
                 return;
             }
@@ -67,10 +69,14 @@ namespace SelvaVio.CommissioningTest
             }
             catch (ThreadAbortException)
             {
-                DetachNotifier();
+                if (_commissioningTestNotifier == threadNotifier)
+                {
+                    DetachNotifier();
+                }
             }
             catch (Exception e)
             {
+                StartCommUpdateStatus();
                 Action_ReportStatusCommissioningTestError(e);
                 DetachNotifier();
             }
@@ -204,8 +210,8 @@ namespace SelvaVio.CommissioningTest
 
             if (_commissioningTestNotifier != null)
             {
+                // The caller reports the end by the user itself, so no finish is sent from here.
                 _commissioningTestNotifier.NotifyCommTestClearResults();
-                Action_ReportEndCommissioningTest();
                 DetachNotifier();
             }
 
