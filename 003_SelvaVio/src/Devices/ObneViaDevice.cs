@@ -991,7 +991,7 @@ namespace SelvaVio.Devices
                 List<ParamType> dataTypes = new List<ParamType>();
 
                 uint approxResponseLength = 0;
-                int numPacketSelectableParameters;
+                int numPacketSelectableParameters = num;
 
                 if (!lastParam)
                 {
@@ -1037,7 +1037,7 @@ namespace SelvaVio.Devices
                 }
 
                 // move the pointer to the next response, before the arrays of response are cleared.
-                num += data.Count;
+                num = numPacketSelectableParameters + 1;
 
                 // build the request packet for parameters and send the packet to the device
                 Packet command = BuildCommand((ushort)ProtocolParametersCommands.REQ_PARAM, data);
@@ -1544,6 +1544,10 @@ namespace SelvaVio.Devices
             }
 
             SEParam getParam = Command_Params_Get(paramIndex);
+            if (getParam == null)
+            {
+                getParam = new SEParam(paramIndex, (UInt32)0);
+            }
             getParam.ValueUInt32 = (UInt32)(isReplacable ? 1 : 0);
             Command_Params_Set(getParam, true, true);
 
