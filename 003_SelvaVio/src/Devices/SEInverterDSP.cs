@@ -480,6 +480,7 @@ namespace SelvaVio.Devices
                 }
                 catch (Exception)
                 {
+                    commissionTestResult = null;
                 }
 
                 // Get the parameter index to read
