@@ -459,6 +459,8 @@ namespace SelvaVio.Devices
             float nominalACVolt = 0.0f;
             SETelemetrySystemStatusJupiter status = Command_Jupiter_GetSysStatus();
 
+            if (status == null)
+                throw new TimeoutException("No response was recieved");
             nominalACVolt = status.Vout.Phase_1;
 
             return nominalACVolt;
@@ -469,6 +471,8 @@ namespace SelvaVio.Devices
             float nominalACFreq = 0.0f;
             SETelemetrySystemStatusJupiter status = Command_Jupiter_GetSysStatus();
 
+            if (status == null)
+                throw new TimeoutException("No response was recieved");
             nominalACFreq = status.Freq.Phase_1;
 
             return nominalACFreq;
@@ -513,18 +517,26 @@ namespace SelvaVio.Devices
             switch (targetParam)
             {
                 case CommissionTestTarget.GRID_TRIP_TEST_V_MAX_1:
+                    param = JUPITER_PARAM_INV_GRID_VOUT_MAX_HOLD_OFF_TIME2;
+                    break;
                 case CommissionTestTarget.GRID_TRIP_TEST_V_MAX_2:
                     param = JUPITER_PARAM_INV_GRID_VOUT_MAX_HOLD_OFF_TIME;
                     break;
                 case CommissionTestTarget.GRID_TRIP_TEST_V_MIN_1:
+                    param = JUPITER_PARAM_INV_GRID_VOUT_MIN_HOLD_OFF_TIME2;
+                    break;
                 case CommissionTestTarget.GRID_TRIP_TEST_V_MIN_2:
                     param = JUPITER_PARAM_INV_GRID_VOUT_MIN_HOLD_OFF_TIME;
                     break;
                 case CommissionTestTarget.GRID_TRIP_TEST_F_MAX_1:
+                    param = JUPITER_PARAM_F_MAX_HOLD_OFF_TIME2;
+                    break;
                 case CommissionTestTarget.GRID_TRIP_TEST_F_MAX_2:
                     param = JUPITER_PARAM_F_MAX_HOLD_OFF_TIME;
                     break;
                 case CommissionTestTarget.GRID_TRIP_TEST_F_MIN_1:
+                    param = JUPITER_PARAM_F_MIN_HOLD_OFF_TIME2;
+                    break;
                 case CommissionTestTarget.GRID_TRIP_TEST_F_MIN_2:
                     param = JUPITER_PARAM_F_MIN_HOLD_OFF_TIME;
                     break;
