@@ -164,7 +164,7 @@ namespace SelvaVio.Devices
 				counter++;
 				// param to create
 				SEParam paramCreate = null;
-				ushort index = (ushort)counter;
+				ushort index = (indices != null && counter < indices.Count) ? indices[counter] : (ushort)counter;
 				switch (paramType)
 				{
 					case (short)ParamType.UINT32:
@@ -280,6 +280,11 @@ namespace SelvaVio.Devices
 		{
 			if (param == null)
 			{
+				return;
+			}
+			if (!withSave)
+			{
+				Command_PLC_Params_Set_Volatile(param);
 				return;
 			}
 			// get the response
@@ -473,8 +478,14 @@ namespace SelvaVio.Devices
 				);
 
 			broadcastManager.StartConnection();
-			broadcastManager.SendReceive(packet, 10000, true);
-			broadcastManager.CloseConnection();
+			try
+			{
+				broadcastManager.SendReceive(packet, 10000, true);
+			}
+			finally
+			{
+				broadcastManager.CloseConnection();
+			}
 
 			mercuryToTestOn.Command_Params_Get(MERCURY_PARAM_TELEM_AVG_TIME_SEC);
 
