@@ -683,7 +683,7 @@ namespace SelvaVio.Devices
             if (strMinor != null) version.Minor = UInt32.Parse(strMinor);
 
             int paramCount = this.Command_Params_Get_Count();
-            if (paramCount >= PORTIA_PARAM_VER_BUILD)
+            if (paramCount > PORTIA_PARAM_VER_BUILD)
             {
                 SEParam sePortiaBuild = this.Command_Params_Get(PORTIA_PARAM_VER_BUILD);
                 string strBuild = (sePortiaBuild != null) ? sePortiaBuild.GetParamAsString() : null;
@@ -735,7 +735,7 @@ namespace SelvaVio.Devices
 			var maxIndex = BOARD_REPLACEMENT_MAX_ENERGY_INDEX;
 			UpdateBoardReplacementLog("Saving Energy Data: (max " + maxIndex + ")");
 			brdFile.DailyEnergyData = new List<BRDData.BRDEnergyData>(0);
-			var index = maxIndex - 1;
+			var index = 0;
 			for (; index < maxIndex; index++)
 			{
 				var energyIndex = (ushort)index;

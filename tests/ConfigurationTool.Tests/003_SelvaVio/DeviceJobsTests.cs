@@ -120,6 +120,24 @@ namespace ConfigurationTool.Tests.SelvaVioTests
         }
 
         [Fact]
+        public void CommBoardReplacementPutsBackEveryDayOfEnergy()
+        {
+            FirmwareBoardReplacer replacer = new FirmwareBoardReplacer();
+            replacer.AttachFileDirectory(_dir);
+            _portia.Command_Portia_SetEnergyStatistic(5, 3f);
+            _portia.Command_Portia_SetEnergyStatistic(366, 12.5f);
+
+            replacer.Action_StartBoardReplacement_Save(_portia, _venus, DeviceType.PORTIA, _notifier);
+            _portia.Command_Portia_SetEnergyStatistic(5, 0f);
+            _portia.Command_Portia_SetEnergyStatistic(366, 0f);
+            replacer.Action_StartBoardReplacement_Load(_portia, _venus, DeviceType.PORTIA, _notifier);
+
+            Assert.Null(_notifier.Error);
+            Assert.Equal(3f, _portia.Command_Portia_GetEnergyStatistic(5));
+            Assert.Equal(12.5f, _portia.Command_Portia_GetEnergyStatistic(366));
+        }
+
+        [Fact]
         public void CommissioningTestPassesWhereTheInverterTripsAndFailsWhereItDoesNot()
         {
             // The test scans 12.5 V around the nominal 230 V: a first under-voltage limit of 220 V trips
