@@ -330,6 +330,8 @@ namespace SelvaVio.Devices
 		{
 			float nominalACVoltage = 0;
 			Records.Status.SETelemetrySystemStatus telemetry = this.Command_Venus_GetSysStatus();
+			if (telemetry == null)
+				throw new TimeoutException("No response was recieved");
 			nominalACVoltage = telemetry.Vout;
 			return nominalACVoltage;
 		}
@@ -338,6 +340,8 @@ namespace SelvaVio.Devices
 		{
 			float nominalACVoltage = 0;
 			Records.Status.SETelemetrySystemStatus telemetry = this.Command_Venus_GetSysStatus();
+			if (telemetry == null)
+				throw new TimeoutException("No response was recieved");
 			nominalACVoltage = telemetry.Freq;
 			return nominalACVoltage;
 		}
@@ -546,11 +550,12 @@ namespace SelvaVio.Devices
 			SEParam verCheckSum = Command_Params_Get(VENUS_PARAM_VER_CHECKSUM);
 			string strVerMajor = verMajor?.GetParamAsString();
 			string strVerMinor = verMinor?.GetParamAsString();
-			string strVerCheckSum = verCheckSum?.GetParamAsString();
+			// The known checksums are hex text, so a number parameter is written in hex too.
+			string strVerCheckSum = (verCheckSum == null || (int)ParamType.STRING == verCheckSum.ParameterType) ? verCheckSum?.ValueString : verCheckSum.ValueUInt32.ToString("X8");
 			ver.Major = String.IsNullOrEmpty(strVerMajor) ? 0 : UInt32.Parse(strVerMajor);
 			ver.Minor = String.IsNullOrEmpty(strVerMinor) ? 0 : UInt32.Parse(strVerMinor);
 
-			ver.CheckSum = String.IsNullOrEmpty(strVerCheckSum) ? null : (uint?)UInt32.Parse(strVerCheckSum);
+			ver.CheckSum = String.IsNullOrEmpty(strVerCheckSum) ? null : (uint?)UInt32.Parse(strVerCheckSum, System.Globalization.NumberStyles.HexNumber);
 			uint buildNo = 0;
 			List<string> checkSums = VERSION_CHECKSUMS.ToList();
 			List<uint> checkSumsBuilds = VERSION_CHECKSUMS_BUILDS.ToList();

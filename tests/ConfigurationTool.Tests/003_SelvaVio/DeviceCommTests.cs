@@ -73,6 +73,17 @@ namespace ConfigurationTool.Tests.DeviceTests
         }
 
         [Fact]
+        public void VenusBuildComesFromItsKnownChecksum()
+        {
+            _server.Master.Dsp.Param(SEVenus.VENUS_PARAM_VER_CHECKSUM).Value = 0x4F906672;
+
+            SWVersion version = new SEVenus(StartPortia(null).Address, true, _commManager, null, new SWVersion(), null, true).Command_Device_Version();
+
+            Assert.Equal(0x4F906672u, version.CheckSum);
+            Assert.Equal(1u, version.Build);
+        }
+
+        [Fact]
         public void VenusStatusReadsProducingUntilAStopAndAgainAfterAReset()
         {
             SEVenus dsp = new SEVenus(StartPortia(null).Address, true, _commManager, null, new SWVersion(), null, true);
