@@ -102,7 +102,7 @@ namespace SelvaVio.Records.Parameter {
                 }
 
                 // a * (val / rate) + b
-                if (val > 0) {
+                if (type != ParamType.STRING) {
                     if (_a != 1 || _b != 0 || _rate != 1) {
                         float tempRate = (float)val;
                         val = _a * (tempRate / _rate) + _b;
@@ -241,6 +241,10 @@ namespace SelvaVio.Records.Parameter {
 
         public void SetValueConverted(double value) {
             ParamType type = (ParamType)this.ParameterType;
+            // val = (value - b) / a * rate
+            if (_a != 1 || _b != 0 || _rate != 1) {
+                value = (value - _b) / _a * _rate;
+            }
             switch (type) {
                 case ParamType.UINT32: {
                         this.SetValue((uint)value);
