@@ -135,7 +135,7 @@ namespace SelvaVio.Records.Status
             bool retVal = false;
 
 			retVal =
-					objToCompare == null||
+					objToCompare != null &&
 					(
 						_vin == objToCompare.Vin &&
 						_power == objToCompare.Power &&
