@@ -94,7 +94,8 @@ namespace SelvaVio.UpgradeScript
 				}
 
 				//	Go to the beginning of the file
-				fileStream.BaseStream.Position = 0;
+				fileStream.Close();
+				fileStream = new StreamReader( fileName );
 				
 				datFile				= new DATFile();
 				datFile.Type		= DATFile.DATType.Textual;
