@@ -165,7 +165,7 @@ namespace SelvaVio.UpgradeScript
 
             if (_supportedVersions == null && deviceData.SupportedVersions == null)
             {
-                return true;
+                result = true;
             }
             else if (_supportedVersions != null && deviceData.SupportedVersions == null
                 || _supportedVersions == null && deviceData.SupportedVersions != null
@@ -189,7 +189,7 @@ namespace SelvaVio.UpgradeScript
 
             if (_genericCommands == null && deviceData.GenericCommands == null)
             {
-                return true;
+                result = true;
             }
             else if (_genericCommands != null && deviceData.GenericCommands == null
                 || _genericCommands == null && deviceData.GenericCommands != null
