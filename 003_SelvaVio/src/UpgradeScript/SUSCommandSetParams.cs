@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using System.Globalization;
 using SelvaVio.Devices;
 using SelvaVio.Exceptions;
 using SelvaVio.Records.Parameter;
@@ -51,7 +52,7 @@ namespace SelvaVio.UpgradeScript
                         paramFromDevice.ValueUInt32 = UInt32.Parse(susDataFromCommand.Value);
                         break;
                     case ParamType.FLOAT:
-                        paramFromDevice.ValueFloat = float.Parse(susDataFromCommand.Value);
+                        paramFromDevice.ValueFloat = float.Parse(susDataFromCommand.Value, CultureInfo.InvariantCulture);
                         break;
                     case ParamType.INT:
                         paramFromDevice.ValueInt32 = Int32.Parse(susDataFromCommand.Value);
