@@ -541,11 +541,16 @@ namespace ConfigurationTool.Src.Data
                 string embeddedResSusPath = "ConfigurationTool.Resources.Versions.ZalbeRaUpgradeBundleMinimumVersion.sus";
                 Stream stream = Assembly.GetExecutingAssembly().GetManifestResourceStream(embeddedResSusPath);
                 SUSFile sf = SUSDataHandler.LoadSUSData(stream);
-                // Nothing is written when the embedded resource does not yield a SUSFile. The file
-                // then stays missing, and the next start tries again.
+                // Nothing is written when the embedded resource does not yield a SUSFile or the
+                // write fails, which removes a half-written file. The file then stays missing, and
+                // the next start tries again.
                 if (sf != null)
                 {
-                    SUSDataHandler.SaveSUSData(path, sf);
+                    try
+                    {
+                        SUSDataHandler.SaveSUSData(path, sf);
+                    }
+                    catch (Exception) { }
                 }
             }
         }

@@ -75,6 +75,11 @@ namespace SelvaVio.UpgradeScript {
             }
             catch (System.Exception e) {
                 System.Console.WriteLine(e.Message);
+                if (null != file) {
+                    file.Close();
+                    File.Delete(path);
+                }
+                throw;
             }
             finally {
                 try {
