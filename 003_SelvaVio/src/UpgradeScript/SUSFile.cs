@@ -249,7 +249,7 @@ namespace SelvaVio.UpgradeScript
             if (genericCommand.CommandParams != null && genericCommand.CommandParams.Count > 0)
             {
                 string countryIndexString = (genericCommand.CommandParams[0] != null) ? genericCommand.CommandParams[0].ToString() : null;
-                bool restore = (bool)genericCommand.CommandParams[1];
+                bool restore = (genericCommand.CommandParams.Count > 1) ? (bool)genericCommand.CommandParams[1] : _restore;
                 _restore = restore;
 
                 if (countryIndexString != null)
