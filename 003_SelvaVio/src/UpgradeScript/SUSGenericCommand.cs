@@ -83,7 +83,7 @@ namespace SelvaVio.UpgradeScript
             bool rc = true;
             //-Tests.
             if(_opCode != command.OpCode) return false;
-            if(_commandParams == null && command.CommandParams == null) return true;
+            if(_commandParams == null && command.CommandParams == null) return (_saveState == command.SaveState);
             if(_commandParams != null && command.CommandParams == null || _commandParams == null && command.CommandParams != null 
                 || _commandParams.Count != command.CommandParams.Count) return false;
             for(int i = 0, nb = _commandParams.Count; i < nb; i++)
