@@ -47,7 +47,7 @@ namespace SelvaVio.UpgradeScript {
             set { _doCompareParams = value; }
         }
 
-        [XmlIgnore]
+        [XmlArray("ParamData")]
         public List<SEParam> ParamData {
             get { return _params; }
             set { _params = value; }
