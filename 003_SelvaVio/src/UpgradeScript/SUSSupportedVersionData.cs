@@ -102,6 +102,15 @@ namespace SelvaVio.UpgradeScript
         }
 
 		/// <summary>
+		/// Override of Object's GetHashCode, consistent with Equals
+		/// </summary>
+		/// <returns> hash code of the object </returns>
+		public override int GetHashCode()
+		{
+			return _deviceType.GetHashCode() ^ (_comments == null ? 0 : _comments.GetHashCode());
+		}
+
+		/// <summary>
 		/// Implementation of IEquatable for strong typing
 		/// </summary>
 		/// <param name="version"> version variable </param>
