@@ -118,9 +118,14 @@ namespace SelvaVio.UpgradeScript
                 {
                     SUSGenericCommand gc = _genericCommands[index];
                     SUSCommand cmd = SUSCommandHandler.GetSusCommand(gc);
-                    cmd.CommandIndex = index;
+                    // A command that cannot be built stays as null in its place, and the
+                    // upgrader skips it.
                     _commands.Add(cmd);
-                    cmd.OnSaveState += new SUSCommand.OnSaveStateEventHandler(command_OnSaveState);
+                    if (cmd != null)
+                    {
+                        cmd.CommandIndex = index;
+                        cmd.OnSaveState += new SUSCommand.OnSaveStateEventHandler(command_OnSaveState);
+                    }
                 }
             }
         }

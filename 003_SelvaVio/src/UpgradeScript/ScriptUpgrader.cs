@@ -106,7 +106,6 @@ namespace SelvaVio.UpgradeScript
                 ObneViaDevice commDeviceToUpgrade = GetCommDeviceToUpgrade(_commBoard, _dspBoard, susCurDeviceData.DeviceType);
                 if (commDeviceToUpgrade == null)
                 {
-                    _upgradableNotifier = null;
                     _lastUsusLoaded = null;
                     throw new SEExceptionUpgradeNoDeviceToUpgrade();
                 }
@@ -165,7 +164,7 @@ namespace SelvaVio.UpgradeScript
                     lastCmpCmd = 0;
                 }
 
-                int incrementProg = (int)((1.0 / totalCommands) * 100);
+                double incrementProg = (1.0 / totalCommands) * 100;
                 for (int cmdIndex = lastCmpCmd; cmdIndex < totalCommands; cmdIndex++)
                 {
                     //Record the index PRIOR to attemping the upgrade...(aka don't stomach failures because it doesn't work...)
@@ -182,7 +181,6 @@ namespace SelvaVio.UpgradeScript
                     }
                     catch (SEExceptionUpgradeCommandNotSupportedException excpIndiv)
                     {
-                        Action_ReportEndUpgrade();
                         //We want to exit out if it was vitally broken.
                         if (excpIndiv.IsVital)
                         {
@@ -191,8 +189,8 @@ namespace SelvaVio.UpgradeScript
                     }
 
                     //Make sure we are within range...
-                    int cmdIndexCur = currentCommand.CommandIndex + 1;//0 based index... (need to increment 1 for math...)
-                    int progressLev = cmdIndexCur * incrementProg;
+                    int cmdIndexCur = (currentCommand != null ? currentCommand.CommandIndex : cmdIndex) + 1;//0 based index... (need to increment 1 for math...)
+                    int progressLev = (int)(cmdIndexCur * incrementProg);
                     progressLev = Math.Min(100, progressLev);
                     Action_ReportStatus("msgUpgrading", null, progressLev, true);//Use the resource lookup method...
                 }

@@ -13,6 +13,7 @@ using SelvaVio.BoardReplacement;
 using SelvaVio.CommissioningTest;
 using SelvaVio.CommissioningTest.CommTestData;
 using SelvaVio.Devices;
+using SelvaVio.Exceptions;
 using SelvaVio.Records.Parameter;
 using SelvaVio.UpgradeScript;
 using Xunit;
@@ -174,6 +175,31 @@ namespace ConfigurationTool.Tests.SelvaVioTests
             Assert.Equal(original, _server.Master.Dsp.Param(SEVenus.VENUS_PARAM_INV_GRID_VOUT_MAX).Value);
             USUSFile usus = USUSDataHandler.LoadUSUSData(Path.Combine(_dir, script.Guid + "_" + _venus.Address + ".usus"));
             Assert.Equal(original.ToString(), usus.ParameterDataToRestore.Single(p => p.Index == 29).Value);
+        }
+
+        [Fact]
+        public void ScriptStepThatCannotBeBuiltIsSkippedAndABoardThatIsNotThereIsReported()
+        {
+            uint original = _server.Master.Dsp.Param(SEVenus.VENUS_PARAM_INV_GRID_VOUT_MAX).Value;
+            DeviceSoftwareUpgradeScript script = new DeviceSoftwareUpgradeScript(DeviceType.VENUS, null, "", Guid.NewGuid().ToString());
+            script.GenericCommands.Add(new SUSGenericCommand { OpCode = SUSCommandOpCode.NONE });
+            script.GenericCommands.Add(new SUSGenericCommand { OpCode = SUSCommandOpCode.SUS_CMD_SET_PARAMS, CommandParams = { "29|" + (original + 1) } });
+            SUSFile sus = new SUSFile();
+            sus.SoftwareUpgradeScripts.Add(script);
+            ScriptUpgrader upgrader = new ScriptUpgrader();
+
+            upgrader.Action_StartUpgrade(_portia, _venus, sus, _dir, _notifier);
+            WaitWhile(upgrader.IsUpgradeRunning);
+
+            Assert.Null(_notifier.Error);
+            Assert.Equal(original + 1, _server.Master.Dsp.Param(SEVenus.VENUS_PARAM_INV_GRID_VOUT_MAX).Value);
+
+            // A script of no known board, on a comm board without a DSP.
+            script.DeviceType = DeviceType.COUNT;
+            upgrader.Action_StartUpgrade(_portia, null, sus, _dir, _notifier);
+            WaitWhile(upgrader.IsUpgradeRunning);
+
+            Assert.IsType<SEExceptionUpgradeNoDeviceToUpgrade>(_notifier.Error);
         }
     }
 }
