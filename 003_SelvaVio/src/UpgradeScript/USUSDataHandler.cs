@@ -73,6 +73,19 @@ namespace SelvaVio.UpgradeScript
             catch (Exception e)
             {
                 Console.WriteLine(e.Message);
+                // A failed write must not stop the upgrade it records; a half-written file is
+                // removed, since LoadUSUSData could not read it back.
+                try
+                {
+                    if (fileStream != null)
+                    {
+                        fileStream.Close();
+                        File.Delete(path);
+                    }
+                }
+                catch (Exception)
+                {
+                }
             }
             finally
             {
