@@ -105,7 +105,7 @@ namespace SelvaVio.UpgradeScript {
             if (!result) { return result; }
 
             if (null == _paramDataToRestore && null == uSusFile.ParameterDataToRestore) {
-                return true;
+                return string.Equals(_guid, uSusFile.Guid);
             } else if (null != _paramDataToRestore && null == uSusFile.ParameterDataToRestore
                 || null == _paramDataToRestore && null != uSusFile.ParameterDataToRestore
                 || _paramDataToRestore.Count != uSusFile.ParameterDataToRestore.Count) {
