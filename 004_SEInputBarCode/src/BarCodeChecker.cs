@@ -54,6 +54,8 @@ namespace SEInput.BarCode
             {
                 // character or number
                 characterRead = Convert.ToChar((int)code).ToString();
+                if (value >= 96 && value <= 105)
+                    characterRead = Convert.ToChar(value - 48).ToString();
                 if (value == 189)
                     characterRead = "-";
                 _accumulatedText += characterRead;
