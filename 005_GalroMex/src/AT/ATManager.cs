@@ -146,6 +146,7 @@ namespace GalroMex.AT
                     }
                      catch (Exception)
                      {
+                         break;
                      }
                 }
             }
