@@ -214,8 +214,6 @@ namespace GalroMex.PLC
 
                 _plcDirectory.Clear();
             }
-
-            _plcDirectory = null;
         }
     }
 }

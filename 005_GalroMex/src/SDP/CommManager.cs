@@ -477,8 +477,6 @@ namespace GalroMex.SDP {
                 // clear collection
                 _commDirectory.Clear ( );
             }
-
-            _commDirectory = null;
         }
 
         private void Send(Packet packet, uint timeout) {
