@@ -55,7 +55,7 @@ namespace GalroMex.PLC.Packets
             dataStream.Write(Destination);
             int indicesCount = Indices != null ? Indices.Count : 0;
             byte availableLength = GetAvailableDataLength();
-            int maxIndices = availableLength / 2;
+            int maxIndices = Math.Max(0, availableLength - 2 * sizeof(uint)) / sizeof(ushort);
             indicesCount = Math.Min(indicesCount, maxIndices);
             for (int i = 0; i < indicesCount; i++)
             {

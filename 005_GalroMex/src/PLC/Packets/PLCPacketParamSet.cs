@@ -28,7 +28,7 @@ namespace GalroMex.PLC.Packets
 
             int availableLength = (Indices != null && Values != null) ? Math.Min(Indices.Count, Values.Count) : 0;
             byte availableDataLength = GetAvailableDataLength();
-            int maxElements = availableDataLength / (sizeof(ushort) + sizeof(uint));
+            int maxElements = Math.Max(0, availableDataLength - 2 * sizeof(uint)) / (sizeof(ushort) + sizeof(uint));
 
             availableLength = Math.Min(availableLength, maxElements);
 

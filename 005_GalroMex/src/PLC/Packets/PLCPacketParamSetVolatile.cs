@@ -28,7 +28,7 @@ namespace GalroMex.PLC.Packets {
 
             int maxPairs = ((Indices != null) && (Values != null)) ? Math.Min(Indices.Count, Values.Count) : 0;
             byte bufferLength = GetAvailableDataLength();
-            int maxByteSpace = bufferLength / (sizeof(ushort) + sizeof(uint));
+            int maxByteSpace = Math.Max(0, bufferLength - 2 * sizeof(uint)) / (sizeof(ushort) + sizeof(uint));
             maxPairs = Math.Min(maxPairs, maxByteSpace);
 
             for (int i = 0; i < maxPairs; i++) {
