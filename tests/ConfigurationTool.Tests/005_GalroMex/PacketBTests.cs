@@ -46,6 +46,8 @@ namespace ConfigurationTool.Tests.GalroMexTests
             Assert.Equal(0x7F101234u, parsed.Destination);
             Assert.Equal(0x12, parsed.OpCode);
             Assert.Equal(6, parsed.Length);
+            // Each listener reads its own copy, so writing into another copy changes nothing here.
+            Packet.GetNewPacket(parsed).Append((uint)0xDEADBEEF);
             Assert.Equal((ushort)3, parsed.RetrieveUInt16());
             Assert.Equal(0xCAFEu, parsed.RetrieveUInt32());
         }

@@ -209,7 +209,7 @@ namespace GalroMex.SDP.Packets.Base
             _opCode = packet.OpCode;
             _src = packet.Source;
             _dst = packet.Destination;
-            _data = packet.Data;
+            _data = (byte[])packet.Data.Clone();
             if (_data != null)
             {
                 _memStream = new MemoryStream(_data);
