@@ -47,7 +47,7 @@ namespace SEStorage.Base
 			for (int i = 0, len = members.Length; i < len; i++)
 			{
 				System.Reflection.MemberInfo memberInfo = members[i];
-				Type info1 = memberInfo.GetType();
+				Type info1 = thisType;
 				System.Reflection.MemberTypes memberType = memberInfo.MemberType;
 				if (memberType == System.Reflection.MemberTypes.Field
 					|| memberType == System.Reflection.MemberTypes.Property)
@@ -56,7 +56,10 @@ namespace SEStorage.Base
 					{
 						string memberName = memberInfo.Name;
 						object result = info1.InvokeMember(memberName, _memberBindingFlags, MEMBER_BINDER_DEFAULT, this, _memberArgs);
-						result = info.GetValue(memberName, result.GetType());
+						// The member's declared type, since a member that is still null has no value type.
+						Type memberValueType = (memberType == System.Reflection.MemberTypes.Field) ? ((System.Reflection.FieldInfo)memberInfo).FieldType : ((System.Reflection.PropertyInfo)memberInfo).PropertyType;
+						result = info.GetValue(memberName, memberValueType);
+						info1.InvokeMember(memberName, System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.Public | System.Reflection.BindingFlags.SetField | System.Reflection.BindingFlags.SetProperty, MEMBER_BINDER_DEFAULT, this, new object[] { result });
 					}
 					catch (Exception) { }
 				}
@@ -86,7 +89,7 @@ namespace SEStorage.Base
 			if(_sfd == null) { SetupSaveDialog(); }
 			_sfd.DefaultExt = STRING_DOT + FileType;
 			_sfd.Title = title;
-			_sfd.Filter = fileTypeDescription + DATA_SOURCE_FILE_EXT_CONNECTOR + FileType;
+			_sfd.Filter = fileTypeDescription + DATA_SOURCE_FILE_EXT_CONNECTOR + "*" + STRING_DOT + FileType;
 			DialogResult result = _sfd.ShowDialog();
 			return result;
 		}
@@ -96,7 +99,7 @@ namespace SEStorage.Base
             if (_ofd == null) { SetupOpenDialog(); }
             _ofd.DefaultExt = STRING_DOT + FileType;
             _ofd.Title = title;
-            _ofd.Filter = fileTypeDescription + DATA_SOURCE_FILE_EXT_CONNECTOR + FileType;
+            _ofd.Filter = fileTypeDescription + DATA_SOURCE_FILE_EXT_CONNECTOR + "*" + STRING_DOT + FileType;
             DialogResult result = _ofd.ShowDialog();
             return result;
         }
@@ -107,7 +110,7 @@ namespace SEStorage.Base
 			if (!string.IsNullOrEmpty(originalPath))
 			{
 				string extTest = STRING_DOT + FileType;
-				if (!originalPath.Contains(extTest))
+				if (!originalPath.EndsWith(extTest))
 				{
 					originalPath += extTest;
 				}
@@ -220,7 +223,7 @@ namespace SEStorage.Base
 			for (int i = 0, len = members.Length; i < len; i++)
 			{
 				System.Reflection.MemberInfo memberInfo = members[i];
-				Type info1 = memberInfo.GetType();
+				Type info1 = thisType;
                 System.Reflection.MemberTypes memberType = memberInfo.MemberType;
                 if (memberType == System.Reflection.MemberTypes.Field
                     || memberType == System.Reflection.MemberTypes.Property)
