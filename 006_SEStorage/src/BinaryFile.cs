@@ -27,6 +27,7 @@ namespace SEStorage
 					fs.Close();
 					fs = null;
 				}
+				throw;
 			}
 		}
 
@@ -51,6 +52,7 @@ namespace SEStorage
                     fs.Close();
                     fs = null;
                 }
+                throw;
             }
             return obj;
         }

@@ -22,6 +22,7 @@ namespace SEStorage
             }
             catch (Exception)
             {
+                throw;
             }
         }
 
@@ -50,6 +51,7 @@ namespace SEStorage
             }
             catch (Exception)
             {
+                throw;
             }
             return objToLoad;
         }
