@@ -120,7 +120,7 @@ namespace SEStorage
                 List<string> rowLog = new List<string>(0);
                 for (int j = 0; j <= NUM_OF_COLS_FOR_PRELOAD_SUPPORT; j++)
                 {
-                    object result = GetCell(name, i, j);
+                    object result = GetCellValue(ws, i, j);
                     string dataStr = (result == null ? null : result.ToString());
                     rowLog.Add(dataStr);
                 }
@@ -154,7 +154,20 @@ namespace SEStorage
             if (ws != null && row >= 0 && column >= 0 && data != null)
             {
                 ws.Cells[row, column].Value = data;
+                if (_wereSheetsPreloaded && IsCached(ws.Name, row, column))
+                {
+                    _excelLoadedWorkbook[ws.Name][row][column] = data.ToString();
+                }
             }
+        }
+
+        private bool IsCached(string worksheetName, int row, int column)
+        {
+            Dictionary<int, List<string>> sheetLog;
+            List<string> rowLog;
+            return _excelLoadedWorkbook.TryGetValue(worksheetName, out sheetLog)
+                && sheetLog.TryGetValue(row, out rowLog)
+                && column >= 0 && column < rowLog.Count;
         }
 
         public void ResetWorkbook()
@@ -178,7 +191,7 @@ namespace SEStorage
             object retVal = null;
             if (_dbFile != null && !string.IsNullOrEmpty(worksheetName))
             {
-                if (_wereSheetsPreloaded)
+                if (_wereSheetsPreloaded && IsCached(worksheetName, row, column))
                 {
                     retVal = _excelLoadedWorkbook[worksheetName][row][column];
                 }
@@ -197,7 +210,7 @@ namespace SEStorage
             if (_dbFile != null && (worksheetIndex >= 0 && worksheetIndex < _dbFile.Worksheets.Count))
             {
                 GemBox.Spreadsheet.ExcelWorksheet ws = _dbFile.Worksheets[worksheetIndex];
-                if (_wereSheetsPreloaded)
+                if (_wereSheetsPreloaded && IsCached(ws.Name, row, column))
                 {
                     string name = ws.Name;
                     retVal = _excelLoadedWorkbook[name][row][column];
@@ -277,7 +290,6 @@ namespace SEStorage
                 && data != null && data.Length > 0)
             {
                 GemBox.Spreadsheet.ExcelWorksheet ws = _dbFile.Worksheets[worksheetIndex];
-                if (data.Length > ws.Columns.Count) { return; }
                 for (int column = 0; column < data.Length; column++)
                 {
                     SetCellValue(ws, row, column, data[column]);
@@ -291,7 +303,6 @@ namespace SEStorage
                 && data != null && data.Length > 0)
             {
                 GemBox.Spreadsheet.ExcelWorksheet ws = _dbFile.Worksheets[worksheetName];
-                if (data.Length > ws.Columns.Count) { return; }
                 for (int column = 0; column < data.Length; column++)
                 {
                     SetCellValue(ws, row, column, data[column]);
