@@ -224,7 +224,7 @@ namespace SEStorage
             while ((result = GetCell(tableName, row, column)) != null)
             {
                 string data = result.ToString();
-                if (data.StartsWith(SE_XL_EOF)) { break; }
+                if (data.StartsWith(SE_XL_EOF)) { return key; }
                 if (data.StartsWith(SE_XL_REMARK) || string.IsNullOrEmpty(data)) { row++; continue; }
                 if (data.Equals(translation)) { break; }
                 row++;
