@@ -13,45 +13,37 @@ namespace SEStorage
 
         protected override void SaveFileProcess(object obj, string path)
         {
-            try
+            XmlSerializer serializer = new XmlSerializer(obj.GetType());
+            using (TextWriter writer = new StreamWriter(path))
             {
-                XmlSerializer serializer = new XmlSerializer(obj.GetType());
-                TextWriter writer = new StreamWriter(path);
                 serializer.Serialize(writer, obj);
                 writer.Close();
-            }
-            catch (Exception)
-            {
-                throw;
             }
         }
 
         protected override object OpenFileProcess(string path, object[] extraData)
         {
             object objToLoad = null;
-            try
+            Type type = null;
+            if (extraData != null && extraData.Length > 0 && extraData[0] != null)
             {
-                Type type = null;
-                if (extraData != null && extraData.Length > 0 && extraData[0] != null)
+                type = (Type)extraData[0];
+            }
+            if (File.Exists(path) && type != null)
+            {
+                XmlSerializer serializer = new XmlSerializer(type);
+                using (TextReader reader = new StreamReader(path))
                 {
-                    type = (Type)extraData[0];
-                }
-                if (File.Exists(path) || type != null)
-                {
-                    XmlSerializer serializer = new XmlSerializer(type);
-                    TextReader reader = new StreamReader(path);
                     XmlReaderSettings settings = new XmlReaderSettings();
                     settings.DtdProcessing = DtdProcessing.Prohibit;
                     settings.XmlResolver = null;
-                    XmlReader xmlReader = XmlReader.Create(reader, settings);
-                    objToLoad = serializer.Deserialize(xmlReader);
-                    xmlReader.Close();
+                    using (XmlReader xmlReader = XmlReader.Create(reader, settings))
+                    {
+                        objToLoad = serializer.Deserialize(xmlReader);
+                        xmlReader.Close();
+                    }
                     reader.Close();
                 }
-            }
-            catch (Exception)
-            {
-                throw;
             }
             return objToLoad;
         }
