@@ -170,8 +170,16 @@ namespace BellaZa.Common
 
         public override int GetHashCode()
         {
-            // The hash comes from the base object and is not computed from the four fields.
-            return base.GetHashCode();
+            // The hash is computed from the same four fields that Equals compares.
+            unchecked
+            {
+                int hash = 17;
+                hash = hash * 31 + _value.GetHashCode();
+                hash = hash * 31 + _default.GetHashCode();
+                hash = hash * 31 + _min.GetHashCode();
+                hash = hash * 31 + _max.GetHashCode();
+                return hash;
+            }
         }
 
         public bool Equals(DecimalDataObject type)
