@@ -9,6 +9,7 @@
  */
 using BellaZa.Events;
 using System.Runtime.InteropServices;
+using System.Runtime.Serialization;
 
 namespace BellaZa.Common
 {
@@ -68,6 +69,16 @@ namespace BellaZa.Common
         /// <param name="capacity">The number of elements that the new dictionnary can initially store.</param>
         public SEDictionary(int capacity)
             : base(capacity)
+        {
+        }
+
+        /// <summary>
+        /// Initializes a new instance of the <see cref="SEDictionary&lt;TKey,TValue&gt;"/> class with serialized data.
+        /// </summary>
+        /// <param name="info">The serialization data.</param>
+        /// <param name="context">The source of the serialized stream.</param>
+        protected SEDictionary(SerializationInfo info, StreamingContext context)
+            : base(info, context)
         {
         }
         #endregion
