@@ -603,9 +603,9 @@ namespace BellaZa.Common
             bool retVal = true;
 
             SWVersion ver1 = null;
-            // Same cast rule as CompareTo(object): an argument of another type throws
-            // InvalidCastException instead of returning false.
-            ver1 = (SWVersion)obj;
+            // Unlike CompareTo(object), an argument of another type becomes null here, so the
+            // result is false instead of an exception.
+            ver1 = obj as SWVersion;
             retVal = (CheckVersions(this, ver1, FieldEnums.MAJOR_ENUM) == 0);
 
             return retVal;
@@ -635,16 +635,16 @@ namespace BellaZa.Common
                 return true;
             }
 
-            if (version1 == null)
+            if (version1 == null || version2 == null)
             {
                 return false;
             }
 
             bool retVal = true;
 
-            // Only fields whose FieldEnums value is below the argument are compared, so passing
-            // REVISION_ENUM checks Major, Minor and Build.
-            for (int i = 0; i < (int)upToVersionPartAndIncluding; i++)
+            // Only fields whose FieldEnums value is up to and including the argument are compared,
+            // so passing REVISION_ENUM checks Major, Minor, Build and Revision.
+            for (int i = 0; i <= (int)upToVersionPartAndIncluding; i++)
             {
                 FieldEnums fenum = (FieldEnums)i;
 
@@ -917,10 +917,10 @@ namespace BellaZa.Common
             bool addBetaIndication = (options & VersionOptions.ADD_BETA_INDICATION) == VersionOptions.ADD_BETA_INDICATION;
 
             // The last slot index the loop must reach: BETA_ENUM when the beta marker is wanted,
-            // else CHECKSUM_ENUM when a checksum is wanted, else upToVersionPart.
+            // else CHECKSUM_ENUM when a checksum is wanted, else upToVersionPart capped at BETA_ENUM.
             FieldEnums stupip = (FieldEnums)(addBetaIndication 
                 ? (int)FieldEnums.BETA_ENUM 
-                : (addChecksumInfo ? (int)FieldEnums.CHECKSUM_ENUM : (int)upToVersionPart));
+                : (addChecksumInfo ? (int)FieldEnums.CHECKSUM_ENUM : Math.Min((int)upToVersionPart, (int)FieldEnums.BETA_ENUM)));
 
             for (int i = 0, count = (int)stupip + 1; i < count; i++)
             {
