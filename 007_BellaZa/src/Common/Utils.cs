@@ -1341,7 +1341,7 @@ namespace BellaZa.Common
 
         /// <summary>
         /// Null type, empty text or the literal "NULL" give null. Strings are returned as they are.
-        /// The short, int, long, Single and double types parse with EN_Cult, while bool and
+        /// The short, int, long, Single, double and decimal types parse with EN_Cult, while bool and
         /// DateTime parse without it, so DateTime follows the current culture. Any other type
         /// yields null, and bad text makes the matching Parse throw.
         /// </summary>
@@ -1393,6 +1393,11 @@ namespace BellaZa.Common
                                             {
                                                 retVal = DateTime.Parse(rawValue);
                                             }
+                                            else
+                                                if (dataType.Equals(typeof(decimal)))
+                                                {
+                                                    retVal = decimal.Parse(rawValue, Utils.EN_Cult);
+                                                }
 
 
             return retVal;
