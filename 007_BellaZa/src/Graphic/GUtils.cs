@@ -221,10 +221,8 @@ namespace BellaZa.Graphic
 			MemoryStream ms = null;
 			try
 			{
-				using (ms = new MemoryStream(imageData))
-				{
-					image = Image.FromStream(ms);
-				}
+				ms = new MemoryStream(imageData);
+				image = Image.FromStream(ms);
 			}
 			catch (Exception ex)
 			{
@@ -232,7 +230,7 @@ namespace BellaZa.Graphic
 			}
 			finally
 			{
-				if (ms != null)
+				if (ms != null && image == null)
 				{
 					try
 					{
