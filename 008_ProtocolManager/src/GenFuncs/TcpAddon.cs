@@ -8,6 +8,9 @@ namespace GenFuncs
     {
         public static ManualResetEvent SocketConnected = new ManualResetEvent(false);
         public static ManualResetEvent SocketTimeout = new ManualResetEvent(false);
+        private static readonly object ConnectLock = new object();
+        private static Socket PendingSocket;
+        private static Exception ConnectError;
 	
         /// <summary>
         /// TCP connect event.
@@ -23,18 +26,25 @@ namespace GenFuncs
                 s.EndConnect(ar);
                 SocketConnected.Set();
 	    }    
-            catch(Exception)        
+            catch(Exception ex)        
             {        
+                if(ar.AsyncState == PendingSocket && !SocketTimeout.WaitOne(0,false))
+                {
+                    ConnectError = ex;
+                    SocketConnected.Set();
+                }
             }    
         }
 
         /// <summary>
         /// TCP connect function. Match every System.Net.Sockets.Socket.Connect.
         /// This function waits until a successful connection is made, 
-        /// throws an exception on timeout.
+        /// throws the connect error as soon as the connect fails, or an exception on timeout.
         /// </summary>
         public static Socket ConnectTCP(string Host, int Port, int Timeout)
         {
+          lock (ConnectLock)
+          {
             Socket sock = new Socket(AddressFamily.InterNetwork,
                                         SocketType.Stream,
                                         ProtocolType.Tcp);
@@ -42,6 +52,8 @@ namespace GenFuncs
             // Wait for successful connection
             SocketTimeout.Reset();
             SocketConnected.Reset();
+            ConnectError = null;
+            PendingSocket = sock;
 
             sock.BeginConnect(Host,
                               Port,
@@ -49,6 +61,11 @@ namespace GenFuncs
 
             if (SocketConnected.WaitOne(Timeout, false))
             {
+                if (ConnectError != null)
+                {
+                    sock.Close();
+                    throw ConnectError;
+                }
                 return sock;
             }
             else
@@ -57,6 +74,7 @@ namespace GenFuncs
                 sock.Close();
                 throw new Exception("Host Not Found");
             }
+          }
         }   
     }
 }
