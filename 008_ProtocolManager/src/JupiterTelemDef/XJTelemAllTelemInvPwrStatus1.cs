@@ -1,3 +1,6 @@
+using System;
+using System.Globalization;
+
 namespace JupiterTelemDef
 {
     public class XJTelemAllTelemInvPwrStatus1
@@ -13,14 +16,14 @@ namespace JupiterTelemDef
 
         public string ToCSV()
         {
-            return this.VdcP
-            + "," + this.VdcM
-            + "," + this.VRms.L1
-            + "," + this.VRms.L2
-            + "," + this.VRms.L3
-            + "," + this.VL1L2
-            + "," + this.VL2L3
-            + "," + this.VL3L1
+            return this.VdcP.ToString(CultureInfo.InvariantCulture)
+            + "," + this.VdcM.ToString(CultureInfo.InvariantCulture)
+            + "," + Convert.ToString(this.VRms.L1, CultureInfo.InvariantCulture)
+            + "," + Convert.ToString(this.VRms.L2, CultureInfo.InvariantCulture)
+            + "," + Convert.ToString(this.VRms.L3, CultureInfo.InvariantCulture)
+            + "," + this.VL1L2.ToString(CultureInfo.InvariantCulture)
+            + "," + this.VL2L3.ToString(CultureInfo.InvariantCulture)
+            + "," + this.VL3L1.ToString(CultureInfo.InvariantCulture)
             + "," + this.InverterMode
             + "," + this.Reserved;
         }

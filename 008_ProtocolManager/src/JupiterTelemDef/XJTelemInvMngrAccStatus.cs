@@ -1,3 +1,5 @@
+using System.Globalization;
+
 namespace JupiterTelemDef
 {
     public class XJTelemInvMngrAccStatus
@@ -10,9 +12,9 @@ namespace JupiterTelemDef
         public string ToCSV()
         {
             return this.Seconds
-            + "," + this.AccWattHour
+            + "," + this.AccWattHour.ToString(CultureInfo.InvariantCulture)
             + "," + this.SecondsDelta
-            + "," + this.AccWattHourDelta;
+            + "," + this.AccWattHourDelta.ToString(CultureInfo.InvariantCulture);
         }
     }
 }

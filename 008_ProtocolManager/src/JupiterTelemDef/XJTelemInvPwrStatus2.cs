@@ -1,3 +1,6 @@
+using System;
+using System.Globalization;
+
 namespace JupiterTelemDef
 {
     public class XJTelemInvPwrStatus2
@@ -10,15 +13,15 @@ namespace JupiterTelemDef
 
         public string ToCSV()
         {
-            return this.IgAprnt.L1
-            + "," + this.IgAprnt.L2
-            + "," + this.IgAprnt.L3
-            + "," + this.IgActv.L1
-            + "," + this.IgActv.L2
-            + "," + this.IgActv.L3
-            + "," + this.Iacdc.L1
-            + "," + this.Iacdc.L2
-            + "," + this.Iacdc.L3
+            return Convert.ToString(this.IgAprnt.L1, CultureInfo.InvariantCulture)
+            + "," + Convert.ToString(this.IgAprnt.L2, CultureInfo.InvariantCulture)
+            + "," + Convert.ToString(this.IgAprnt.L3, CultureInfo.InvariantCulture)
+            + "," + Convert.ToString(this.IgActv.L1, CultureInfo.InvariantCulture)
+            + "," + Convert.ToString(this.IgActv.L2, CultureInfo.InvariantCulture)
+            + "," + Convert.ToString(this.IgActv.L3, CultureInfo.InvariantCulture)
+            + "," + Convert.ToString(this.Iacdc.L1, CultureInfo.InvariantCulture)
+            + "," + Convert.ToString(this.Iacdc.L2, CultureInfo.InvariantCulture)
+            + "," + Convert.ToString(this.Iacdc.L3, CultureInfo.InvariantCulture)
             + "," + this.InverterMode
             + "," + this.Reserved;
         }

@@ -1,3 +1,6 @@
+using System;
+using System.Globalization;
+
 namespace JupiterTelemDef
 {
     public class XJTelemInvPwrStatus3
@@ -10,15 +13,15 @@ namespace JupiterTelemDef
 
         public string ToCSV()
         {
-            return this.S.L1
-            + "," + this.S.L2
-            + "," + this.S.L3
-            + "," + this.P.L1
-            + "," + this.P.L2
-            + "," + this.P.L3
-            + "," + this.Q.L1
-            + "," + this.Q.L2
-            + "," + this.Q.L3
+            return Convert.ToString(this.S.L1, CultureInfo.InvariantCulture)
+            + "," + Convert.ToString(this.S.L2, CultureInfo.InvariantCulture)
+            + "," + Convert.ToString(this.S.L3, CultureInfo.InvariantCulture)
+            + "," + Convert.ToString(this.P.L1, CultureInfo.InvariantCulture)
+            + "," + Convert.ToString(this.P.L2, CultureInfo.InvariantCulture)
+            + "," + Convert.ToString(this.P.L3, CultureInfo.InvariantCulture)
+            + "," + Convert.ToString(this.Q.L1, CultureInfo.InvariantCulture)
+            + "," + Convert.ToString(this.Q.L2, CultureInfo.InvariantCulture)
+            + "," + Convert.ToString(this.Q.L3, CultureInfo.InvariantCulture)
             + "," + this.InverterMode
             + "," + this.Reserved;
         }
