@@ -21,28 +21,33 @@ namespace JupiterTelemDef
 
         public string ToCSV()
         {
-            return this.Vin
-            + "," + this.VdcP
-            + "," + this.VdcM
-            + "," + this.VNN
-            + "," + this.Vout.L1
-            + "," + this.Vout.L2
-            + "," + this.Vout.L3
-            + "," + this.Fout.L1
-            + "," + this.Fout.L2
-            + "," + this.Fout.L3
-            + "," + this.Iacdc.L1
-            + "," + this.Iacdc.L2
-            + "," + this.Iacdc.L3
-            + "," + this.VL1L2
-            + "," + this.VL2L3
-            + "," + this.VL3L1
-            + "," + this.Ircd
-            + "," + this.IrcdAc
-            + "," + this.IrcdDc
-            + "," + this.Vref1V
-            + "," + this.Vref2V
-            + "," + this.Temp;
+            return Inv(this.Vin)
+            + "," + Inv(this.VdcP)
+            + "," + Inv(this.VdcM)
+            + "," + Inv(this.VNN)
+            + "," + Inv(this.Vout.L1)
+            + "," + Inv(this.Vout.L2)
+            + "," + Inv(this.Vout.L3)
+            + "," + Inv(this.Fout.L1)
+            + "," + Inv(this.Fout.L2)
+            + "," + Inv(this.Fout.L3)
+            + "," + Inv(this.Iacdc.L1)
+            + "," + Inv(this.Iacdc.L2)
+            + "," + Inv(this.Iacdc.L3)
+            + "," + Inv(this.VL1L2)
+            + "," + Inv(this.VL2L3)
+            + "," + Inv(this.VL3L1)
+            + "," + Inv(this.Ircd)
+            + "," + Inv(this.IrcdAc)
+            + "," + Inv(this.IrcdDc)
+            + "," + Inv(this.Vref1V)
+            + "," + Inv(this.Vref2V)
+            + "," + Inv(this.Temp);
+        }
+
+        private static string Inv(object value)
+        {
+            return System.Convert.ToString(value, System.Globalization.CultureInfo.InvariantCulture);
         }
     }
 }
