@@ -83,6 +83,7 @@ namespace ProtocolManager
             m_Type = Reader.ReadUInt16();
             m_ExtIdentitiy = ExtendedIdentitiy;
             ushort ControllersCounter = Reader.ReadUInt16();
+            m_Controllers.Clear();
             for (int i = 0; i < ControllersCounter; i++)
             {
                 XController NewController = new XController();
