@@ -248,7 +248,7 @@ namespace ProtocolManager
         {
             m_Cmd.Reset();
             m_Cmd.m_Code = (UInt16)OpCodes.SET_OPEN_LOOP;
-            m_Cmd.Writer.Write((int)OpenLoopModes.MPT_LOOP_BB);
+            m_Cmd.Writer.Write((Int16)OpenLoopModes.MPT_LOOP_BB);
             m_Cmd.Writer.Write(BuckDuty);
             m_Cmd.Writer.Write(BoostDuty);
             m_Cmd.Flush();
@@ -648,7 +648,7 @@ namespace ProtocolManager
         {
             string Sentence = String.Format("Polestar {0}\n", m_Cmd.m_Dst);
             BinaryWriter Writer = new BinaryWriter(m_Engine.m_Stream);
-            Writer.Write(Sentence);
+            Writer.Write(Sentence.ToCharArray());
             Writer.Flush();
             m_Engine.m_Stream.Flush();
 
