@@ -873,6 +873,8 @@ namespace ProtocolManager
         public static byte[] UpgradeReadRawFile(string FileName, out int ProgBytes, out uint ProgChecksum)
         {
             System.IO.FileStream fs = new System.IO.FileStream(FileName, System.IO.FileMode.Open, System.IO.FileAccess.Read);
+            try
+            {
             System.IO.BinaryReader br = new System.IO.BinaryReader(fs);
             byte[] Progdata = br.ReadBytes((int)fs.Length);
             ProgBytes = Progdata.Length - 4;
@@ -897,18 +899,23 @@ namespace ProtocolManager
             }
             ProgChecksum = (uint)Checksum;
             return Progdata;
+            }
+            finally
+            {
+                fs.Close();
+            }
         }
         public static byte[] UpgradeReadBSufFile(string FileName, out int ProgBytes)
         {
             System.IO.FileStream fs = new System.IO.FileStream(FileName, System.IO.FileMode.Open, System.IO.FileAccess.Read);
             System.IO.BinaryReader br = new System.IO.BinaryReader(fs);
             byte[] Progdata = br.ReadBytes((int)fs.Length);
+            fs.Close();
             ProgBytes = Progdata.Length;
             if (ProgBytes <= 0)
             {
                 throw new Exception("Upgrade file size is illegal");
             }
-            fs.Close();
             return Progdata;
         }
         public static byte[] UpgradeReadBSufFile(System.IO.Stream s, out int ProgBytes)
@@ -928,11 +935,17 @@ namespace ProtocolManager
             System.IO.StreamReader InFile = new System.IO.StreamReader(FileName);
             ProgBytes = 0;
             string line;
-            while (null != (line = InFile.ReadLine()))
+            try
             {
-                Progdata[ProgBytes++] = Convert.ToByte(line, 16);
+                while (null != (line = InFile.ReadLine()))
+                {
+                    Progdata[ProgBytes++] = Convert.ToByte(line, 16);
+                }
             }
-            InFile.Close();
+            finally
+            {
+                InFile.Close();
+            }
             return Progdata;
         }
         public byte[] ReadUpgradeData(int Offset, int Size, UInt16 Bank)
