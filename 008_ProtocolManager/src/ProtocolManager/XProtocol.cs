@@ -74,7 +74,7 @@ namespace ProtocolManager
 			m_Cmd.m_Code =  (ushort)EPacketCodes.PACKET_CODE_VERSIONS;
 			m_Engine.ExecuteCmd(m_Cmd, m_Response, (ushort)EPacketCodes.PACKET_CODE_VERSIONS_RESP);	// let's detect	only correct ack
 			ushort[] ver = new ushort[m_Response.m_Len / 2];
-			for (int i=0; i<(m_Response.m_Len / 2) - 1; i++ )
+			for (int i=0; i<(m_Response.m_Len / 2); i++ )
 			{
 				ver[i] = m_Response.Reader.ReadUInt16();    //Versions
 			}
