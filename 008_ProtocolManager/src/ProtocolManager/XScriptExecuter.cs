@@ -96,6 +96,8 @@ namespace ProtocolManager
             int LastOneSent = 0;
             int OrgChunkSize = m_Protocol.m_ChunkSize;
 
+            try
+            {
             switch (((XScriptRecord.XSmartUpgrade)Record).m_Offset)
             {
                 case 2560:
@@ -266,7 +268,12 @@ namespace ProtocolManager
                     }
                     break;
             }
-            m_Protocol.m_ChunkSize = OrgChunkSize;
+            }
+            finally
+            {
+                m_Protocol.m_ChunkSize = OrgChunkSize;
+                m_Protocol.SetAddr(m_Id);
+            }
         }
 
         private void ExecuteSmartSetParam(XScriptRecord.XAbstractRecord Record)
@@ -363,9 +370,15 @@ namespace ProtocolManager
             m_HandleLog("Version: " + ((XScriptRecord.XUpgrade)Record).m_VersionMajor + "." + ((XScriptRecord.XUpgrade)Record).m_VersionMinor + "." + ((XScriptRecord.XUpgrade)Record).m_VersionBuild);
             m_HandleLog("Upgrading");
             m_Protocol.m_ChunkSize = 0x1E0;
-            m_Protocol.DoUpgrade(((XScriptRecord.XUpgrade)Record).m_Data, ((XScriptRecord.XUpgrade)Record).m_Data.Length, 0, 0, 0, true, false, ref lastOneSent, false);
-            m_Protocol.Reset(100);
-            m_Protocol.m_ChunkSize = OrgChunkSize;
+            try
+            {
+                m_Protocol.DoUpgrade(((XScriptRecord.XUpgrade)Record).m_Data, ((XScriptRecord.XUpgrade)Record).m_Data.Length, 0, 0, 0, true, false, ref lastOneSent, false);
+                m_Protocol.Reset(100);
+            }
+            finally
+            {
+                m_Protocol.m_ChunkSize = OrgChunkSize;
+            }
             m_HandleLog("Waking up...");
             System.Threading.Thread.Sleep(15000);
             WaitForWakeup();
@@ -450,6 +463,7 @@ namespace ProtocolManager
 
             if (Major == MaxMajor)
             {
+                if (Major == MinMajor && (Minor < MinMinor || (Minor == MinMinor && Build <= MinBuild))) return false;
                 if (Minor > MaxMinor) return false;
                 if (Minor < MaxMinor) return true;
 
