@@ -42,7 +42,8 @@ namespace ConfigurationTool.Tests.ProtocolManagerTests
         [Fact]
         public void MadeScriptReadsBackWithCodesLengthsAndCrcs()
         {
-            List<XScriptRecord> records = Read(MakeBsuf());
+            byte[] file = MakeBsuf();
+            List<XScriptRecord> records = Read(file);
 
             Assert.Equal(2, records.Count);
             Assert.Equal((ushort)XScriptOpCode.OPCODE_UPGRADE, records[0].m_Code);
@@ -54,6 +55,10 @@ namespace ConfigurationTool.Tests.ProtocolManagerTests
                 Assert.Equal(new ArraySegment<byte>(m_Maker.m_Records[i].m_Data, 0, (int)records[i].m_Len), records[i].m_Data);
                 Assert.Equal(m_Maker.m_Records[i].Crc(), records[i].Crc());
             }
+            // The same maker writes the same file again.
+            MemoryStream again = new MemoryStream();
+            m_Maker.Generate(again);
+            Assert.Equal(file, again.ToArray());
         }
 
         [Fact]
