@@ -248,7 +248,7 @@ namespace ProtocolManager
               {
                   newLen--;
               }
-              if (m_Data[m_Len - 2] == 0)
+              if (m_Len > 11 && m_Data[m_Len - 2] == 0)
               {
                   newLen--;
               }
@@ -276,7 +276,7 @@ namespace ProtocolManager
                   {
                       newLen--;
                   }
-                  if (m_Data[m_Len - 2] == 0)
+                  if (m_Len > 9 && m_Data[m_Len - 2] == 0)
                   {
                       newLen--;
                   }
@@ -386,7 +386,7 @@ namespace ProtocolManager
             break;
           case XAbstractRecord.RecordType.COMMENT:
             {
-                ScriptMaker.AddComment(Encoding.Default.GetString(((XComment)value).m_Comment));
+                ScriptMaker.AddComment(((XComment)value).m_Comment != null ? Encoding.Default.GetString(((XComment)value).m_Comment) : "");
             }
             break;
           case XAbstractRecord.RecordType.SMART_SET_PARAM:
