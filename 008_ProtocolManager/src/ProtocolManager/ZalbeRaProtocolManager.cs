@@ -157,15 +157,17 @@ namespace ProtocolManager
 
 		public void CheckForCallback(XPacket Packet)
 		{
-			if (m_PacketCallbacks != null)
+			PacketCallback[] Callbacks = m_PacketCallbacks;
+			UInt16[] CallbackCodes = m_PacketCallbackCodes;
+			if (Callbacks != null && CallbackCodes != null)
 			{
-				for (int i = 0; i < m_PacketCallbackCodes.Length; i++)
+				for (int i = 0; i < CallbackCodes.Length; i++)
 				{
-					if (Packet.m_Code == m_PacketCallbackCodes[i])
+					if (Packet.m_Code == CallbackCodes[i])
 					{
-						if (m_PacketCallbacks[i] != null)
+						if (Callbacks[i] != null)
 						{
-							m_PacketCallbacks[i].Invoke(Packet);
+							Callbacks[i].Invoke(Packet);
 						}
 					}
 				}
