@@ -14,7 +14,7 @@ namespace TerminalManager
             int i = 0;
             for (i = 0; i < DataLen; i++)
                 Data[i] = (byte)DataStream.ReadByte();
-            m_TermialStream.Write(Data,(int)m_TermialStream.Position , 0 );
+            m_TermialStream.Write(Data, 0, Data.Length);
             TerminalUpdateEventArgs TerminalArgs = new TerminalUpdateEventArgs(DataLen, 0);
             TerminalUpdateOn(m_TermialStream , TerminalArgs);
         }
