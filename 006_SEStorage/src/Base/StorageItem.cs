@@ -47,7 +47,6 @@ namespace SEStorage.Base
 			for (int i = 0, len = members.Length; i < len; i++)
 			{
 				System.Reflection.MemberInfo memberInfo = members[i];
-				Type info1 = thisType;
 				System.Reflection.MemberTypes memberType = memberInfo.MemberType;
 				if (memberType == System.Reflection.MemberTypes.Field
 					|| memberType == System.Reflection.MemberTypes.Property)
@@ -55,11 +54,11 @@ namespace SEStorage.Base
 					try
 					{
 						string memberName = memberInfo.Name;
-						object result = info1.InvokeMember(memberName, _memberBindingFlags, MEMBER_BINDER_DEFAULT, this, _memberArgs);
+						object result = thisType.InvokeMember(memberName, _memberBindingFlags, MEMBER_BINDER_DEFAULT, this, _memberArgs);
 						// The member's declared type, since a member that is still null has no value type.
 						Type memberValueType = (memberType == System.Reflection.MemberTypes.Field) ? ((System.Reflection.FieldInfo)memberInfo).FieldType : ((System.Reflection.PropertyInfo)memberInfo).PropertyType;
 						result = info.GetValue(memberName, memberValueType);
-						info1.InvokeMember(memberName, System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.Public | System.Reflection.BindingFlags.SetField | System.Reflection.BindingFlags.SetProperty, MEMBER_BINDER_DEFAULT, this, new object[] { result });
+						thisType.InvokeMember(memberName, System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.Public | System.Reflection.BindingFlags.SetField | System.Reflection.BindingFlags.SetProperty, MEMBER_BINDER_DEFAULT, this, new object[] { result });
 					}
 					catch (Exception) { }
 				}
@@ -223,7 +222,6 @@ namespace SEStorage.Base
 			for (int i = 0, len = members.Length; i < len; i++)
 			{
 				System.Reflection.MemberInfo memberInfo = members[i];
-				Type info1 = thisType;
                 System.Reflection.MemberTypes memberType = memberInfo.MemberType;
                 if (memberType == System.Reflection.MemberTypes.Field
                     || memberType == System.Reflection.MemberTypes.Property)
@@ -231,7 +229,7 @@ namespace SEStorage.Base
 					try
 					{
 						string memberName = memberInfo.Name;
-						object result = info1.InvokeMember(memberName, _memberBindingFlags, MEMBER_BINDER_DEFAULT, this, _memberArgs);
+						object result = thisType.InvokeMember(memberName, _memberBindingFlags, MEMBER_BINDER_DEFAULT, this, _memberArgs);
 						info.AddValue(memberName, result);
 					}
 					catch (Exception) { }
