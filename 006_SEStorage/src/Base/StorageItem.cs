@@ -54,10 +54,9 @@ namespace SEStorage.Base
 					try
 					{
 						string memberName = memberInfo.Name;
-						object result = thisType.InvokeMember(memberName, _memberBindingFlags, MEMBER_BINDER_DEFAULT, this, _memberArgs);
 						// The member's declared type, since a member that is still null has no value type.
 						Type memberValueType = (memberType == System.Reflection.MemberTypes.Field) ? ((System.Reflection.FieldInfo)memberInfo).FieldType : ((System.Reflection.PropertyInfo)memberInfo).PropertyType;
-						result = info.GetValue(memberName, memberValueType);
+						object result = info.GetValue(memberName, memberValueType);
 						thisType.InvokeMember(memberName, System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.Public | System.Reflection.BindingFlags.SetField | System.Reflection.BindingFlags.SetProperty, MEMBER_BINDER_DEFAULT, this, new object[] { result });
 					}
 					catch (Exception) { }
