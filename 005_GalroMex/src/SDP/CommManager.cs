@@ -146,6 +146,7 @@ namespace GalroMex.SDP {
                     // them to listeners 
                     _shouldCommNotifyBeActive = true;
                     _thCommNotify.Start();
+                    result = true;
                 }
             }
 
@@ -265,8 +266,8 @@ namespace GalroMex.SDP {
         private void CommNotifyGeneral() {
 
             //
-            // Create the global semaphore
-            _commNotifyGeneralListener = new Semaphore(0, GENERAL_COUNTER_LIMIT, "CommManager_General_Notify_Semaphore");
+            // Create the semaphore of this manager alone
+            _commNotifyGeneralListener = new Semaphore(0, GENERAL_COUNTER_LIMIT);
 
             while (_shouldCommNotifyBeActive)
             {
@@ -294,7 +295,7 @@ namespace GalroMex.SDP {
                         List<ISECommNotifiable> listeners = null;
                         lock (_commNotifyListeners)
                         {
-                            listeners = _commNotifyListeners;
+                            listeners = new List<ISECommNotifiable>(_commNotifyListeners);
                         }
 
                         if (listeners != null)

@@ -46,7 +46,7 @@ namespace ConfigurationTool.Tests.GalroMexTests
             Thread responder;
             int port = StartResponder(0x90, out responder);
             CommManager comm = new CommManager(new ConnectionParams("TCP", false, typeof(TCPConnection), "127.0.0.1", (uint)port));
-            comm.StartConnection();
+            Assert.True(comm.StartConnection());
             try
             {
                 PacketB request = PacketBTests.Build(40, 0xFFFFFFFD, 0x7F101234, 0x12, (ushort)1);
