@@ -782,7 +782,15 @@ namespace ObneVia
                 {
                     _baseStream.ReadTimeout = timeOutInMiliSec;
                 }
-                val = _readerText.ReadLine();
+                // Read a char at a time through the binary reader, which takes no bytes past the
+                // line's end, so a binary read after it finds the bytes that follow.
+                System.Text.StringBuilder line = new System.Text.StringBuilder();
+                int next;
+                while ((next = _readerBinary.Read()) >= 0 && next != '\n')
+                {
+                    line.Append((char)next);
+                }
+                val = (next < 0 && line.Length == 0) ? null : line.ToString().TrimEnd('\r');
             }
             return val;
         }
@@ -802,7 +810,13 @@ namespace ObneVia
                 {
                     _baseStream.ReadTimeout = timeOutInMiliSec;
                 }
-                val = _readerText.ReadToEnd();
+                System.Text.StringBuilder text = new System.Text.StringBuilder();
+                int next;
+                while ((next = _readerBinary.Read()) >= 0)
+                {
+                    text.Append((char)next);
+                }
+                val = text.ToString();
             }
             return val;
         }
