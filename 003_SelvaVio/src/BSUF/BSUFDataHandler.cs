@@ -74,6 +74,7 @@ namespace SelvaVio.BSUF
 			}
 			catch( Exception )
 			{
+				throw;
 			}
 			finally
 			{

@@ -143,6 +143,11 @@ namespace SelvaVio.BSUF
                         case ScriptCodes.SCRIPT_CMD_SMART_UPGRADE:
                             record = new BSufRecordScriptSmartUpgrade();
                             break;
+
+                        default:
+                            // A record of another code is passed over: its data and its CRC.
+                            reader.BaseStream.Position += size + 2;
+                            break;
                     }
 
                     if (record != null)

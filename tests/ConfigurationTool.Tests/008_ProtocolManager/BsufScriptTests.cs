@@ -62,6 +62,36 @@ namespace ConfigurationTool.Tests.ProtocolManagerTests
         }
 
         [Fact]
+        public void BoardLibraryPassesOverARecordItDoesNotFlash()
+        {
+            m_Maker = new XScriptMaker((ushort)XScriptMaker.ScriptEncrptionType.SCRIPT_ENCRYPTION_TYPE_XOR, 1, KEY);
+            m_Maker.AddSetParam(1, 12, 0, "ab");
+            m_Maker.AddUpgrade(0x300, 3, 21, 140, 0xDEADBEEF, new byte[] { 1, 2, 3, 4, 5 }, 5);
+            MemoryStream made = new MemoryStream();
+            m_Maker.Generate(made);
+            // The board library's header has no records size: the file is written without it.
+            List<byte> file = new List<byte>(made.ToArray());
+            file.RemoveRange(file.Count - 2, 2);
+            file.RemoveRange(12, 4);
+            file.AddRange(BitConverter.GetBytes(Crc16.Calc(0x5A5A, file.ToArray(), 8, file.Count - 8)));
+            string path = Path.GetTempFileName();
+            try
+            {
+                File.WriteAllBytes(path, file.ToArray());
+                SelvaVio.BSUF.BSufScript script = SelvaVio.BSUF.BSUFScriptDataHandler.LoadBsufDataScript(path, KEY);
+                script.ConvertRecordDatasToRecords();
+
+                SelvaVio.BSUF.BSufRecordScript upgrade = Assert.Single(script.Records);
+                Assert.IsType<SelvaVio.BSUF.BSufRecordScriptUpgrade>(upgrade);
+                Assert.Equal(m_Maker.m_Records[1].Crc(), upgrade.Crc);
+            }
+            finally
+            {
+                File.Delete(path);
+            }
+        }
+
+        [Fact]
         public void FileWithOneFlippedByteIsRefused()
         {
             byte[] file = MakeBsuf();
