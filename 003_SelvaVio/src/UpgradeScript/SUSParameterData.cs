@@ -193,7 +193,7 @@ namespace SelvaVio.UpgradeScript {
                 return null;
             }
 
-            if (data.Length % 6 != 0) {
+            if ((data.Length - 2) % 6 != 0) {
                 return null;
             }
 
@@ -207,7 +207,7 @@ namespace SelvaVio.UpgradeScript {
                 return null;
             }
 
-            if (bsufGenericCommand.Data.Length % 6 != 0) {
+            if ((bsufGenericCommand.Data.Length - 2) % 6 != 0) {
                 return null;
             }
 

@@ -146,7 +146,7 @@ namespace SelvaVio.Records.Telemetry
         #region ##################################################  CONSTRUCTION ##########################################################
         public SETelemetryInverter3Phase()
         {
-            Type = RecordType.INVERTER_1PHASE;
+            Type = RecordType.INVERTER_3PHASE;
         }
         #endregion ##################################################################################################################
 
