@@ -772,9 +772,9 @@ namespace BellaZa.Common
         }
 
         /// <summary>
-        /// A null or zero-length array throws NullReferenceException. Entries that are null or
-        /// empty are dropped and the rest keep their order. When nothing is left, the result is
-        /// null rather than an empty array.
+        /// A null or zero-length array throws NullReferenceException. Entries that are null, empty,
+        /// only spaces or equal to valToRemove are dropped and the rest keep their order. When nothing
+        /// is left, the result is null rather than an empty array.
         /// </summary>
         public static string[] RemoveAllOccurences(string[] strList, string valToRemove)
         {
@@ -787,10 +787,9 @@ namespace BellaZa.Common
             List<String> validList = null;
             foreach(string cur in strList)
             {
-                if(!string.IsNullOrEmpty(cur))
+                if(!string.IsNullOrEmpty(cur) && cur != valToRemove)
                 {
-                    cur.Replace(" ", "");
-                    if(!string.IsNullOrEmpty(cur))
+                    if(!string.IsNullOrEmpty(cur.Replace(" ", "")))
                     {
 
                         if(validList == null)
