@@ -290,6 +290,7 @@ namespace ConfigurationTool.Src.Data.FieldMapData
             {
                 Console.WriteLine(e.Message);
                 Console.WriteLine(e.StackTrace);
+                throw;
             }
             finally
             {

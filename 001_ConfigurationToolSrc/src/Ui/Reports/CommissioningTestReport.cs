@@ -101,10 +101,10 @@ namespace ConfigurationTool.Src.Ui.Reports
 
                 ShowPDF ( path );
             }
-            catch ( IOException )
+            catch ( Exception ex ) when ( ex is IOException || ex is UnauthorizedAccessException )
             {
-                // An IOException from folder creation or saving is shown as a localized error
-                // dialog and is not rethrown.
+                // An IOException or a denied access from folder creation or saving is shown as a
+                // localized error dialog and is not rethrown.
                 MessageBox.Show ( DataManager.Instance.Dictionary["PDFFileDenied"],
                     DataManager.Instance.Dictionary["PDFFileDeniedHeader"],
                     MessageBoxButtons.OK,

@@ -675,7 +675,7 @@ namespace ConfigurationTool.Src.Ui.Views
                 }
 
                 // Null here means an unsupported opcode was found and already reported. An empty
-                // list means every record was skipped or failed to parse.
+                // list means the file held no upgrade record.
                 List<BSufRecordScript> bSufRecords = GetBSufRecords(xscriptRecords);
                 if (bSufRecords == null || bSufRecords.Count <= 0)
                 {
@@ -767,8 +767,8 @@ namespace ConfigurationTool.Src.Ui.Views
 
                 if (recordBSuf != null)
                 {
-                    // If ParseData or Crc throws, the record is not added and the loop continues,
-                    // so the result can hold fewer records than the file.
+                    // If ParseData or Crc throws, the whole file is refused with the record's index,
+                    // so no upgrade runs with fewer records than the file.
                     try
                     {
                         recordBSuf.Size = recordXScript.m_Len;
@@ -800,7 +800,7 @@ namespace ConfigurationTool.Src.Ui.Views
                     }
                     catch (Exception ex)
                     {
-
+                        throw new Exception(String.Format("The record at index {0} could not be parsed: {1}", i, ex.Message));
                     }
 
 
@@ -813,7 +813,7 @@ namespace ConfigurationTool.Src.Ui.Views
 
         /// <summary>
         /// Builds a SUSFile holding one DeviceSoftwareUpgradeScript per record, in record order.
-        /// Unlike the parse step it is all-or-nothing: a null record, or a record that produces no
+        /// Like the parse step it is all-or-nothing: a null record, or a record that produces no
         /// script, throws with its index. HandleConvertBSufToSus turns that exception into a
         /// message box and a null result.
         /// </summary>
