@@ -196,6 +196,36 @@ namespace ConfigurationTool.Tests.UiTests
         }
 
         [Fact]
+        public void FirmwareUpgradeRefusesABsufWithARecordThatCannotBeParsed()
+        {
+            ProtocolManager.XScriptMaker maker = new ProtocolManager.XScriptMaker((ushort)ProtocolManager.XScriptMaker.ScriptEncrptionType.SCRIPT_ENCRYPTION_TYPE_NONE, 1, 0);
+            maker.AddUpgrade(0x300, 1, 2, 3, 0, new byte[256], 256);
+            ProtocolManager.XScriptRecord broken = new ProtocolManager.XScriptRecord();
+            broken.m_Code = (ushort)ProtocolManager.XScriptOpCode.OPCODE_UPGRADE;
+            broken.Writer.Write((ushort)0x300);
+            broken.Flush();
+            maker.m_Records.Add(broken);
+            string path = Path.Combine(Path.GetTempPath(), "upgrade-" + Guid.NewGuid() + ".bsuf");
+            using (FileStream file = File.Create(path))
+            {
+                maker.Generate(file);
+            }
+
+            FirmwareUpgradeView view = new FirmwareUpgradeView();
+            using (UiDeviceFixture.Show(view, _device.Product))
+            {
+                UiDeviceFixture.AnsweringDialogs(UiDeviceFixture.Find<Button>(view, "btnDeviceDataToolsFirmwareUpgradeUpgradeProgressBrowse").PerformClick, path);
+                List<string> captions = UiDeviceFixture.AnsweringDialogs(() =>
+                {
+                    UiDeviceFixture.Find<Button>(view, "btnDeviceDataToolsFirmwareUpgradeUpgradeProgressStart").PerformClick();
+                    UiDeviceFixture.WaitFor(() => !DataManager.Instance.FirmwareScriptUpgrader.IsUpgradeRunning(), 120000);
+                    UiDeviceFixture.Pump(1000);
+                });
+                Assert.Equal(new[] { "BSuf convertion error" }, captions);
+            }
+        }
+
+        [Fact]
         public void BoardReplacementSavedThenLoaded()
         {
             SEPLCAbleDevice product = (SEPLCAbleDevice)_device.Product;
