@@ -167,6 +167,25 @@ namespace ConfigurationTool.Tests.UiTests
             }
         }
 
+        /// <summary>
+        /// Browses to the package at path in the firmware upgrade view, presses Start and waits for
+        /// the upgrade to end; returns the captions of the boxes shown meanwhile.
+        /// </summary>
+        private List<string> UpgradeWith(string path)
+        {
+            FirmwareUpgradeView view = new FirmwareUpgradeView();
+            using (UiDeviceFixture.Show(view, _device.Product))
+            {
+                UiDeviceFixture.AnsweringDialogs(UiDeviceFixture.Find<Button>(view, "btnDeviceDataToolsFirmwareUpgradeUpgradeProgressBrowse").PerformClick, path);
+                return UiDeviceFixture.AnsweringDialogs(() =>
+                {
+                    UiDeviceFixture.Find<Button>(view, "btnDeviceDataToolsFirmwareUpgradeUpgradeProgressStart").PerformClick();
+                    UiDeviceFixture.WaitFor(() => !DataManager.Instance.FirmwareScriptUpgrader.IsUpgradeRunning(), 120000);
+                    UiDeviceFixture.Pump(1000);
+                });
+            }
+        }
+
         [Fact]
         public void FirmwareUpgradeRunsASmallSusToTheEnd()
         {
@@ -181,18 +200,7 @@ namespace ConfigurationTool.Tests.UiTests
             string path = Path.Combine(Path.GetTempPath(), "upgrade-" + Guid.NewGuid() + ".sus");
             SUSDataHandler.SaveSUSData(path, sus);
 
-            FirmwareUpgradeView view = new FirmwareUpgradeView();
-            using (UiDeviceFixture.Show(view, _device.Product))
-            {
-                UiDeviceFixture.AnsweringDialogs(UiDeviceFixture.Find<Button>(view, "btnDeviceDataToolsFirmwareUpgradeUpgradeProgressBrowse").PerformClick, path);
-                List<string> captions = UiDeviceFixture.AnsweringDialogs(() =>
-                {
-                    UiDeviceFixture.Find<Button>(view, "btnDeviceDataToolsFirmwareUpgradeUpgradeProgressStart").PerformClick();
-                    UiDeviceFixture.WaitFor(() => !DataManager.Instance.FirmwareScriptUpgrader.IsUpgradeRunning(), 120000);
-                    UiDeviceFixture.Pump(1000);
-                });
-                Assert.Contains(Text("msgUpgradingCompleteHeader"), captions);
-            }
+            Assert.Contains(Text("msgUpgradingCompleteHeader"), UpgradeWith(path));
         }
 
         [Fact]
@@ -211,18 +219,7 @@ namespace ConfigurationTool.Tests.UiTests
                 maker.Generate(file);
             }
 
-            FirmwareUpgradeView view = new FirmwareUpgradeView();
-            using (UiDeviceFixture.Show(view, _device.Product))
-            {
-                UiDeviceFixture.AnsweringDialogs(UiDeviceFixture.Find<Button>(view, "btnDeviceDataToolsFirmwareUpgradeUpgradeProgressBrowse").PerformClick, path);
-                List<string> captions = UiDeviceFixture.AnsweringDialogs(() =>
-                {
-                    UiDeviceFixture.Find<Button>(view, "btnDeviceDataToolsFirmwareUpgradeUpgradeProgressStart").PerformClick();
-                    UiDeviceFixture.WaitFor(() => !DataManager.Instance.FirmwareScriptUpgrader.IsUpgradeRunning(), 120000);
-                    UiDeviceFixture.Pump(1000);
-                });
-                Assert.Equal(new[] { "BSuf convertion error" }, captions);
-            }
+            Assert.Equal(new[] { "BSuf convertion error" }, UpgradeWith(path));
         }
 
         [Fact]
